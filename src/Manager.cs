@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Manager : Base, IManager
+{
+    public Manager()
+    {
+    }
+
+    protected virtual void Start()
+    {
+    }
+
+    protected virtual void Update()
+    {
+    }
+}
