@@ -305,7 +305,7 @@ public class SkillBuffer
         {
             this.RemoveEffectIds = Assets.Script.Net.pb.Common.StringSplit(RemoveEffectIds);
             DestoryEffectInterfaces = new List<EffectInterface>();
-            DestoryEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.AddEffectIds, player, shooting);
+            DestoryEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.RemoveEffectIds, player, shooting);
         }
         this.player = player;
         this.shooting = shooting;

@@ -143,7 +143,7 @@ public class BattleControl : Singleton<BattleControl>
     /// result, and ids whose bufferId matches no case are dropped, so the result can be shorter
     /// than the input. damage is passed only to the effects that take it.
     /// </summary>
-    public List<EffectInterface> GetSkillEffectInfo(List<int> effectIds, PlayerBase player, Shooting shooting, int damage = 0)
+    public List<EffectInterface> GetSkillEffectInfo(List<int> effectIds, PlayerBase player, Shooting shooting = null, int damage = 0)
     {
         List<EffectInterface> effects = new List<EffectInterface>();
         // One EffectInfo is reused for every id. Any field Lua does not set for an id keeps the

@@ -8,7 +8,7 @@ using Framework;
 using Framework.Net;
 using Spine.Unity;
 using Spine;
-using StateControl;
+using static StateControl;
 #pragma warning disable 1591
 
 public partial class DelegateFactory {

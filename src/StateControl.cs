@@ -70,7 +70,7 @@ public class StateControl
     /// <summary>
     /// 状态切换
     /// </summary>
-    public bool SwitchState(int mid, System.Object params1, System.Object params2)
+    public bool SwitchState(int mid, System.Object params1 = null, System.Object params2 = null)
     {
         if (null != currentState && currentState.GetInstanceID() == 2)
         {

@@ -1,0 +1,4 @@
+// Bulleting.cs and BuildEnergyCut.cs import this namespace; they use nothing from it.
+namespace Assets.Script.Common
+{
+}

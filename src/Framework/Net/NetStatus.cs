@@ -1,0 +1,9 @@
+namespace Framework.Net
+{
+    public enum NetStatus
+    {
+        Default,
+        Login,
+        OtherPlacesLogin,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Framework.Request
+{
+    public enum RequestType
+    {
+        HttpGET,
+        HttpPOST,
+        SyncLoad,
+        ThreadLoad,
+    }
+}

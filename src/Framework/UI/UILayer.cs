@@ -1,0 +1,6 @@
+namespace Framework.UI
+{
+    public class UILayer
+    {
+    }
+}

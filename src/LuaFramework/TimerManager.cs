@@ -1,0 +1,9 @@
+namespace LuaFramework
+{
+    /// <summary>
+    /// The timers' manager as Lua gets it (LuaHelper.GetTimerManager).
+    /// </summary>
+    public class TimerManager : Manager
+    {
+    }
+}

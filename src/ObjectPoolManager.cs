@@ -1,0 +1,98 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace LuaFramework
+{
+    /// <summary>
+    /// Pools of inactive objects by name. Release hides an object and keeps it for the next Get of
+    /// that name; a pool holds at most maxSize objects and destroys the rest.
+    /// </summary>
+    public class ObjectPoolManager
+    {
+        public class ObjectPool
+        {
+            public string name;
+            public int maxSize = int.MaxValue;
+            public Stack<GameObject> objs = new Stack<GameObject>();
+        }
+
+        private Dictionary<string, ObjectPool> pools = new Dictionary<string, ObjectPool>();
+
+        public ObjectPool GetPool(string name)
+        {
+            ObjectPool pool;
+            pools.TryGetValue(name, out pool);
+            return pool;
+        }
+
+        public void CreatePool(string name, int initSize, int maxSize, GameObject prefab)
+        {
+            ObjectPool pool = GetPool(name);
+            if (pool == null)
+            {
+                pool = new ObjectPool { name = name };
+                pools.Add(name, pool);
+            }
+            pool.maxSize = maxSize;
+            for (int i = pool.objs.Count; i < initSize && i < maxSize; i++)
+            {
+                GameObject obj = Object.Instantiate(prefab);
+                obj.name = name;
+                obj.SetActive(false);
+                pool.objs.Push(obj);
+            }
+        }
+
+        public GameObject Get(string name)
+        {
+            ObjectPool pool = GetPool(name);
+            while (pool != null && pool.objs.Count > 0)
+            {
+                GameObject obj = pool.objs.Pop();
+                if (obj != null)
+                {
+                    obj.SetActive(true);
+                    return obj;
+                }
+            }
+            return null;
+        }
+
+        public void Release(string name, GameObject obj)
+        {
+            if (obj == null || string.IsNullOrEmpty(name))
+            {
+                return;
+            }
+            ObjectPool pool = GetPool(name);
+            if (pool == null)
+            {
+                pool = new ObjectPool { name = name };
+                pools.Add(name, pool);
+            }
+            if (pool.objs.Contains(obj))
+            {
+                return;
+            }
+            obj.SetActive(false);
+            if (pool.objs.Count < pool.maxSize)
+            {
+                pool.objs.Push(obj);
+            }
+            else
+            {
+                Object.Destroy(obj);
+            }
+        }
+
+        public bool ReleaseShoot(string name, GameObject obj)
+        {
+            if (obj == null || !obj.activeSelf)
+            {
+                return false;
+            }
+            Release(name, obj);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using LuaFramework;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// One started game a test run: the start runs once a process (AppFacade drops its StartUp command after use), so
+// every test that needs the framework shares it. Folders are a fresh temp tree; lua/ holds the shipped scripts.
+public static class World
+{
+    public static readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    static bool started;
+
+    public static string Repo
+    {
+        get
+        {
+            var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(d.FullName, "lua"))) d = d.Parent;
+            return d.FullName;
+        }
+    }
+
+    // Kept apart from the callers: mono runs LoadManager's static setup when it compiles a method touching it.
+    public static void SetFolders()
+    {
+        if (Application.dataPath == Root) return;
+        Application.dataPath = Root;
+        Application.streamingAssetsPath = Path.Combine(Root, "streaming");
+        Application.persistentDataPath = Path.Combine(Root, "persistent");
+        Application.temporaryCachePath = Path.Combine(Root, "cache");
+        foreach (var d in new[] { "lua", "streaming", "persistent", "cache" }) Directory.CreateDirectory(Path.Combine(Root, d));
+        foreach (var f in Directory.GetFiles(Path.Combine(Repo, "lua"))) File.Copy(f, Path.Combine(Root, "lua", Path.GetFileName(f)));
+    }
+
+    public static void Start()
+    {
+        SetFolders();
+        if (started) return;
+        started = true;
+        new GameObject("GameManager").AddComponent<Main>();
+        Engine.Run(0.5f);
+    }
+
+    // Runs a Lua chunk in the started game's state, through Lua's own load().
+    public static object[] Lua(string chunk, params object[] args)
+    {
+        var f = (LuaInterface.LuaFunction)Util.CallFunctionObj("load", chunk)[0];
+        return f.LazyCall(args);
+    }
+}
