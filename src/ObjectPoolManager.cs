@@ -11,7 +11,6 @@ namespace LuaFramework
     {
         public class ObjectPool
         {
-            public string name;
             public int maxSize = int.MaxValue;
             public Stack<GameObject> objs = new Stack<GameObject>();
         }
@@ -25,14 +24,19 @@ namespace LuaFramework
             return pool;
         }
 
-        public void CreatePool(string name, int initSize, int maxSize, GameObject prefab)
+        ObjectPool Pool(string name)
         {
             ObjectPool pool = GetPool(name);
             if (pool == null)
             {
-                pool = new ObjectPool { name = name };
-                pools.Add(name, pool);
+                pools.Add(name, pool = new ObjectPool());
             }
+            return pool;
+        }
+
+        public void CreatePool(string name, int initSize, int maxSize, GameObject prefab)
+        {
+            ObjectPool pool = Pool(name);
             pool.maxSize = maxSize;
             for (int i = pool.objs.Count; i < initSize && i < maxSize; i++)
             {
@@ -64,12 +68,7 @@ namespace LuaFramework
             {
                 return;
             }
-            ObjectPool pool = GetPool(name);
-            if (pool == null)
-            {
-                pool = new ObjectPool { name = name };
-                pools.Add(name, pool);
-            }
+            ObjectPool pool = Pool(name);
             if (pool.objs.Contains(obj))
             {
                 return;

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.IO.Compression;
+using System.Text;
 using LuaFramework;
 using UnityEngine;
 using Xunit;
@@ -33,6 +35,8 @@ public static class World
         Application.temporaryCachePath = Path.Combine(Root, "cache");
         foreach (var d in new[] { "lua", "streaming", "persistent", "cache" }) Directory.CreateDirectory(Path.Combine(Root, d));
         foreach (var f in Directory.GetFiles(Path.Combine(Repo, "lua"))) File.Copy(f, Path.Combine(Root, "lua", Path.GetFileName(f)));
+        Directory.CreateDirectory(Path.Combine(Root, "streaming", "data"));
+        File.Copy(Path.Combine(Repo, "data", "data", "data"), Path.Combine(Root, "streaming", "data", "data"));
     }
 
     public static void Start()
@@ -49,5 +53,19 @@ public static class World
     {
         var f = (LuaInterface.LuaFunction)Util.CallFunctionObj("load", chunk)[0];
         return f.LazyCall(args);
+    }
+
+    // Writes a bundle as the stand-in engine reads it: a zip whose entries are the assets (text entries as UTF-8).
+    public static string Bundle(string path, params (string entry, object content)[] assets)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (var zip = ZipFile.Open(path, ZipArchiveMode.Create))
+            foreach (var (entry, content) in assets)
+                using (var s = zip.CreateEntry(entry).Open())
+                {
+                    var bytes = content as byte[] ?? Encoding.UTF8.GetBytes((string)content);
+                    s.Write(bytes, 0, bytes.Length);
+                }
+        return path;
     }
 }
