@@ -27,10 +27,14 @@ static class Program
         Scenes.Register();
         new GameObject("GameManager").AddComponent<LuaFramework.Main>();
         const float dt = 1f / 30;
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (float now = 0; now < seconds; now += dt)
         {
             while (input.Count > 0 && input[0].Item1 <= now) { Feed(input[0].Item2); input.RemoveAt(0); }
             Engine.Step(dt);
+            // Frames keep to the clock, as the engine's do, so loads on worker threads finish in game time.
+            int ahead = (int)((now + dt) * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) System.Threading.Thread.Sleep(ahead);
         }
         return 0;
     }

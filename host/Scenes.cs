@@ -16,7 +16,17 @@ static class Scenes
         {
             new GameObject("BattleCamera", typeof(Camera)).tag = "MainCamera";
             new GameObject("Canvas", typeof(Canvas));
+            new GameObject("GM", typeof(GM));
             new GameObject("Plane");
+            // MapManager wakes with its serialized fields set, as the scene file would give them: a 9x5 map around Plane.
+            var map = new GameObject("MapManager");
+            map.SetActive(false);
+            var m = map.AddComponent<MapManager>();
+            (m.Origin, m.PerHorizontal, m.PerVertical) = (new GameObject("Origin").transform, 9, 5);
+            m.Origin.position = new Vector3(-4.5f, -2.5f);
+            map.SetActive(true);
+            var hinge = new GameObject("Hinge", typeof(BoxCollider2D), typeof(Hinge)) { layer = 13 };
+            new GameObject("Body", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer)).transform.SetParent(hinge.transform, false);
         });
     }
 }

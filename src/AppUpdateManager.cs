@@ -12,7 +12,7 @@ public class AppUpdateManager
 {
     public const string TEST_WEB_URL = "https://portal.example/public/findConfigTableRecordByVersion.action";
 
-    public const string WEB_URL = "https://portal.example/public/checkVersion.action";
+    public static string WEB_URL = "https://portal.example/public/checkVersion.action";
 
     public enum Message
     {
@@ -327,10 +327,13 @@ public class AppUpdateManager
                 }
             }
             downloading = false;
-            fs.Close();
-            fs.Dispose();
+            if (fs != null)
+            {
+                fs.Close();
+                fs.Dispose();
 
-            OnThreadMessage(Message.DownloadFinish);
+                OnThreadMessage(Message.DownloadFinish);
+            }
             running = false;
         });
         t.IsBackground = true;

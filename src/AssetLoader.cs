@@ -29,7 +29,7 @@ public class AssetLoader
         StopLoading();
 
         bool loadDone = false;
-        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync(path, null, assetType, (asset) =>
+        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync(path, name, assetType, (asset) =>
         {
             if (onFinish != null)
             {
@@ -47,7 +47,7 @@ public class AssetLoader
         StopLoading();
 
         bool loadDone = false;
-        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync(path, null, assetType, (asset) =>
+        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync(path, name, assetType, (asset) =>
         {
             if (onFinish != null)
             {
@@ -68,7 +68,7 @@ public class AssetLoader
         StopLoading();
 
         bool loadDone = false;
-        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync<T>(path, null, (asset) =>
+        m_LoadingTask = AppFacade.resourceManager.LoadAssetAsync<T>(path, name, (asset) =>
         {
             if (onFinish != null)
             {

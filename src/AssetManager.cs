@@ -323,7 +323,6 @@ public static class AssetManager
             {
                 task.cache = cache;
             }
-            task.Retain();
             return new LoadTaskR(task, onFinish, true);
         }
 

@@ -446,7 +446,6 @@ public static class LoadManager
         WWWTask t = FindTask(path, source);
         if (t != null)
         {
-            t.AddFinish(onFinish);
             if (t.priority < priority) t.priority = priority;
             return new LoadTaskR(t, onFinish);
         }

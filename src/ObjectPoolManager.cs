@@ -4,8 +4,9 @@ using UnityEngine;
 namespace LuaFramework
 {
     /// <summary>
-    /// Pools of inactive objects by name. Release hides an object and keeps it for the next Get of
-    /// that name; a pool holds at most maxSize objects and destroys the rest.
+    /// Pools of inactive objects by name, made by CreatePool. Release hides an object and keeps it for
+    /// the next Get of that name; a pool holds at most maxSize objects, and an object with no pool of
+    /// its name, or past maxSize, is destroyed (so Get gives null for a name no pool was made for).
     /// </summary>
     public class ObjectPoolManager
     {
@@ -68,13 +69,13 @@ namespace LuaFramework
             {
                 return;
             }
-            ObjectPool pool = Pool(name);
-            if (pool.objs.Contains(obj))
+            ObjectPool pool = GetPool(name);
+            if (pool != null && pool.objs.Contains(obj))
             {
                 return;
             }
             obj.SetActive(false);
-            if (pool.objs.Count < pool.maxSize)
+            if (pool != null && pool.objs.Count < pool.maxSize)
             {
                 pool.objs.Push(obj);
             }

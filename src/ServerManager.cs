@@ -16,8 +16,8 @@ public class ServerManager
         GetConfigFaild,
         GetConfigSuccess,
     }
-    public const string CONFIG_WEB_URL = "http://203.0.113.10:9092/ServerConfig.txt";
-    public const string WEB_URL = "http://game-server.example/download/Common.xml";
+    public static string CONFIG_WEB_URL = "http://203.0.113.10:9092/ServerConfig.txt";
+    public static string WEB_URL = "http://game-server.example/download/Common.xml";
     public static readonly ServerManager Instance = new ServerManager();
 
     public static Action<ServerManager.Message> onMessage;

@@ -188,6 +188,7 @@ public class VersionManager {
 
         string customText = (string)versionStr.resource;
         string[] items = customText.Split('|');
+        VersionInfo.onlinePatch = int.Parse(items[0]);
        
         // 目前应该只有热更新补丁包这一项
         if (VersionInfo.onlinePatch > VersionInfo.localPatch) {

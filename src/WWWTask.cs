@@ -45,7 +45,7 @@ public class WWWTask : LoadTask {
     public override void Update() {
         if (www == null) return;
         if (www.isDone) {
-            if (string.IsNullOrEmpty(error)) {
+            if (string.IsNullOrEmpty(www.error)) {
                 OnFinish();
             } else {
                 Retry();

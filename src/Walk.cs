@@ -34,7 +34,7 @@ public class Walk : IBase {
         }
         else
         {
-            t = monster.skeletonAnimation.state.SetAnimation(0, "Idle", true);
+            t = monster.skeletonAnimation.state.SetAnimation(0, "IdleAction", true);
         }
     }
 

@@ -19,7 +19,7 @@ public static class World
     {
         get
         {
-            var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var d = new DirectoryInfo(Path.GetDirectoryName(typeof(World).Assembly.Location));
             while (!Directory.Exists(Path.Combine(d.FullName, "lua"))) d = d.Parent;
             return d.FullName;
         }
@@ -45,7 +45,12 @@ public static class World
         if (started) return;
         started = true;
         new GameObject("GameManager").AddComponent<Main>();
-        Engine.Run(0.5f);
+        // The bundle manifest loads on a worker thread: step frames (in real time) until Lua's Main has run.
+        for (int i = 0; i < 600 && !(Util.CallFunctionObj("load", "return Main ~= nil") is object[] && Lua("return Main ~= nil")[0] is true); i++)
+        {
+            Engine.Step(1f / 30);
+            System.Threading.Thread.Sleep(30);
+        }
     }
 
     // Runs a Lua chunk in the started game's state, through Lua's own load().

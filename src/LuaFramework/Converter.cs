@@ -51,7 +51,7 @@ namespace LuaFramework {
 
         public static float GetBigEndian(float value) {
             if (BitConverter.IsLittleEndian) {
-                return swapByteOrder((int)value);
+                return swapByteOrder(value);
             }
             else
             {
@@ -115,6 +115,12 @@ namespace LuaFramework {
             uint res = ((0xff & (value >> 24)) | (0xff00 & (value >> 8)) |
                 (0xff0000 & (value << 8)) | (0xff000000 & (value << 24)));
             return res;
+        }
+
+        private static float swapByteOrder(float value) {
+            byte[] val = BitConverter.GetBytes(value);
+            Array.Reverse(val, 0, val.Length);
+            return BitConverter.ToSingle(val, 0);
         }
 
         private static double swapByteOrder(double value) {

@@ -24,11 +24,11 @@ namespace LuaFramework
             AppFacade.Instance.AddManager<TcpNetWork>(ManagerName.TcpNetWork);
             AppFacade.Instance.AddManager<TimerManager>(ManagerName.Timer);
             AppFacade.Instance.AddManager<PanelManager>(ManagerName.Panel);
-            AppSceneManager.Instance.Init();
         }
 
         protected override void Start()
         {
+            AppSceneManager.Instance.Init();
             AppFacade.resourceManager.Initialize(LoadManager.DATA, OnResourceInited);
         }
 

@@ -576,6 +576,7 @@ namespace LuaFramework
                             CheckFinish();
                         }, 0, AssetCache.ShortTime, LoadSource.Auto, LoadPriority.Normal);
                     }
+                    else CheckFinish();
                 }
             }
         }
@@ -595,7 +596,6 @@ namespace LuaFramework
             List<SoundInfoBase> sounds = null;
             if (groups.TryGetValue(group, out sounds))
             {
-                totalLoad += sounds.Count;
                 for (int i = 0; i < sounds.Count; i++)
                 {
                     if (sounds[i].UseAndroidSDK == 1)

@@ -1,5 +1,6 @@
 // Stand-in for the Spine runtime (namespace Spine): skeleton data read from text (one `animation-name duration` per line),
-// and an AnimationState whose tracks advance by the time given to Update and raise Start, Complete and End.
+// and an AnimationState whose tracks advance by the time given to Update and raise Start, Complete and End (a track
+// has no end time of its own: it plays until it is replaced or cleared).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -46,7 +47,7 @@ namespace Spine
         internal bool loop, started, completed;
         public Animation Animation { get; internal set; }
         public float TrackTime { get; internal set; }
-        public float TrackEnd => Animation.Duration;
+        public float TrackEnd => float.MaxValue;
     }
 
     public class AnimationState

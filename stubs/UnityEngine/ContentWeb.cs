@@ -70,7 +70,7 @@ namespace UnityEngine
                 {
                     string path = url;
                     if (url.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
-                        path = Uri.TryCreate(url, UriKind.Absolute, out var u) && u.IsFile ? u.LocalPath : url.Substring(5).TrimStart('/').Insert(0, "/");
+                        path = Uri.TryCreate(url, UriKind.Absolute, out var u) && u.IsFile && u.Host == "" ? u.LocalPath : url.Substring(5).TrimStart('/').Insert(0, "/");
                     data = File.ReadAllBytes(path);
                     code = 200;
                 }

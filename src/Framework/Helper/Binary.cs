@@ -18,7 +18,7 @@ namespace Framework.Helper
 		/// When true, only int and short values are converted to and from network byte order. Every
 		/// other type keeps BinaryWriter's little-endian layout.
 		/// </summary>
-		public bool isChange;
+		public bool isChange = true;
 
 		public Binary()
 		{

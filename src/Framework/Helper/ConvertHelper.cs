@@ -36,10 +36,10 @@ namespace Framework.Helper
             switch (bytes.Length)
             {
                 case 1:
-                    type = bytes[0];
+                    return bytes[0];
                     break;
                 case 2:
-                    type = BitConverter.ToInt16(bytes, 0);
+                    return IPAddress.NetworkToHostOrder(BitConverter.ToInt16(bytes, 0));
                     break;
                 case 4:
                     type = BitConverter.ToInt32(bytes, 0);
