@@ -255,32 +255,21 @@ end";
             return r;
         }
 
-        public LuaFunction GetFunction(string name, bool beLogMiss = true)
-        {
-            object o = RCallLua("find", name);
-            if (o is LuaFunction f)
-            {
-                return f;
-            }
-            (o as LuaBaseRef)?.Dispose();
-            if (beLogMiss)
-            {
-                UnityEngine.Debug.LogWarning("Lua function " + name + " not exists");
-            }
-            return null;
-        }
+        public LuaFunction GetFunction(string name, bool beLogMiss = true) => Find<LuaFunction>(name, beLogMiss, "function");
 
-        public LuaTable GetTable(string name, bool beLogMiss = true)
+        public LuaTable GetTable(string name, bool beLogMiss = true) => Find<LuaTable>(name, beLogMiss, "table");
+
+        T Find<T>(string name, bool beLogMiss, string kind) where T : LuaBaseRef
         {
             object o = RCallLua("find", name);
-            if (o is LuaTable t)
+            if (o is T found)
             {
-                return t;
+                return found;
             }
             (o as LuaBaseRef)?.Dispose();
             if (beLogMiss)
             {
-                UnityEngine.Debug.LogWarning("Lua table " + name + " not exists");
+                UnityEngine.Debug.LogWarning("Lua " + kind + " " + name + " not exists");
             }
             return null;
         }
