@@ -87,6 +87,10 @@ public static class AssetManager
                 task.Release();
                 m_Cache.RemoveAt(i);
             }
+            else
+            {
+                task.lastUseTime = curTime;
+            }
         }
 
         //强制执行或释放资源计数大于maxDestroyCount时调用UnloadUnusedAssets(), 卸载没有被引用的资源
@@ -284,6 +288,7 @@ public static class AssetManager
         //设置task
         task.SetDone(asset);
         task.bundleTask = bundleTask;
+        task.lastUseTime = Time.time;
         m_Cache.Add(task);
 
         return new LoadTaskR(task, null, true);
@@ -414,6 +419,7 @@ public static class AssetManager
                     m_Taskes.RemoveAt(i);
                     if (string.IsNullOrEmpty(task.error)) //加载成功则放入缓存
                     {
+                        task.lastUseTime = Time.time;
                         m_Cache.Add(task);
                     }
                 }

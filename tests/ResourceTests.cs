@@ -93,6 +93,20 @@ public class ResourceTests
     }
 
     [Fact]
+    public void ShortCacheKeepsAnAssetForAMinuteAfterItsLastUse()
+    {
+        World.Bundle(Pkg("j8s/a.unity3d"), ("a.txt", "A"));
+        Engine.Run(61, 0.5f);
+        Rm.LoadAsset<TextAsset>("j8s/a");
+        Engine.Run(30, 0.5f);
+        Rm.UnloadAsset("j8s/a");
+        Engine.Run(50, 0.5f);
+        Assert.NotNull(AssetManager.FindCache("j8s/a.unity3d", null));
+        Engine.Run(15, 0.5f);
+        Assert.Null(AssetManager.FindCache("j8s/a.unity3d", null));
+    }
+
+    [Fact]
     public void RawLoadsPreferTheDataFolderAndReadEachSource()
     {
         Write(Pkg("j9/a.txt"), "\uFEFFpackage");

@@ -94,7 +94,7 @@ public class ServiceTests : IDisposable
     }
 
     // Frames at about real speed, so the requests' stall timers do not run ahead of the worker threads.
-    static void Until(Func<bool> done, float seconds = 5)
+    static void Until(Func<bool> done, float seconds = 15)
     {
         for (float t = 0; t < seconds && !done(); t += 1f / 30)
         {

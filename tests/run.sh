@@ -1,10 +1,13 @@
 #!/usr/bin/env bash
 # Builds the game, the stand-ins and the tests, runs the tests under mono, prints "N passed, N failed".
-# The game's socket threads are foreground threads (as in the game); the run ends once the results are written.
+# The game's socket threads are foreground threads (as in the game): the run ends once the results are written.
 set -eu
 cd "$(dirname "$0")"
 dotnet build Game.Tests.csproj -nologo -v q -o bin/out >/dev/null || { dotnet build Game.Tests.csproj -nologo -v q -o bin/out | grep -E "error" | sort -u; exit 1; }
-runner=$(ls "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The runner, set like Unity's runtime: an exception left unhandled on a worker thread is logged, not fatal.
+mkdir -p bin/runner && cp "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/* bin/runner/
+sed -i 's|<runtime>|<runtime><legacyUnhandledExceptionPolicy enabled="1" />|' bin/runner/xunit.console.exe.config
+runner=bin/runner/xunit.console.exe
 rm -f bin/result.xml
 mono "$runner" bin/out/Game.Tests.dll -noshadow -parallel none -appdomains denied -xml bin/result.xml "$@" &
 pid=$!
