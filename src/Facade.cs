@@ -88,17 +88,4 @@ public class Facade
         m_Managers.TryGetValue(typeName, out result);
         return result as T;
     }
-
-    public void RemoveManager(string typeName)
-    {
-        object result;
-        if (m_Managers.TryGetValue(typeName, out result))
-        {
-            m_Managers.Remove(typeName);
-            if (result is Component)
-            {
-                UnityEngine.Object.Destroy((Component)result);
-            }
-        }
-    }
 }

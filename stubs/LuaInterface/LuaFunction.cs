@@ -122,10 +122,6 @@ namespace LuaInterface
             next = b + 2;
         }
 
-        public double CheckNumber() => LuaDLL.luaL_checknumber(L.Handle, next++);
-
-        public bool CheckBoolean() => LuaDLL.luaL_checkboolean(L.Handle, next++);
-
         public string CheckString() => ToLua.CheckString(L.Handle, next++);
 
         public void EndPCall()
@@ -175,17 +171,6 @@ namespace LuaInterface
         {
             get => luaState.TableGet(this, key);
             set => luaState.TableSet(this, key, value);
-        }
-
-        public LuaFunction GetLuaFunction(string name)
-        {
-            object o = this[name];
-            if (o is LuaFunction f)
-            {
-                return f;
-            }
-            (o as LuaBaseRef)?.Dispose();
-            return null;
         }
     }
 

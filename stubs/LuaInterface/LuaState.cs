@@ -232,7 +232,6 @@ end";
             throw new LuaException(m);
         }
 
-        public void Require(string name) => RCallLua("require", name);
 
         object RCallLua(string fn, params object[] args)
         {
@@ -255,21 +254,17 @@ end";
             return r;
         }
 
-        public LuaFunction GetFunction(string name, bool beLogMiss = true) => Find<LuaFunction>(name, beLogMiss, "function");
-
-        public LuaTable GetTable(string name, bool beLogMiss = true) => Find<LuaTable>(name, beLogMiss, "table");
-
-        T Find<T>(string name, bool beLogMiss, string kind) where T : LuaBaseRef
+        public LuaFunction GetFunction(string name, bool beLogMiss = true)
         {
             object o = RCallLua("find", name);
-            if (o is T found)
+            if (o is LuaFunction f)
             {
-                return found;
+                return f;
             }
             (o as LuaBaseRef)?.Dispose();
             if (beLogMiss)
             {
-                UnityEngine.Debug.LogWarning("Lua " + kind + " " + name + " not exists");
+                UnityEngine.Debug.LogWarning("Lua function " + name + " not exists");
             }
             return null;
         }
@@ -414,16 +409,6 @@ end";
             }
             l.Call(2, 1);
             return l.Ref(LuaRegistry.Index);
-        }
-
-        public void CheckTop()
-        {
-            Flush();
-            int n = lua.GetTop();
-            if (n != 0)
-            {
-                UnityEngine.Debug.LogWarning("Lua stack top is " + n);
-            }
         }
 
         public void Collect()

@@ -21,7 +21,6 @@ namespace MiniJSON
             catch (JsonException) { return null; }
         }
 
-        public static string Serialize(object obj) => JsonConvert.SerializeObject(obj);
 
         static object Value(JsonTextReader r)
         {

@@ -29,7 +29,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message ?? "Null");
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
@@ -73,15 +72,9 @@ namespace UnityEngine
         static void Set(string key, string value) { lock (gate) { Values[key] = value; Save(); } }
         static string Get(string key) { lock (gate) return Values.TryGetValue(key, out var v) ? v : null; }
         public static int GetInt(string key, int defaultValue = 0) => int.TryParse(Get(key), out var v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Get(key) ?? defaultValue;
         public static void SetInt(string key, int value) => Set(key, value.ToString());
-        public static void SetFloat(string key, float value) => Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, value ?? "");
-        public static bool HasKey(string key) => Get(key) != null;
-        public static void DeleteKey(string key) { lock (gate) { Values.Remove(key); Save(); } }
-        public static void DeleteAll() { lock (gate) { Values.Clear(); Save(); } }
         public static void Save()
         {
             lock (gate)

@@ -65,18 +65,5 @@ namespace UnityEngine
                 return new Rect(-pivot.x * w, -pivot.y * h, w, h);
             }
         }
-        Vector2 AnchorPoint
-        {
-            get
-            {
-                var r = ParentRect;
-                return new Vector2(r.x + r.width * (anchorMin.x + (anchorMax.x - anchorMin.x) * pivot.x), r.y + r.height * (anchorMin.y + (anchorMax.y - anchorMin.y) * pivot.y));
-            }
-        }
-        public Vector2 anchoredPosition
-        {
-            get { var a = AnchorPoint; var p = localPosition; return new Vector2(p.x - a.x, p.y - a.y); }
-            set { var a = AnchorPoint; localPosition = new Vector3(a.x + value.x, a.y + value.y, localPosition.z); }
-        }
     }
 }

@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine's player loop and Time (plain engine, no renderer). Engine is stand-in-only: the host
-// and tests drive frames with Step/Run, reset with Reset, and hook polls and worker-thread actions.
+// and tests drive frames with Step/Run, reset with Reset, and hook polls.
 using System;
 using System.Collections;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -30,7 +29,6 @@ namespace UnityEngine
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<(float at, Action act)> later = new List<(float, Action)>();
         static readonly List<Func<bool>> polls = new List<Func<bool>>();
-        static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static float fixedAcc;
         static int fixedCount;
@@ -68,7 +66,6 @@ namespace UnityEngine
             Resume(c => c.wait is WaitForEndOfFrame);
             foreach (var l in later.ToArray())
                 if (l.at <= Time.time) { later.Remove(l); Guard(l.act); }
-            while (posted.TryDequeue(out var a)) Guard(a);
             Func<bool>[] due;
             lock (polls) due = polls.ToArray();
             foreach (var p in due)
@@ -93,7 +90,6 @@ namespace UnityEngine
             invokes.Clear();
             later.Clear();
             lock (polls) polls.Clear();
-            while (posted.TryDequeue(out _)) { }
             Physics2D.Clear();
             Input.Clear();
             Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = 0;
@@ -103,7 +99,6 @@ namespace UnityEngine
         }
 
         public static void Poll(Func<bool> poll) { lock (polls) polls.Add(poll); }
-        public static void Post(Action a) => posted.Enqueue(a);
         public static void Focus(bool focus)
         {
             foreach (var b in Live()) { Send(b, "OnApplicationFocus", focus); Send(b, "OnApplicationPause", !focus); }

@@ -7,17 +7,10 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode { Single, Additive }
 
-    public struct Scene
-    {
-        public string name { get; internal set; }
-    }
-
     public static class SceneManager
     {
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static string active = "";
         public static void Register(string name, Action build) => scenes[name] = build;
-        public static Scene GetActiveScene() => new Scene { name = active };
         static bool Known(string name)
         {
             if (name != null && scenes.ContainsKey(name)) return true;
@@ -27,10 +20,7 @@ namespace UnityEngine.SceneManagement
         static void Load(string name, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
-            {
                 foreach (var go in GameObject.Roots) if (!go.keep) Object.DestroyImmediate(go);
-                active = name;
-            }
             scenes[name]();
         }
         public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
