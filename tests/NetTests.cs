@@ -102,6 +102,9 @@ public class NetTests : IDisposable
         server.Start();
         var sm = AppFacade.Instance.GetManager<SocketManager>(ManagerName.Socket);
         Hook();
+        // As if a reply just came: the 1 s heartbeat timer sends nothing of its own in the frame the connect completes.
+        SocketManager.pingSended = false;
+        SocketManager.timeStampInReceiveHeartBeat = Time.realtimeSinceStartup;
         try
         {
             sm.TryConnectServer();
