@@ -23,7 +23,6 @@ namespace UnityEngine
         public static string persistentDataPath { get; set; } = Here("Persistent");
         public static string temporaryCachePath { get; set; } = Here("Cache");
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static void Quit() => Engine.Broadcast("OnApplicationQuit");
     }
 
     public static class Debug

@@ -110,10 +110,6 @@ namespace UnityEngine
         {
             foreach (var b in Live()) if (b.started && b.isActiveAndEnabled) Send(b, message);
         }
-        internal static void Broadcast(string message, params object[] args)
-        {
-            foreach (var b in Live()) Send(b, message, args);
-        }
         static void Guard(Action a)
         {
             try { a(); } catch (Exception e) { Debug.LogException(e); }
