@@ -21,6 +21,9 @@ static class Program
         Application.persistentDataPath = Get("persistent", Path.Combine(Path.GetTempPath(), "game-persistent"));
         Application.temporaryCachePath = Path.Combine(Application.persistentDataPath, "cache");
         Directory.CreateDirectory(Application.temporaryCachePath);
+        // The server addresses are settings: by default they point at this machine.
+        ServerManager.CONFIG_WEB_URL = opt.TryGetValue("config-url", out var c) ? c : "http://127.0.0.1:9092/ServerConfig.txt";
+        ServerManager.WEB_URL = opt.TryGetValue("servers-url", out var s) ? s : "http://127.0.0.1:9092/download/Common.xml";
         float seconds = opt.TryGetValue("time", out var t) ? float.Parse(t) : 5f;
         var input = opt.TryGetValue("input", out var f) ? ReadInput(f) : new List<(float, string[])>();
 
