@@ -18,7 +18,7 @@ public class UpdateTests
     public UpdateTests() { World.Start(); }
 
     // A local file server on 127.0.0.1 (free port) that answers "Range: bytes=N-" with the rest of the file.
-    sealed class Server : IDisposable
+    internal sealed class Server : IDisposable
     {
         readonly HttpListener http = new HttpListener();
         public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
@@ -58,7 +58,7 @@ public class UpdateTests
         public void Dispose() => http.Close();
     }
 
-    static byte[] Zip(params (string entry, string text)[] files)
+    internal static byte[] Zip(params (string entry, string text)[] files)
     {
         var m = new MemoryStream();
         using (var z = new ZipArchive(m, ZipArchiveMode.Create, true))

@@ -44,6 +44,8 @@ public static class World
         SetFolders();
         if (started) return;
         started = true;
+        // No server here: the start reads the config from a closed port on this machine and goes on offline.
+        ServerManager.CONFIG_WEB_URL = ServerManager.WEB_URL = "http://127.0.0.1:1/";
         new GameObject("GameManager").AddComponent<Main>();
         // The bundle manifest loads on a worker thread: step frames (in real time) until Lua's Main has run.
         for (int i = 0; i < 600 && !(Util.CallFunctionObj("load", "return Main ~= nil") is object[] && Lua("return Main ~= nil")[0] is true); i++)

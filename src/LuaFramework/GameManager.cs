@@ -7,8 +7,9 @@ using UnityEngine;
 namespace LuaFramework
 {
     /// <summary>
-    /// Adds the managers, loads the bundle manifest "data", then starts Lua. Each frame it drives the
-    /// framework's plain services: scene queue, requests, worker-thread callbacks and timers.
+    /// Adds the managers, reads the server config and list, brings the data up to the server's patch, loads the
+    /// bundle manifest "data", then starts Lua; a failure on the way goes on offline. Each frame it drives the
+    /// framework's plain services: scene queue, requests, updates, worker-thread callbacks and timers.
     /// </summary>
     public class GameManager : Manager
     {
@@ -29,6 +30,43 @@ namespace LuaFramework
         protected override void Start()
         {
             AppSceneManager.Instance.Init();
+            ServerManager.onMessage = OnServerMessage;
+            VersionManager.onMessage = OnVersionMessage;
+            StartCoroutine(ServerManager.Instance.GetServerConfig());
+            StartCoroutine(ServerManager.Instance.GetServers());
+        }
+
+        void OnServerMessage(ServerManager.Message message)
+        {
+            Debug.Log("ServerManager: " + message);
+            if (message == ServerManager.Message.GetConfigSuccess)
+            {
+                LoadManager.serverUrl = ServerManager.Instance.resPath;
+                VersionManager.CheckLocalVersion();
+                StartCoroutine(VersionManager.UpdateVersion());
+            }
+            else if (message == ServerManager.Message.GetConfigFaild)
+            {
+                StartResources();
+            }
+        }
+
+        void OnVersionMessage(VersionManager.Message message)
+        {
+            Debug.Log("VersionManager: " + message);
+            switch (message)
+            {
+                case VersionManager.Message.Finish:
+                case VersionManager.Message.CheckVersionFailed:
+                case VersionManager.Message.DownloadFailed:
+                case VersionManager.Message.UnzipFailed:
+                    StartResources();
+                    break;
+            }
+        }
+
+        void StartResources()
+        {
             AppFacade.resourceManager.Initialize(LoadManager.DATA, OnResourceInited);
         }
 
@@ -41,6 +79,8 @@ namespace LuaFramework
         {
             AppSceneManager.Instance.Update();
             RequestManager.instance.Update();
+            VersionManager.Update();
+            AppUpdateManager.Update();
             ThreadManager.Instance.Update();
             Timer.Update(Time.deltaTime);
         }
