@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's Application, Debug, PlayerPrefs, Screen, Input, Camera, Resources and Gizmos (plain
 // engine, no renderer): folders and reachability set by the host, the log on the console, PlayerPrefs in a file
-// under persistentDataPath, input fed by the host, a camera whose screen and world points are the same.
+// under persistentDataPath, input fed by the host, a camera whose screen and world points are the same, Resources.Load
+// reading the Resources folder under dataPath through the bundles' asset reader.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -126,7 +127,14 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object => null;
+        public static T Load<T>(string path) where T : Object
+        {
+            var dir = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path));
+            var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+            var data = file == null ? null : File.ReadAllBytes(file);
+            var kind = file == null ? null : Assets.Kind(file, data, typeof(T));
+            return kind == null ? null : (T)Assets.Make(file, data, kind);
+        }
         public static AsyncOperation UnloadUnusedAssets()
         {
             var op = new AsyncOperation();
