@@ -20,8 +20,8 @@ public class BackpackPanel : MonoBehaviour
 		{
 			ItemData tmp=new ItemData();
 			tmp.ItemID=i;
-			// The int overload excludes the upper bound, so this yields 2 to 6, up to Clothes.
-			tmp.EType=(ItemType)UnityEngine.Random.RandomRange(2,7);
+			// The int overload excludes the upper bound, so this yields 1 to 5.
+			tmp.EType=(ItemType)UnityEngine.Random.RandomRange(1,6);
 			tmp.ItemCount=i;
 			// Yields 1 to 3, the qualities BackpackItemInfo colours.
 			tmp.ItemQua=UnityEngine.Random.RandomRange(1,4);

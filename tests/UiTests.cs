@@ -88,13 +88,13 @@ end", names);
         Assert.Equal((true, item.ItemName, item.ItemDesc), (tips.gameObject.activeSelf, tips.ItemName.text, tips.ItemDesc.text));
 
         var tab = Add<Toggle>("Tab", root.transform);
-        panel.ClothesTabClicked(tab);
+        panel.WeaponTabClicked(tab);
         Assert.Equal(60, cells.Count(c => c.activeSelf));
         tab.isOn = true;
-        panel.ClothesTabClicked(tab);
+        panel.WeaponTabClicked(tab);
         var shown = panel.DicItemsObj.Where(p => p.Value.activeSelf).Select(p => p.Key).ToList();
         Assert.NotEmpty(shown);
-        Assert.Equal(panel.ListItemDatas.Where(i => i.EType == ItemType.Clothes).Select(i => i.ItemID), shown);
+        Assert.Equal(panel.ListItemDatas.Where(i => i.EType == ItemType.Equip).Select(i => i.ItemID), shown);
         Assert.False(tips.gameObject.activeSelf);
         Kill(root.transform);
     }
