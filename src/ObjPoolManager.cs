@@ -10,9 +10,10 @@ public class ObjPoolManager: Singleton<ObjPoolManager>
     public GameObject GetObj(int type)
     {
         GameObject obj = null;
-        if (pools.ContainsKey(type) && pools.Count > 0)
+        if (pools.ContainsKey(type) && pools[type].Count > 0)
         {
             obj = pools[type][0];
+            pools[type].RemoveAt(0);
         }
         if (obj != null && !obj.activeSelf)
         {

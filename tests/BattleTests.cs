@@ -159,15 +159,16 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
     }
 
     [Fact]
-    public void IntKeyedPoolReactivatesItsObjectAndDestroysPastItsSize()
+    public void IntKeyedPoolHandsEachObjectOutOnceReactivatedAndDestroysPastItsSize()
     {
         var pools = ObjPoolManager.Instance;
         Assert.Null(pools.GetObj(-5));
         var objs = Enumerable.Range(0, pools.objCount + 1).Select(i => new GameObject("p" + i)).ToList();
         objs.ForEach(o => pools.AddObj(-5, o));
         objs[0].SetActive(false);
-        Assert.Same(objs[0], pools.GetObj(-5));
+        Assert.Equal(objs.Take(pools.objCount), objs.Take(pools.objCount).Select(_ => pools.GetObj(-5)).ToList());
         Assert.True(objs[0].activeSelf);
+        Assert.Null(pools.GetObj(-5));
         Engine.Step(0.01f);
         Assert.False(objs.Last());
         objs.ForEach(Object.Destroy);
