@@ -106,12 +106,11 @@ namespace LuaFramework
                         socket_error = false;
                         TcpConnect(server_address, server_port);
                     }
-                    if (!tcpReco)
-                    {
-                        return;
-                    }
                 }
-                ServerReconnect();
+                if (!tryConnect || tcpReco)
+                {
+                    ServerReconnect();
+                }
             }
             else if (tryConnect)
             {
