@@ -401,6 +401,8 @@ public class AppUpdateManager
                             m_DownloadCount++;
                             if (m_DownloadCount == 120 * 10)
                             {
+                                fs.Close();
+                                fs = null;
                                 return DownloadResult.Error;
                             }
                         }
