@@ -27,10 +27,6 @@ namespace Assets.Script.Net.pb
         /// </summary>
         public static int ArryToHead(byte[] head, int len)
         {
-            if (len < 12)
-            {
-                throw new ArgumentException("packet head is 12 bytes");
-            }
             return head[0] << 24 | head[1] << 16 | head[2] << 8 | head[3];
         }
 
