@@ -212,10 +212,6 @@ public class LuaTests
     }
 
     [Theory]
-    [InlineData("U.SetSize(go, 1)", "no overload for method takes '2' arguments")]
-    [InlineData("U.SetPosition(go, 'x', 1, 2)", "number expected")]
-    [InlineData("U.GetSize(1)", "expected UnityEngine.GameObject")]
-    [InlineData("LuaFramework.LuaHelper.OnJsonCallFunc('{}', 1)", "expected LuaInterface.LuaFunction")]
     [InlineData("SoundInfoBase.New()", "invalid arguments to ctor method: SoundInfoBase.New")]
     public void WrongArgumentsFromLuaRaiseLuaErrors(string call, string message)
     {

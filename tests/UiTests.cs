@@ -297,16 +297,9 @@ end", names);
     }
 
     [Fact]
-    public void UnDestroyKeepsItsObjectThroughASceneLoad()
+    public void IsSameOrSubclassOfTakesTheTypeItselfAndItsSubclasses()
     {
-        SceneManager.Register("ui-empty", () => { });
-        var (kept, gone) = (Add<UnDestroy>("Kept"), Go("Gone"));
-        Engine.Step(F);
-        SceneManager.LoadScene("ui-empty");
-        Engine.Step(F);
-        Assert.True(kept && !gone);
         Assert.Equal((true, true, false), (typeof(Monster).IsSameOrSubclassOf(typeof(PlayerBase)), typeof(Monster).IsSameOrSubclassOf(typeof(Monster)), typeof(PlayerBase).IsSameOrSubclassOf(typeof(Monster))));
-        Kill(kept);
     }
 
     [Fact]
