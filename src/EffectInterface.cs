@@ -1,10 +1,7 @@
 /// <summary>
-/// One skill or buff result built by BattleControl.GetSkillEffectInfo. Start applies it,
-/// Destory undoes what it can.
+/// One skill or buff result built by BattleControl.GetSkillEffectInfo. Start applies it.
 /// </summary>
 public interface EffectInterface
 {
     void Start();
-    void Update();
-    void Destory();
 }

@@ -1,9 +1,7 @@
 /// <summary>
-/// 消息: the name it is sent under, its body and an optional type.
+/// 消息: its body.
 /// </summary>
 public interface IMessage
 {
-    string Name { get; }
-    object Body { get; set; }
-    string Type { get; set; }
+    object Body { get; }
 }

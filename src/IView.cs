@@ -1,4 +1,3 @@
 public interface IView
 {
-    void OnMessage(IMessage message);
 }

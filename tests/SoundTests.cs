@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using LuaFramework;
 using UnityEngine;
@@ -20,8 +21,8 @@ public class SoundTests
             foreach (var n in "BgmA BgmB ClickA GuideA GroupA11 GroupB11 GroupA12 GroupB12 GroupA13 GroupB13".Split(' ')) Sound(n);
         }
         sm = AppFacade.soundManager;
-        var s = sm.GetComponents<AudioSource>();
-        bg = s[0]; guide = s[1]; ui = s[2];
+        AudioSource F(string n) => (AudioSource)typeof(SoundManager).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sm);
+        bg = F("BGaudio"); guide = F("Guideaudio"); ui = F("UIaudio");
         sm.Stop(); sm.StopGuide(); sm.StopUI();
         PlayerPrefs.SetInt("HFramework_SoundEffect", 1);
         PlayerPrefs.SetInt("HFramework_BackSound", 1);

@@ -122,8 +122,6 @@ namespace LuaInterface
             next = b + 2;
         }
 
-        public string CheckString() => ToLua.CheckString(L.Handle, next++);
-
         public void EndPCall()
         {
             if (tops.Count > 0 && luaState.lua != null)
@@ -159,18 +157,6 @@ namespace LuaInterface
     {
         internal LuaTable(int r, LuaState state) : base(r, state)
         {
-        }
-
-        public object this[string key]
-        {
-            get => luaState.TableGet(this, key);
-            set => luaState.TableSet(this, key, value);
-        }
-
-        public object this[int key]
-        {
-            get => luaState.TableGet(this, key);
-            set => luaState.TableSet(this, key, value);
         }
     }
 

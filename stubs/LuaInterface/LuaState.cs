@@ -1,6 +1,6 @@
 // Stand-in for ToLua's LuaState, on KeraLua (real Lua 5.4): one Lua state holding the class tables the wraps register,
 // the object table that gives each C# object one userdata (so identity survives round trips), reflection access for
-// types with no wrap, and the calls into Lua (files, strings, functions by dotted name). C# functions reach Lua through
+// types with no wrap, and the calls into Lua (files, functions by dotted name). C# functions reach Lua through
 // one dispatcher; a C# error comes back as a marker that a thin Lua closure turns into error(), so no longjmp ever
 // crosses managed frames.
 using System;
@@ -96,8 +96,6 @@ function R.find(n)
   return v
 end
 function R.setpath(n, x) local p, k = n:match('^(.*)%.([^%.]+)$') if p then R.find(p)[k] = x else _G[n] = x end end
-function R.get(t, k) return t[k] end
-function R.put(t, k, x) t[k] = x end
 function R.require(n) return require(n) end
 local pr = wrap(R.print)
 print = function(...)
@@ -208,11 +206,6 @@ end";
             Run(code.Skip(bom).ToArray(), "@" + file);
         }
 
-        public void DoString(string chunk, string chunkName = "LuaState.DoString")
-        {
-            Run(Encoding.UTF8.GetBytes(chunk), chunkName);
-        }
-
         void Run(byte[] code, string name)
         {
             var l = lua;
@@ -268,16 +261,6 @@ end";
             }
             return null;
         }
-
-        public object this[string name]
-        {
-            get => RCallLua("find", name);
-            set => RCallLua("setpath", name, value);
-        }
-
-        internal object TableGet(LuaTable t, object key) => RCallLua("get", t, key);
-
-        internal void TableSet(LuaTable t, object key, object value) => RCallLua("put", t, key, value);
 
         // registration: modules are tables under the globals (or the module above), classes/enums/static libs are class tables
         void PushModule()

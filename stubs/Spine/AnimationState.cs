@@ -1,6 +1,6 @@
 // Stand-in for the Spine runtime (namespace Spine): skeleton data read from text (one `animation-name duration` per line),
-// and an AnimationState whose tracks advance by the time given to Update and raise Start, Complete and End (a track
-// has no end time of its own: it plays until it is replaced or cleared).
+// and an AnimationState whose tracks advance by the time given to Update and raise Complete (a track has no end time
+// of its own: it plays until it is replaced or cleared).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -44,7 +44,7 @@ namespace Spine
 
     public class TrackEntry
     {
-        internal bool loop, started, completed;
+        internal bool loop, completed;
         public Animation Animation { get; internal set; }
         public float TrackTime { get; internal set; }
         public float TrackEnd => float.MaxValue;
@@ -54,7 +54,7 @@ namespace Spine
     {
         public delegate void TrackEntryDelegate(TrackEntry trackEntry);
         public delegate void TrackEntryEventDelegate(TrackEntry trackEntry, Event e);
-        public event TrackEntryDelegate Start, Complete, End;
+        public event TrackEntryDelegate Complete;
         internal SkeletonData data;
         readonly List<TrackEntry> tracks = new List<TrackEntry>();
 
@@ -64,20 +64,12 @@ namespace Spine
         {
             var a = data?.FindAnimation(animationName) ?? throw new ArgumentException("Animation not found: " + animationName, nameof(animationName));
             while (tracks.Count <= trackIndex) tracks.Add(null);
-            var old = tracks[trackIndex];
-            var entry = tracks[trackIndex] = new TrackEntry { Animation = a, loop = loop };
-            if (old != null) End?.Invoke(old);
-            return entry;
+            return tracks[trackIndex] = new TrackEntry { Animation = a, loop = loop };
         }
 
         public TrackEntry GetCurrent(int trackIndex) => trackIndex < tracks.Count ? tracks[trackIndex] : null;
 
-        public void ClearTracks()
-        {
-            var old = tracks.ToArray();
-            tracks.Clear();
-            foreach (var e in old) if (e != null) End?.Invoke(e);
-        }
+        public void ClearTracks() => tracks.Clear();
 
         public void Update(float delta)
         {
@@ -85,12 +77,6 @@ namespace Spine
             {
                 var e = tracks[i];
                 if (e == null) continue;
-                if (!e.started)
-                {
-                    e.started = true;
-                    Start?.Invoke(e);
-                    if (i >= tracks.Count || tracks[i] != e) continue;
-                }
                 float d = e.Animation.Duration, before = e.TrackTime;
                 e.TrackTime += delta;
                 bool done = e.loop && d > 0 ? Math.Floor(e.TrackTime / d) > Math.Floor(before / d) : !e.completed && e.TrackTime >= d;

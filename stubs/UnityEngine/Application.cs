@@ -108,11 +108,6 @@ namespace UnityEngine
         public static Touch[] touches =>
             GetMouseButtonDown(0) ? new[] { new Touch { phase = TouchPhase.Began, position = mousePosition } } :
             GetMouseButtonUp(0) ? new[] { new Touch { phase = TouchPhase.Ended, position = mousePosition } } : new Touch[0];
-        internal static void Clear()
-        {
-            for (int i = 0; i < 3; i++) down[i] = up[i] = -1;
-            mousePosition = Vector3.zero;
-        }
     }
 
     public class Camera : Behaviour

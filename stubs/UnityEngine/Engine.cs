@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's player loop and Time (plain engine, no renderer). Engine is stand-in-only: the host
-// and tests drive frames with Step/Run, reset with Reset, and hook polls.
+// and tests drive frames with Step/Run and hook polls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,15 +23,12 @@ namespace UnityEngine
 
     public static class Engine
     {
-        internal sealed class Invocation { internal MonoBehaviour owner; internal string method; internal float at, repeat; }
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> routines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<(float at, Action act)> later = new List<(float, Action)>();
         static readonly List<Func<bool>> polls = new List<Func<bool>>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static float fixedAcc;
-        static int fixedCount;
 
         public static void Step(float dt)
         {
@@ -46,21 +43,13 @@ namespace UnityEngine
             for (int n = 0; fixedAcc >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0 && n < 10; n++)
             {
                 fixedAcc -= Time.fixedDeltaTime;
-                fixedCount++;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Each("FixedUpdate");
                 Physics2D.Step();
-                Resume(c => c.wait is WaitForFixedUpdate && c.frame < fixedCount);
             }
             Time.deltaTime = scaled;
             Each("Update");
-            Resume(c => c.frame < Time.frameCount && !(c.wait is WaitForEndOfFrame || c.wait is WaitForFixedUpdate) && Ready(c));
-            foreach (var i in invokes.ToArray())
-                if (Time.time >= i.at && invokes.Contains(i))
-                {
-                    if (i.repeat > 0) i.at += i.repeat; else invokes.Remove(i);
-                    if (i.owner) Send(i.owner, i.method); else invokes.Remove(i);
-                }
+            Resume(c => c.frame < Time.frameCount && !(c.wait is WaitForEndOfFrame) && Ready(c));
             Each("LateUpdate");
             Each("OnGUI");
             Resume(c => c.wait is WaitForEndOfFrame);
@@ -79,23 +68,6 @@ namespace UnityEngine
         public static void Run(float seconds, float dt = 1f / 30)
         {
             for (int i = 0, n = Math.Max(1, (int)Math.Ceiling(seconds / dt - 1e-4)); i < n; i++) Step(dt);
-        }
-
-        public static void Reset()
-        {
-            foreach (var go in GameObject.Roots) Object.DestroyImmediate(go);
-            GameObject.all.Clear();
-            behaviours.Clear();
-            routines.Clear();
-            invokes.Clear();
-            later.Clear();
-            lock (polls) polls.Clear();
-            Physics2D.Clear();
-            Input.Clear();
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.unscaledTime = 0;
-            Time.frameCount = fixedCount = 0;
-            fixedAcc = 0;
-            Time.timeScale = 1;
         }
 
         public static void Poll(Func<bool> poll) { lock (polls) polls.Add(poll); }
@@ -174,7 +146,7 @@ namespace UnityEngine
                 var y = top.Current;
                 if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
                 c.wait = y;
-                c.frame = y is WaitForFixedUpdate ? fixedCount : Time.frameCount;
+                c.frame = Time.frameCount;
                 if (y is WaitForSeconds w) c.until = Time.time + w.seconds;
                 return;
             }

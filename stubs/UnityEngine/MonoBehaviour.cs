@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's MonoBehaviour and the coroutine yield types (plain engine, no renderer): messages are
-// sent by name by the Engine frame loop; coroutines, Invoke and InvokeRepeating run on it.
+// sent by name by the Engine frame loop; coroutines run on it.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,7 +22,6 @@ namespace UnityEngine
             if (awoken && !destroyed)
             {
                 StopAllCoroutines();
-                CancelInvoke();
                 Engine.Send(this, "OnDestroy");
             }
             Engine.behaviours.Remove(this);
@@ -49,8 +48,6 @@ namespace UnityEngine
             Engine.Advance(co);
             return co;
         }
-        public void StopCoroutine(IEnumerator routine) => Stop(c => c.stack.Contains(routine));
-        public void StopCoroutine(Coroutine routine) => Stop(c => c == routine);
         public void StopCoroutine(string methodName) => Stop(c => c.method == methodName);
         public void StopAllCoroutines() => Stop(c => true);
         void Stop(Predicate<Coroutine> which)
@@ -58,11 +55,6 @@ namespace UnityEngine
             foreach (var c in Engine.routines.ToArray())
                 if (c.owner == this && which(c)) c.Finish();
         }
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0f);
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 
     public class YieldInstruction { }
@@ -87,8 +79,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-
     public abstract class CustomYieldInstruction : IEnumerator
     {
         public abstract bool keepWaiting { get; }
@@ -104,39 +94,16 @@ namespace UnityEngine
         public override bool keepWaiting => Time.realtimeSinceStartup < end;
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting => predicate();
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
         public float progress { get; protected internal set; }
-        public int priority { get; set; }
         public bool allowSceneActivation { get; set; } = true;
-        Action<AsyncOperation> done;
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value(this); else done += value; }
-            remove => done -= value;
-        }
         protected internal void Finish()
         {
             if (isDone) return;
             isDone = true;
             progress = 1f;
-            done?.Invoke(this);
-            done = null;
         }
     }
 }

@@ -61,7 +61,6 @@ namespace UnityEngine
             Live(layerMask).Where(c => c.Hits(point, Vector2.zero, 0)).ToArray();
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = -1) =>
             Live(layerMask).Where(c => c.Hits(point, new Vector2(Math.Abs(size.x) / 2, Math.Abs(size.y) / 2), 0)).ToArray();
-        internal static void Clear() { colliders.Clear(); contacts.Clear(); }
         internal static void Step()
         {
             var live = Live(-1).ToList();
@@ -86,7 +85,7 @@ namespace UnityEngine
         static void Send(Collider2D to, Collider2D other, string message)
         {
             if (!to || !to.gameObject.activeInHierarchy) return;
-            foreach (var m in to.gameObject.GetComponents<MonoBehaviour>()) if (m.awoken && !m.destroyed) Engine.Send(m, message, other);
+            foreach (var m in to.gameObject.comps.OfType<MonoBehaviour>().ToArray()) if (m.awoken && !m.destroyed) Engine.Send(m, message, other);
         }
     }
 }

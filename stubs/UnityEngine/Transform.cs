@@ -87,7 +87,6 @@ namespace UnityEngine
             get => pt == null ? lr : pt.rotation * lr;
             set => lr = pt == null ? value : Quaternion.Inverse(pt.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         internal Vector3 lossyScale => pt == null ? ls : Vector3.Scale(pt.lossyScale, ls);
         internal Vector3 TransformPoint(Vector3 p)
         {

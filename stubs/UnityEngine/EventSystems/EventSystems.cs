@@ -48,7 +48,7 @@ namespace UnityEngine.EventSystems
         {
             for (var t = go.transform; t != null; t = t.parent)
             {
-                var hs = t.gameObject.GetComponents<Component>().Where(c => !(c is Behaviour b) || b.isActiveAndEnabled).OfType<T>().ToArray();
+                var hs = t.gameObject.comps.Where(c => !(c is Behaviour b) || b.isActiveAndEnabled).OfType<T>().ToArray();
                 if (hs.Length == 0) continue;
                 foreach (var h in hs) call(h);
                 return;

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events (UnityAction delegates and UnityEvent): runtime listeners only, called in the order
-// they were added; listeners added or removed during Invoke take effect from the next Invoke.
+// they were added; listeners added or cleared during Invoke take effect from the next Invoke. UnityEvent<T0> takes
+// no listeners (nothing adds one), so its Invoke calls none.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -11,17 +12,12 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
         public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
     }
 
     public class UnityEvent<T0>
     {
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
-        public void Invoke(T0 arg0) { foreach (var c in calls.ToArray()) c(arg0); }
+        public void Invoke(T0 arg0) { }
     }
 }
