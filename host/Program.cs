@@ -39,6 +39,10 @@ static class Program
             int ahead = (int)((now + dt) * 1000 - clock.ElapsedMilliseconds);
             if (ahead > 0) System.Threading.Thread.Sleep(ahead);
         }
+        // As Unity's player quits: the objects get OnApplicationQuit and OnDestroy, then the process ends, whatever
+        // game threads still run.
+        Engine.Quit();
+        Environment.Exit(0);
         return 0;
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's player loop and Time (plain engine, no renderer). Engine is stand-in-only: the host
-// and tests drive frames with Step/Run, reset with Reset, and hook polls.
+// and tests drive frames with Step/Run, reset with Reset, quit with Quit (OnApplicationQuit, then every object
+// destroyed), and hook polls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,6 +97,12 @@ namespace UnityEngine
             Time.frameCount = fixedCount = 0;
             fixedAcc = 0;
             Time.timeScale = 1;
+        }
+
+        public static void Quit()
+        {
+            foreach (var b in Live()) Send(b, "OnApplicationQuit");
+            Reset();
         }
 
         public static void Poll(Func<bool> poll) { lock (polls) polls.Add(poll); }
