@@ -134,13 +134,13 @@ namespace LuaInterface
 
         object[] Run(object[] args, bool results)
         {
+            var l = L; // kept from before the call: the function may dispose its own reference
             BeginPCall();
             foreach (var a in args ?? new object[0])
             {
                 Push(a);
             }
             PCall();
-            var l = L;
             var r = new object[results ? l.GetTop() - next + 1 : 0];
             for (int i = 0; i < r.Length; i++)
             {

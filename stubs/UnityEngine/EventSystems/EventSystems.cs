@@ -1,8 +1,8 @@
 // Stand-in for UnityEngine.EventSystems (plain engine, no renderer): the pointer handler interfaces, PointerEventData,
 // UIBehaviour, and the stand-in-only HostInput through which the host feeds input: Click sends pointer down/up/click
-// to the nearest handlers from the object upwards, Type types into an InputField; PressGui makes the index-th
-// GUI button/toggle with that label in the next OnGUI pass answer true, TypeGui makes the index-th text field of
-// the next pass return the text.
+// to the nearest handlers from the object upwards (logging a handler's exception, as Unity's event system does), Type
+// types into an InputField; PressGui makes the index-th GUI button/toggle with that label in the next OnGUI pass
+// answer true, TypeGui makes the index-th text field of the next pass return the text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +50,8 @@ namespace UnityEngine.EventSystems
             {
                 var hs = t.gameObject.GetComponents<Component>().Where(c => !(c is Behaviour b) || b.isActiveAndEnabled).OfType<T>().ToArray();
                 if (hs.Length == 0) continue;
-                foreach (var h in hs) call(h);
+                foreach (var h in hs)
+                    try { call(h); } catch (Exception e) { Debug.LogException(e); }
                 return;
             }
         }
