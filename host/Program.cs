@@ -53,7 +53,9 @@ static class Program
         return Directory.GetCurrentDirectory();
     }
 
-    // One line a step: "<seconds> click <object path>", "<seconds> type <object path> <text>", "<seconds> gui <label>".
+    // One line a step: "<seconds> click <object path>", "<seconds> type <object path> <text>", "<seconds> gui <label>",
+    // "<seconds> guitype <n> <text>" (the n-th IMGUI text field drawn, from 0), "<seconds> guipress <n> <label>" (the
+    // n-th IMGUI button with that label, from 0), "<seconds> mousedown|mouseup <x> <y>" (at that world point).
     static List<(float, string[])> ReadInput(string file) =>
         File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && !l.StartsWith("#"))
             .Select(l => l.Trim().Split(new[] { ' ' }, 4)).Select(p => (float.Parse(p[0]), p.Skip(1).ToArray())).ToList();
@@ -66,6 +68,14 @@ static class Program
             case "click": HostInput.Click(GameObject.Find(line[1])); break;
             case "type": HostInput.Type(GameObject.Find(line[1]), line.Length > 2 ? line[2] : ""); break;
             case "gui": HostInput.PressGui(string.Join(" ", line.Skip(1))); break;
+            case "guitype": HostInput.TypeGui(line.Length > 2 ? line[2] : "", int.Parse(line[1])); break;
+            case "guipress": HostInput.PressGui(line[2], int.Parse(line[1])); break;
+            case "mousedown":
+            case "mouseup":
+                // The stand-in camera's screen and world points are the same.
+                Input.mousePosition = new Vector3(float.Parse(line[1]), float.Parse(line[2]));
+                Input.SetMouseButton(0, line[0] == "mousedown");
+                break;
             default: Debug.LogWarning("unknown input line: " + line[0]); break;
         }
     }
