@@ -26,7 +26,11 @@ static class Scenes
             m.Origin.position = new Vector3(-4.5f, -2.5f);
             map.SetActive(true);
             var hinge = new GameObject("Hinge", typeof(BoxCollider2D), typeof(Hinge)) { layer = 13 };
-            new GameObject("Body", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer)).transform.SetParent(hinge.transform, false);
+            var body = new GameObject("Body", typeof(Spine.Unity.SkeletonAnimation), typeof(MeshRenderer));
+            body.transform.SetParent(hinge.transform, false);
+            // Its skeleton data as the scene holds it: a blank placeholder with the animations the unit states play.
+            body.GetComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = Spine.Unity.SkeletonDataAsset.CreateRuntimeInstance(
+                new TextAsset("BirthAction 1\nIdleAction 1\nAtkOneAction 1\nDieAction 1"), new Spine.Unity.AtlasAsset[0], true);
         });
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Spine Unity runtime (namespace Spine.Unity): a SkeletonDataAsset is a text entry of a bundle (a
-// TextAsset, so the asset loader fills its text), and the skeleton components (MonoBehaviours) keep a Skeleton and an AnimationState that their Update advances by Time.deltaTime.
+// TextAsset, so the asset loader fills its text) or made from a TextAsset by CreateRuntimeInstance, and the skeleton
+// components (MonoBehaviours) keep a Skeleton and an AnimationState that their Update advances by Time.deltaTime.
 using System;
 using UnityEngine;
 
@@ -17,6 +18,9 @@ namespace Spine.Unity
     {
         public AtlasAsset[] atlasAssets = new AtlasAsset[0];
         SkeletonData data;
+
+        public static SkeletonDataAsset CreateRuntimeInstance(TextAsset skeletonDataFile, AtlasAsset[] atlasAssets, bool initialize, float scale = 0.01f) =>
+            new SkeletonDataAsset { name = skeletonDataFile.name, text = skeletonDataFile.text, bytes = skeletonDataFile.bytes, atlasAssets = atlasAssets };
 
         public SkeletonData GetSkeletonData(bool quiet) => data ?? (data = new SkeletonData(text));
         public void Clear() => data = null;

@@ -1,11 +1,13 @@
 // Stand-in for UnityEngine's asset types (plain engine, no renderer): an AssetBundle file is a zip whose entries are
 // its assets; LoadAsset gives a placeholder of the asked type named after the entry: a GameObject for a .prefab
-// (its text lists the tree, one "child/path: ComponentType ..." per line, "" or "." for the root), a Texture2D or
-// Sprite for PNG/JPEG bytes, an AudioClip for .wav/.ogg/.mp3, the AssetBundleManifest for the entry of that name
-// (one "bundle: dep1 dep2" per line), else a TextAsset (text and bytes) or the asked TextAsset subclass.
-// Also Texture2D.LoadImage (reads PNG/JPEG width and height) and Sprite.Create.
+// (its text lists the tree, one "child/path: ComponentType ..." per line, "" or "." for the root; a "field=value"
+// after a component sets that field or property: a plain value, or for an asset the entry of that name in the same
+// bundle), a Texture2D or Sprite for PNG/JPEG bytes, an AudioClip for .wav/.ogg/.mp3, the AssetBundleManifest for
+// the entry of that name (one "bundle: dep1 dep2" per line), else a TextAsset (text and bytes) or the asked TextAsset
+// subclass. Also Texture2D.LoadImage (reads PNG/JPEG width and height), Sprite.Create and new TextAsset(text).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -63,7 +65,7 @@ namespace UnityEngine
         {
             var kind = Assets.Kind(entry, entries[entry], type ?? typeof(Object));
             if (kind == null) return null;
-            if (!loaded.TryGetValue((entry, kind), out var o) || !o) loaded[(entry, kind)] = o = Assets.Make(entry, entries[entry], kind);
+            if (!loaded.TryGetValue((entry, kind), out var o) || !o) loaded[(entry, kind)] = o = Assets.Make(entry, entries[entry], kind, this);
             return o;
         }
 
@@ -163,6 +165,8 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
+        public TextAsset() { }
+        public TextAsset(string text) { this.text = text; bytes = System.Text.Encoding.UTF8.GetBytes(text); }
         public string text { get; internal set; } = "";
         public byte[] bytes { get; internal set; } = new byte[0];
     }
@@ -180,11 +184,11 @@ namespace UnityEngine
             return want.IsAssignableFrom(kind) ? kind : null;
         }
 
-        internal static Object Make(string entry, byte[] data, Type kind)
+        internal static Object Make(string entry, byte[] data, Type kind, AssetBundle bundle)
         {
             string name = Path.GetFileNameWithoutExtension(entry), text = Fetch.Text(data);
             Object o;
-            if (kind == typeof(GameObject)) return Prefab(name, text);
+            if (kind == typeof(GameObject)) return Prefab(name, text, bundle);
             if (kind == typeof(AssetBundleManifest)) o = new AssetBundleManifest(text);
             else if (kind == typeof(AudioClip)) o = AudioClip.FromBytes(name, data);
             else if (kind == typeof(Texture2D) || kind == typeof(Sprite))
@@ -204,7 +208,7 @@ namespace UnityEngine
             return o;
         }
 
-        static GameObject Prefab(string name, string text)
+        static GameObject Prefab(string name, string text, AssetBundle bundle)
         {
             var root = Detached(name);
             root.selfActive = false;
@@ -219,15 +223,29 @@ namespace UnityEngine
                     t = next;
                 }
                 if (c < 0) continue;
+                Component last = null;
                 foreach (var tn in line.Substring(c + 1).Split(new[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    var type = ComponentType(tn);
-                    if (type == null) Debug.LogWarning("Prefab " + name + ": unknown component " + tn);
-                    else if (!(typeof(Transform).IsAssignableFrom(type) && type.IsInstanceOfType(t.gameObject.transform))) t.gameObject.AddComponent(type);
+                    int eq = tn.IndexOf('=');
+                    var type = eq < 0 ? ComponentType(tn) : null;
+                    if (eq > 0) Set(last, tn.Substring(0, eq), tn.Substring(eq + 1), bundle);
+                    else if (type == null) Debug.LogWarning("Prefab " + name + ": unknown component " + tn);
+                    else last = t.gameObject.AddComponent(type);
                 }
             }
             root.selfActive = true;
             return root;
+        }
+
+        static void Set(Component c, string member, string value, AssetBundle bundle)
+        {
+            var f = c?.GetType().GetField(member);
+            var p = f == null ? c?.GetType().GetProperty(member) : null;
+            var type = f?.FieldType ?? p?.PropertyType;
+            if (type == null) { Debug.LogWarning("Prefab: no field " + member + " on " + c); return; }
+            object v = typeof(Object).IsAssignableFrom(type) ? bundle.LoadAsset(value, type)
+                : type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            if (f != null) f.SetValue(c, v); else p.SetValue(c, v, null);
         }
 
         static GameObject Detached(string name)
