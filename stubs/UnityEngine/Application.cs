@@ -128,7 +128,7 @@ namespace UnityEngine
             var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             var data = file == null ? null : File.ReadAllBytes(file);
             var kind = file == null ? null : Assets.Kind(file, data, typeof(T));
-            return kind == null ? null : (T)Assets.Make(file, data, kind);
+            return kind == null ? null : (T)Assets.Make(file, data, kind, null);
         }
         public static AsyncOperation UnloadUnusedAssets()
         {

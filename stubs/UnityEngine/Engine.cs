@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's player loop and Time (plain engine, no renderer). Engine is stand-in-only: the host
-// and tests drive frames with Step/Run and hook polls.
+// and tests drive frames with Step/Run and hook polls; the host quits with Quit (OnApplicationQuit, then every object
+// destroyed).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -68,6 +69,12 @@ namespace UnityEngine
         public static void Run(float seconds, float dt = 1f / 30)
         {
             for (int i = 0, n = Math.Max(1, (int)Math.Ceiling(seconds / dt - 1e-4)); i < n; i++) Step(dt);
+        }
+
+        public static void Quit()
+        {
+            foreach (var b in Live()) Send(b, "OnApplicationQuit");
+            foreach (var go in GameObject.Roots) Object.DestroyImmediate(go);
         }
 
         public static void Poll(Func<bool> poll) { lock (polls) polls.Add(poll); }
