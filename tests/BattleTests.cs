@@ -24,13 +24,15 @@ public class BattleTests : IDisposable
         if (!made)
         {
             made = true;
-            void Bundle(string path, string text) =>
-                World.Bundle(Path.Combine(World.Root, "streaming", "data", "res", path + ".unity3d"), (Path.GetFileName(path), text));
-            foreach (var n in new[] { "m1", "t1" }) Bundle(n + ".prefab", ".: BoxCollider2D\nAttackArea\nUI\nBody: SkeletonAnimation MeshRenderer");
-            Bundle("b1.prefab", ".: BoxCollider2D SkeletonAnimation MeshRenderer");
+            // A unit or bullet bundle holds its prefab, whose text sets its trigger and Spine data, and that data.
+            const string spine = "BirthAction 0.2\nIdleAction 1\nAtkOneAction 0.5\nDieAction 0.3\nMoveAction 1\nanimation 1";
+            string Res(string path) => Path.Combine(World.Root, "streaming", "data", "res", path + ".unity3d");
+            void Bundle(string path, string text) => World.Bundle(Res(path), (Path.GetFileName(path), text), ("spine", spine));
+            foreach (var n in new[] { "m1", "t1" }) Bundle(n + ".prefab", ".: BoxCollider2D isTrigger=true\nAttackArea\nUI\nBody: SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
+            Bundle("b1.prefab", ".: BoxCollider2D isTrigger=true SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
             Bundle("other/buildbg.prefab", ".: SpriteRenderer\ngreen\nred");
             Bundle("other/attackarea.prefab", ".");
-            Bundle("spine", "BirthAction 0.2\nIdleAction 1\nAtkOneAction 0.5\nDieAction 0.3\nMoveAction 1\nanimation 1");
+            World.Bundle(Res("spine"), ("spine", spine));
             World.Lua(@"local B = BattleControl
 local function with(t, u) local r = {} for k, v in pairs(t) do r[k] = v end for k, v in pairs(u) do r[k] = v end return r end
 local attr = {[1] = 1, [3] = 10, [6] = 2, [7] = 30, [10] = -1, [17] = 1}
@@ -65,12 +67,8 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         (mm.Origin, mm.PerHorizontal, mm.PerVertical) = (map.transform, 9, 5); // as the scene gives them before Awake
         map.SetActive(true);
         bc.ReSetMonsterCount();
-        foreach (var path in new[] { "Res/m1.prefab", "Res/t1.prefab", "Res/b1.prefab" })
-        {
-            var prefab = AppFacade.resourceManager.LoadAsset<GameObject>(path);
-            prefab.GetComponentInChildren<SkeletonAnimation>().skeletonDataAsset = Skeleton;
-            prefab.GetComponent<BoxCollider2D>().isTrigger = true;
-        }
+        // Loaded up front, so that a spawn takes its prefab from the cache within a frame.
+        foreach (var path in new[] { "Res/m1.prefab", "Res/t1.prefab", "Res/b1.prefab" }) AppFacade.resourceManager.LoadAsset<GameObject>(path);
     }
 
     public void Dispose()
@@ -82,7 +80,7 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         Engine.Step(0.01f);
     }
 
-    // Spawns npc id through the factory as a level does; the prefab assets carry what prefab files would.
+    // Spawns npc id through the factory as a level does.
     PlayerBase Spawn(int id, float x, float y, bool place = true)
     {
         var info = new TowerInfo();
