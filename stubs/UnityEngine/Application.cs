@@ -1,7 +1,7 @@
 // Stand-in for UnityEngine's Application, Debug, PlayerPrefs, Screen, Input, Camera, Resources and Gizmos (plain
-// engine, no renderer): folders and reachability set by the host, the log on the console, PlayerPrefs in a file
-// under persistentDataPath, input fed by the host, a camera whose screen and world points are the same, Resources.Load
-// reading the Resources folder under dataPath through the bundles' asset reader.
+// engine, no renderer): folders set by the host, the network reachable over a local network, the log on the console,
+// PlayerPrefs in a file under persistentDataPath, input fed by the host, a camera whose screen and world points are
+// the same, Resources.Load reading the Resources folder under dataPath through the bundles' asset reader.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,7 +23,7 @@ namespace UnityEngine
         public static string streamingAssetsPath { get; set; } = Here("StreamingAssets");
         public static string persistentDataPath { get; set; } = Here("Persistent");
         public static string temporaryCachePath { get; set; } = Here("Cache");
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static NetworkReachability internetReachability { get; } = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
 
     public static class Debug

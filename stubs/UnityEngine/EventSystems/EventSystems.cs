@@ -62,7 +62,6 @@ namespace UnityEngine.EventSystems
             if (f == null || !f.Usable) { Debug.LogWarning("HostInput.Type: no usable InputField"); return; }
             f.text = "";
             foreach (var c in text ?? "") f.TypeChar(c);
-            f.onEndEdit.Invoke(f.text);
         }
 
         public static void PressGui(string label, int index = 0) => presses.Add((label, index));

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Events (UnityAction delegates and UnityEvent): runtime listeners only, called in the order
-// they were added; listeners added or cleared during Invoke take effect from the next Invoke. UnityEvent<T0> takes
-// no listeners (nothing adds one), so its Invoke calls none.
+// they were added; listeners added or cleared during Invoke take effect from the next Invoke.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -14,10 +13,5 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => calls.Add(call);
         public void RemoveAllListeners() => calls.Clear();
         public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-    }
-
-    public class UnityEvent<T0>
-    {
-        public void Invoke(T0 arg0) { }
     }
 }

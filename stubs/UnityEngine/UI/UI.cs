@@ -38,13 +38,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        bool on;
-        public UnityEvent<bool> onValueChanged { get; set; } = new UnityEvent<bool>();
-        public bool isOn
-        {
-            get => on;
-            set { if (on == value) return; on = value; onValueChanged.Invoke(value); }
-        }
+        public bool isOn { get; set; }
         public void OnPointerClick(PointerEventData eventData) { if (Usable) isOn = !isOn; }
     }
 
@@ -53,12 +47,10 @@ namespace UnityEngine.UI
         public delegate char OnValidateInput(string text, int charIndex, char addedChar);
         string value = "";
         public OnValidateInput onValidateInput { get; set; }
-        public UnityEvent<string> onValueChanged { get; set; } = new UnityEvent<string>();
-        public UnityEvent<string> onEndEdit { get; set; } = new UnityEvent<string>();
         public string text
         {
             get => value;
-            set { var v = value ?? ""; if (this.value == v) return; this.value = v; onValueChanged.Invoke(v); }
+            set => this.value = value ?? "";
         }
         internal void TypeChar(char c)
         {
