@@ -9,7 +9,7 @@ public class BuffTeam : EffectInterface
     public int param3 = -1;
     public int param4;
     public PlayerBase player;
-    private List<EffectInterface> effectInterfaces;
+    private List<EffectInterface> effectInterfaces = new List<EffectInterface>();
 
     public BuffTeam(PlayerBase playerBase, string param1, string param2, string param3, string Id)
     {
@@ -51,6 +51,7 @@ public class BuffTeam : EffectInterface
 
                 break;
             case 2://对方
+                if (player != null)
                 {
                     foreach (var item in player.attacker)
                     {

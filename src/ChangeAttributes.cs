@@ -75,7 +75,7 @@ public class ChangeAttributes : EffectInterface
                 player.maxHp += (int)value;
             }
         }
-        if (shooting == null)
+        if (shooting == null && player != null)
         {
             shooting = player.RebulletInfo;
         }
@@ -98,6 +98,8 @@ public class ChangeAttributes : EffectInterface
             case 1:
                 break;
             case 2://血量
+                if (player == null)
+                    break;
                 player.towerInfo.Hp += System.Convert.ToInt32(value * 100);
                 player.maxHp = System.Convert.ToInt32(player.towerInfo.DicAttribute[param1] * 100);
                 break;

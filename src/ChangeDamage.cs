@@ -10,7 +10,7 @@ public class ChangeDamage : EffectInterface
     private int parma3;
     private int parma5;
     private string parma4;
-    private List<EffectInterface> effectInterfaces;
+    private List<EffectInterface> effectInterfaces = new List<EffectInterface>();
     private PlayerBase player;
     private Shooting shooting;
     public ChangeDamage(PlayerBase player, string parma1, string parma2,string parma3, string Id)

@@ -9,7 +9,7 @@ public class HpEvent : EffectInterface
     public int param3 = -1;
     public int param4;
     public PlayerBase player;
-    private List<EffectInterface> effectInterfaces;
+    private List<EffectInterface> effectInterfaces = new List<EffectInterface>();
     public HpEvent(PlayerBase playerBase, string param1, string param2, string param3, string Id)
     {
         player = playerBase;
@@ -45,9 +45,12 @@ public class HpEvent : EffectInterface
                 }
                 break;
             case 2:
-                foreach (var item in player.attacker)
+                if (player != null)
                 {
-                    DoEvent(item.Value);
+                    foreach (var item in player.attacker)
+                    {
+                        DoEvent(item.Value);
+                    }
                 }
                 break;
             case 3:

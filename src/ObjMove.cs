@@ -80,9 +80,12 @@ public class ObjMove : EffectInterface
                 }
                 break;
             case "2":
-                foreach (var item in player.attacker)
+                if (player != null)
                 {
-                    ChangePos(item.Value.transform);
+                    foreach (var item in player.attacker)
+                    {
+                        ChangePos(item.Value.transform);
+                    }
                 }
                 break;
             case "3":
@@ -113,10 +116,10 @@ public class ObjMove : EffectInterface
     void ChangePos(Transform obj)
     {
         PlayerBase player = obj.transform.GetComponent<PlayerBase>();
-        Debug.Log(player.towerInfo.controlswitch + "__" + player.name);
+        Debug.Log((player != null ? player.towerInfo.controlswitch + "__" : "") + obj.name);
         if (player == null || player.Hp <= 0 || player.towerInfo.controlswitch == 2 || player.towerInfo.controlswitch == 4)
         {
-            if (obj.transform != this.player.transform)
+            if (this.player == null || obj.transform != this.player.transform)
             {
                 return;
             }
@@ -167,7 +170,7 @@ public class ObjMove : EffectInterface
             int index = Random.Range(0, pos.Count);
             tempX = pos[index].x * MapManager.Instance.TileW;
             tempY = pos[index].y * MapManager.Instance.TileH;
-            if (this.player.towerInfo.Camp == 2)
+            if ((this.player != null ? this.player.towerInfo.Camp : shooting.camp) == 2)
             {
                 tempX = -tempX;
             }
@@ -177,7 +180,7 @@ public class ObjMove : EffectInterface
             }
             else
             {
-                posTemp = this.player.transform.position + new Vector3(tempX, tempY, 0);
+                posTemp = (this.player != null ? this.player.transform : shooting.transform).position + new Vector3(tempX, tempY, 0);
             }
             posTemp.x = Mathf.Clamp(posTemp.x, limitF, limitX);
             posTemp.y = Mathf.Clamp(posTemp.y, limitB, limitT);

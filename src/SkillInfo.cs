@@ -289,10 +289,11 @@ public class SkillInfo
             player.skillId = SkillId;
             player.skillTargetCount = this.currentObj.Count;
             player.addmAttacker(this.currentObj);
+            player.activeEvent(ActiveEventType.Skill);//攻击 技能
         }
-        player.activeEvent(ActiveEventType.Skill);//攻击 技能
         ShowAttackEffect(MapManager.Instance.mapPanle.position, PrefabName, EffectPrefabPath);
-        player.damages.Clear();
+        if (player != null)
+            player.damages.Clear();
         foreach (var item in currentObj)
         {
             PlayerBase mplayer = item.GetComponent<PlayerBase>();
@@ -309,7 +310,8 @@ public class SkillInfo
                 {
                     mplayer.addAttack(mplayer.transform.GetInstanceID(), player);
                     ShowAttackEffect(item.transform.position, BeAttackEffectName, BeAttackEffectPrefabPath);
-                    player.damages.Add(damageValue);
+                    if (player != null)
+                        player.damages.Add(damageValue);
                     mplayer.damages.Clear();
                     mplayer.damages.Add(-damageValue);
                     if (skillEffectType == SkillEffectType.Damage)
@@ -351,8 +353,9 @@ public class SkillInfo
                 }
             }
         }
-        player.skillDamageChange = 0;
-        if (skillEffectType == SkillEffectType.Damage)
+        if (player != null)
+            player.skillDamageChange = 0;
+        if (skillEffectType == SkillEffectType.Damage && player != null)
         {
             player.activeEvent(ActiveEventType.Actor);
 
@@ -546,7 +549,7 @@ public class SkillInfo
         {
             value = 1;
         }
-        int virDamage = (int)((towerInfo.DicAttribute[AttributesType] * ((percent + player.skillDamageChange) / 100) + BaseValue) * (1 + towerInfo.DicAttribute[11]) + towerInfo.DicAttribute[12]);
+        int virDamage = (int)((towerInfo.DicAttribute[AttributesType] * ((percent + (player != null ? player.skillDamageChange : 0)) / 100) + BaseValue) * (1 + towerInfo.DicAttribute[11]) + towerInfo.DicAttribute[12]);
         float damgeBase = Mathf.Max((virDamage * (1 + towerInfo.DicAttribute[13] - BeAttack.DicAttribute[14]) * (1 + value) + towerInfo.DicAttribute[15] - BeAttack.DicAttribute[16]), 1);
         float damgeLimt = Mathf.Min(damgeBase, BeAttack.DicAttribute[17] * BeAttack.MaxHp);
         return (int)damgeLimt;

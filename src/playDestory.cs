@@ -44,10 +44,13 @@ public class playDestory : EffectInterface
                 break;
             case "2":
                 //目标为攻击者
-                foreach (var d in player.attacker)
+                if (player != null)
                 {
-                    d.Value.lastCauseHarm = player;
-                    d.Value.ForceDeath(param3, false);
+                    foreach (var d in player.attacker)
+                    {
+                        d.Value.lastCauseHarm = player;
+                        d.Value.ForceDeath(param3, false);
+                    }
                 }
                 break;
             case "3":

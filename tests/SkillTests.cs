@@ -325,4 +325,38 @@ SkR(9054, 13, 1, nil, nil, 'skfx') SkR(9055, 22, 0.5, 1) SkR(9056, 12, 3, nil, 0
         Assert.Equal(new Vector3(8.5f, 0.5f), mate.transform.position);
         Assert.Equal(0, mate.Hp);
     }
+
+    [Fact]
+    public void EffectsWithAnEmptyIdListRunNoSubEffects()
+    {
+        World.Lua("SkR(9034, 25, 1, 5) SkR(9035, 26, 1, nil, 90) SkR(9036, 27, 0, 0, 1)");
+        var u = Unit(9501, 0, 50);
+        AddBuff(u, 9025, "{ActiveType = 2, team = 5}");
+        u.skillTargetCount = 1;
+        foreach (var id in new[] { 9034, 9035, 9036 }) Effect(u, id).Start();
+        Assert.Equal(50, u.Hp);
+    }
+
+    // A shot's effects have no unit: those that need one skip it, the rest act from the shot.
+    [Fact]
+    public void EffectsOfAShotWithNoUnitActFromTheShot()
+    {
+        World.Lua(@"BattleControl.skills[9007] = {skillObjTyep = 2, skillCondition = 3, skillEffectType = 1, EffAreas = '1,0',
+  AttributesType = 3, percent = 50, BaseValue = 5, BeAttackSoundPath = ''}
+SkR(9061, 15, 2, 100) SkR(9062, 12, 2) SkR(9063, 25, 2, 5) SkR(9064, 26, 2, nil, 90) SkR(9065, 12, 1) SkR(9066, 12, 3, 9701)
+SkR(9067, 2, 9007)");
+        var monster = Unit(9502, 4);
+        var tower = Unit(9501, 3);
+        var immune = Unit(9501, 2);
+        immune.towerInfo.controlswitch = 2;
+        var shot = Made(new GameObject("shot")).AddComponent<Shooting>();
+        (shot.transform.position, shot.camp, shot.Tinfo) = (monster.transform.position, 2, monster.towerInfo);
+        shot.mAttacker.AddRange(new[] { tower, immune });
+        foreach (var e in bc.GetSkillEffectInfo(new List<int> { 9061, 9062, 9063, 9064, 9065, 9066, 9067 }, null, shot)) e.Start();
+        Effect(null, 9092).Start();
+        for (int i = 0; i < 6; i++) Engine.Step(0.1f);
+        Assert.Equal(85, tower.Hp);
+        Assert.Equal(new Vector3(1.5f, 0.5f), tower.transform.position);
+        Assert.Equal(new Vector3(2.5f, 0.5f), immune.transform.position);
+    }
 }
