@@ -64,7 +64,7 @@ public class ChangeDamage : EffectInterface
             time = Mathf.Min(prama2, player.skillTargetCount);
         }
 
-        if ((parma3 > 0 && player.skillTargetCount >= parma3) || (parma3 < 0 && player.skillTargetCount <= parma3))
+        if ((parma3 > 0 && player.skillTargetCount >= parma3) || (parma3 < 0 && player.skillTargetCount <= -parma3))
         {
             for (int i = 0; i < time; i++)
             {

@@ -40,10 +40,10 @@ public class JudgeCurrentEnergy : EffectInterface
     public void Start()
     {
         int energy = System.Convert.ToInt32(Util.CallFunctionObj("BattleView.HingeEnergy")[0]);
-        int damage = energy / prama1;
+        int damage = prama1 == 0 ? 0 : energy / prama1;
         player.skillDamageChange += damage;
         Debug.LogError(player.skillDamageChange + "----------------------判断当前能量");
-        if ((prama2 > 0 && energy >= prama2) || (prama2 < 0 && energy <= prama2))
+        if ((prama2 > 0 && energy >= prama2) || (prama2 < 0 && energy <= -prama2))
         {
             foreach (var item in effectInterfaces)
             {

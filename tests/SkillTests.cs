@@ -276,6 +276,8 @@ SkR(9033, 11, 1, 2)");
     [InlineData("26, 3, nil, 90, '9091'", "60 80 20 ")]
     [InlineData("28, -1, 7, nil, '9091'", "60 80 20 ")]
     [InlineData("29, 10, 40, nil, '9091'", "60 80 20 HingeEnergy")]
+    [InlineData("29, nil, -60, nil, '9091'", "60 80 20 HingeEnergy")]
+    [InlineData("27, 0, 0, -2, '9091'", "60 80 20 ")]
     [InlineData("2, 9001", "50 65 30 ")]
     [InlineData("23, 3, 2, 1.5, 'hi'", "50 80 20 ShowText skm 2 1.5 hi")]
     [InlineData("19, 100, 2", "50 80 20 CutDownSkill 2.0")]
@@ -286,6 +288,7 @@ SkR(9033, 11, 1, 2)");
         var u = Unit(9501, 0, 50);
         var target = Unit(9502, 1, 80);
         u.addmAttacker(new List<Transform> { target.transform });
+        u.skillTargetCount = 1;
         u.damages.Add(-20);
         const string names = "{'ShowText', 'CutDownSkill', 'EnergySkillCost', 'ReduceEnergy', 'HingeEnergy'}";
         World.Lua($@"SkR(9099, {row}) BattleView = BattleView or {{}} skOld, skCall = {{}}, ''
