@@ -492,12 +492,9 @@ public class SkillInfo
                 }
                 break;
             case SkillCondition.NeareastCount:
-                if (FindTargets.Count <= 5)
+                foreach (var item in FindTargets.OrderBy(t => Vector2.Distance(startPos, t.position)).Take(5))
                 {
-                    foreach (var item in FindTargets)
-                    {
-                        currentObj.Add(item);
-                    }
+                    currentObj.Add(item);
                 }
                 break;
             case SkillCondition.Unlimited:

@@ -330,6 +330,18 @@ SkR(9054, 13, 1, nil, nil, 'skfx') SkR(9055, 22, 0.5, 1) SkR(9056, 12, 3, nil, 0
     }
 
     [Fact]
+    public void NearestCountTakesTheFiveNearestInItsArea()
+    {
+        World.Lua("BattleControl.skills[9008] = {skillCondition = 2, skillEffectType = 1, EffAreas = '1,0|2,0|3,0|4,0|5,0|6,0'}");
+        var tower = Unit(9501, 0, skills: "9008");
+        var monsters = new[] { 6, 5, 4, 3, 2, 1 }.Select(x => Unit(9502, x).transform).ToList();
+        var skill = tower.towerInfo.skillInfo[0];
+        skill.player = tower;
+        skill.GetObjs(tower.transform.position, 1);
+        Assert.Equal(monsters.Skip(1).Reverse(), skill.currentObj);
+    }
+
+    [Fact]
     public void EffectsWithAnEmptyIdListRunNoSubEffects()
     {
         World.Lua("SkR(9034, 25, 1, 5) SkR(9035, 26, 1, nil, 90) SkR(9036, 27, 0, 0, 1)");
