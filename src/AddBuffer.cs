@@ -36,6 +36,7 @@ public class AddBuffer : EffectInterface
 
     public void Start()
     {
+        buffers = new List<SkillBuffer>();
         switch (type)
         {
             case BuffType.Attacker:
@@ -91,7 +92,7 @@ public class AddBuffer : EffectInterface
     }
     void PlayAddBuffer(PlayerBase attacker)
     {
-        buffers = new List<SkillBuffer>();
+        List<SkillBuffer> buffers = new List<SkillBuffer>();
         List<int> ids = Assets.Script.Net.pb.Common.StringSplit(Id);
         foreach (int item in ids)
         {
@@ -154,6 +155,7 @@ public class AddBuffer : EffectInterface
                 }
             }
         }
+        this.buffers.AddRange(buffers);
     }
     /// <summary>
     /// 用于BUFF
@@ -309,6 +311,7 @@ public class SkillBuffer
         }
         this.player = player;
         this.shooting = shooting;
+        ActiveType = (int)ActiveEventType.Halo;
         if (player != null)
         {
             if (!player.buffers.ContainsKey((ActiveEventType)ActiveType))
@@ -386,17 +389,14 @@ public class SkillBuffer
                 Debug.Log(playerBase.transform.GetInstanceID());
                 ChangeAttributes ss = (ChangeAttributes)StartEffectInterfaces[i];
                 ss.Destory();
-                this.RemoveBuff();
-                playerBase.buffers[ActiveEventType.Halo].Remove(this);
             }
             else
             {
-                AddBuffer ss = (AddBuffer)StartEffectInterfaces[i];
-                ss.Destory();
-                playerBase.buffers[ActiveEventType.Halo].Remove(this);
-                this.RemoveBuff();
+                StartEffectInterfaces[i].Destory();
             }
         }
+        playerBase.buffers[ActiveEventType.Halo].Remove(this);
+        this.RemoveBuff();
     }
 
     /// <summary>

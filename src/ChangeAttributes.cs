@@ -59,6 +59,7 @@ public class ChangeAttributes : EffectInterface
                 {
                     current = 1;
                 }
+                value = current - player.towerInfo.DicAttribute[param1];
                 player.towerInfo.DicAttribute[param1] = current;
             }
             else

@@ -76,6 +76,12 @@ public class RandomSkill : EffectInterface
     }
     public void Destory()
     {
-
+        if (effectInterfaces != null)
+        {
+            foreach (var item in effectInterfaces)
+            {
+                item.Destory();
+            }
+        }
     }
 }

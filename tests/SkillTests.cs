@@ -374,4 +374,43 @@ SkR(9067, 2, 9007)");
         Assert.Equal(new Vector3(1.5f, 0.5f), tower.transform.position);
         Assert.Equal(new Vector3(2.5f, 0.5f), immune.transform.position);
     }
+
+    [Fact]
+    public void AddBufferTakesItsBuffBackFromEveryTarget()
+    {
+        World.Lua("BattleControl.buffs[9026] = {ActiveType = 2, effectIds = '9090'} SkR(9037, 1, 3, 9026)");
+        var u = Unit(9501, 0);
+        var targets = new[] { Unit(9502, 1), Unit(9502, 2) };
+        u.addmAttacker(targets.Select(t => t.transform).ToList());
+        var add = Effect(u, 9037);
+        add.Start();
+        add.Destory();
+        Assert.All(targets, t => Assert.Empty(t.buffers[ActiveEventType.BeAttack]));
+    }
+
+    // A radar buff (built from Lua with its effect ids) is a halo buff: it gives its start effects and takes them back.
+    [Fact]
+    public void RadarBuffGivesItsHaloAndTakesItBackOnce()
+    {
+        World.Lua("SkR(9038, 5, 0, 1, 1) SkR(9039, 3, 17, nil, 0.5)");
+        var tower = Unit(9501, 0);
+        var mate = Unit(9501, 1);
+        new SkillBuffer((Player)tower, null, "9092,9039,9038", "9090", null).AddHaloEffect(mate, 7);
+        Assert.Equal((30f, 1f, false), (mate.towerInfo.DicAttribute[3], mate.towerInfo.DicAttribute[17], mate.doNormalAttack));
+        mate.buffers[ActiveEventType.Halo].Single().RemoveHaloEffect(mate);
+        Assert.Equal((20f, 1f, true, 1f), (mate.towerInfo.DicAttribute[3], mate.towerInfo.DicAttribute[17], mate.doNormalAttack, Runs(tower)));
+        Assert.Empty(mate.buffers[ActiveEventType.Halo]);
+    }
+
+    [Fact]
+    public void RandomSkillTakesBackWhatItsEffectsLeftSet()
+    {
+        World.Lua("SkR(9068, 17, 100, nil, nil, '9069') SkR(9069, 24, 1)");
+        var u = Unit(9501, 0);
+        var roll = Effect(u, 9068);
+        roll.Start();
+        Assert.True(u.Rebullet);
+        roll.Destory();
+        Assert.False(u.Rebullet);
+    }
 }
