@@ -29,7 +29,7 @@ public class ReleaseEffect : MonoBehaviour
         {
             skeletonAnimation.skeleton.SetToSetupPose();
             skeletonAnimation.AnimationState.ClearTracks();
-            skeletonAnimation.state.SetAnimation(0, "animation", false);
+            t = skeletonAnimation.state.SetAnimation(0, "animation", false);
         }
     }
 

@@ -413,4 +413,23 @@ SkR(9067, 2, 9007)");
         roll.Destory();
         Assert.False(u.Rebullet);
     }
+
+    [Fact]
+    public void PooledHitEffectPlaysInFullWhenReused()
+    {
+        World.Lua(@"BattleControl.skills[9009] = {skillObjTyep = 2, skillCondition = 3, skillEffectType = 1, EffAreas = '1,0', AttributesType = 3,
+  BeAttackEffectName = 'skfx', BeAttackEffectPrefabPath = 'Res/Effect/skfx/skfx.prefab', BeAttackSoundPath = ''}");
+        bc.objFactory.PoolManager.CreatePool("skfx", 0, 5, null);
+        var tower = Unit(9501, 0, skills: "9009");
+        Unit(9502, 1);
+        Cast(tower);
+        // The effect loads on the asset loader's worker, plays its 0.3 s and goes back to its pool.
+        var pool = bc.objFactory.PoolManager.GetPool("skfx").objs;
+        for (int i = 0; i < 100 && pool.Count == 0; i++) { Engine.Step(0.1f); System.Threading.Thread.Sleep(10); }
+        var fx = pool.Single();
+        tower.towerInfo.skillInfo[0].DoSkill(tower.transform.position, 1);
+        Engine.Step(0.1f);
+        Engine.Step(0.1f);
+        Assert.True(fx.activeSelf);
+    }
 }
