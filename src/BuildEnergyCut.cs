@@ -15,7 +15,7 @@ public class BuildEnergyCut : EffectInterface
     public BuildEnergyCut(string parma1, string parma2,string parma3, string parma4)
     {
         prama1 = int.Parse(parma1);
-        prama2 = float.Parse(parma2);
+        prama2 = float.Parse(parma2, System.Globalization.CultureInfo.InvariantCulture);
         this.parma3 = int.Parse(parma3);
         this.parma4 = parma4;
     }

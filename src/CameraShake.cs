@@ -13,7 +13,7 @@ public class CameraShake : EffectInterface
 
     public CameraShake(string param1, string param2)
     {
-        during = float.Parse(param1);
+        during = float.Parse(param1, System.Globalization.CultureInfo.InvariantCulture);
         dir = int.Parse(param2);
     }
 

@@ -21,11 +21,11 @@ public class ChangeAttributes : EffectInterface
         this.param1 = int.Parse(param1);
         if (!string.IsNullOrEmpty(param2))
         {
-            this.param2 = float.Parse(param2);
+            this.param2 = float.Parse(param2, System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(param3))
         {
-            this.param3 = float.Parse(param3);
+            this.param3 = float.Parse(param3, System.Globalization.CultureInfo.InvariantCulture);
         }
         this.shooting = shooting;
     }

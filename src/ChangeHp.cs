@@ -21,11 +21,11 @@ public class ChangeHp : EffectInterface {
 
         if (!string.IsNullOrEmpty(param3))
         {
-            this.param3 = float.Parse(param3);
+            this.param3 = float.Parse(param3, System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(param4))
         {
-            this.param4 = float.Parse(param4);
+            this.param4 = float.Parse(param4, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 

@@ -14,7 +14,7 @@ public class RestoringHp : EffectInterface
     public RestoringHp(PlayerBase player, Shooting shooting, string RestoringPercent, int damage)
     {
         this.player = player;
-        this.RestoringPercent = float.Parse(RestoringPercent) / 100;
+        this.RestoringPercent = float.Parse(RestoringPercent, System.Globalization.CultureInfo.InvariantCulture) / 100;
         this.damage = damage;
         this.shooting = shooting;
     }

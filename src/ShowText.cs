@@ -16,7 +16,7 @@ public class ShowText : EffectInterface
         this.player = playerBase;
         this.param1 = Int32.Parse(param1);
         this.param2 = Int32.Parse(param2);
-        this.param3 = float.Parse(param3);
+        this.param3 = float.Parse(param3, System.Globalization.CultureInfo.InvariantCulture);
         this.param4 = param4;
     }
 

@@ -10,7 +10,7 @@ public class SkillCutdown : EffectInterface
     public SkillCutdown( string prama1, string prama2)
     {
         this.prama1 = Int32.Parse(prama1);
-        this.prama2 = float.Parse(prama2);
+        this.prama2 = float.Parse(prama2, System.Globalization.CultureInfo.InvariantCulture);
     }
     public void Start()
     {

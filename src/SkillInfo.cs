@@ -81,7 +81,7 @@ public class SkillInfo
         foreach (string posStr in posArr)
         {
             string[] pos = posStr.Split(',');
-            Vector2 v2 = new Vector2(float.Parse(pos[0]), float.Parse(pos[1]));
+            Vector2 v2 = new Vector2(float.Parse(pos[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(pos[1], System.Globalization.CultureInfo.InvariantCulture));
             EffAreas.Add(v2);
         }
     }
@@ -588,7 +588,7 @@ public class TransformAttributes : EffectInterface
         this.player = player;
         this.param1 = int.Parse(param1);
         this.param2 = int.Parse(param2);
-        this.param3 = float.Parse(param3);
+        this.param3 = float.Parse(param3, System.Globalization.CultureInfo.InvariantCulture);
     }
     public void Start()
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Spine.Unity;
@@ -431,5 +432,21 @@ SkR(9067, 2, 9007)");
         Engine.Step(0.1f);
         Engine.Step(0.1f);
         Assert.True(fx.activeSelf);
+    }
+
+    [Fact]
+    public void EffectsReadTheirDecimalsInAnyLocale()
+    {
+        World.Lua("SkR(9059, 23, 1, 2, 1.5, 'hi')");
+        var u = Unit(9501, 0);
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Effect(u, 9092).Start();
+            Effect(u, 9059).Start();
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal((30f, 1.5), (u.towerInfo.DicAttribute[3], World.Lua("return BattleView.calls.ShowText[3]")[0]));
     }
 }
