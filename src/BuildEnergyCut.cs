@@ -23,7 +23,7 @@ public class BuildEnergyCut : EffectInterface
     {
         int ssss = Random.Range(0, 100);
         Debug.Log(ssss + "_________________" + prama1 + "___BattleView.EnergySkillCost");
-        if (ssss <= prama1)
+        if (ssss < prama1)
         {
             Util.CallFunction("BattleView.EnergySkillCost", prama2,parma3, parma4);
         }

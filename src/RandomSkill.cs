@@ -57,7 +57,7 @@ public class RandomSkill : EffectInterface
     public void Start()
     {
         int a = UnityEngine.Random.Range(0, 100);
-        if (a <= random)
+        if (a < random)
         {
             foreach (var item in effectInterfaces)
             {

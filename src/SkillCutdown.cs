@@ -15,7 +15,7 @@ public class SkillCutdown : EffectInterface
     public void Start()
     {
         int a = UnityEngine.Random.Range(0, 100);
-        if (a <= prama1)
+        if (a < prama1)
         {
             Debug.Log("BattleView.CutDownSkill");
             Util.CallFunction("BattleView.CutDownSkill", prama2, null, null, null, null, null, null, null, null, null);
