@@ -15,7 +15,7 @@ public class BuildEnergyCut : EffectInterface
     public BuildEnergyCut(string parma1, string parma2,string parma3, string parma4)
     {
         prama1 = int.Parse(parma1);
-        prama2 = float.Parse(parma2);
+        prama2 = float.Parse(parma2, System.Globalization.CultureInfo.InvariantCulture);
         this.parma3 = int.Parse(parma3);
         this.parma4 = parma4;
     }
@@ -23,7 +23,7 @@ public class BuildEnergyCut : EffectInterface
     {
         int ssss = Random.Range(0, 100);
         Debug.Log(ssss + "_________________" + prama1 + "___BattleView.EnergySkillCost");
-        if (ssss <= prama1)
+        if (ssss < prama1)
         {
             Util.CallFunction("BattleView.EnergySkillCost", prama2,parma3, parma4);
         }

@@ -21,11 +21,11 @@ public class ChangeAttributes : EffectInterface
         this.param1 = int.Parse(param1);
         if (!string.IsNullOrEmpty(param2))
         {
-            this.param2 = float.Parse(param2);
+            this.param2 = float.Parse(param2, System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(param3))
         {
-            this.param3 = float.Parse(param3);
+            this.param3 = float.Parse(param3, System.Globalization.CultureInfo.InvariantCulture);
         }
         this.shooting = shooting;
     }
@@ -59,6 +59,7 @@ public class ChangeAttributes : EffectInterface
                 {
                     current = 1;
                 }
+                value = current - player.towerInfo.DicAttribute[param1];
                 player.towerInfo.DicAttribute[param1] = current;
             }
             else
@@ -75,7 +76,7 @@ public class ChangeAttributes : EffectInterface
                 player.maxHp += (int)value;
             }
         }
-        if (shooting == null)
+        if (shooting == null && player != null)
         {
             shooting = player.RebulletInfo;
         }
@@ -98,6 +99,8 @@ public class ChangeAttributes : EffectInterface
             case 1:
                 break;
             case 2://血量
+                if (player == null)
+                    break;
                 player.towerInfo.Hp += System.Convert.ToInt32(value * 100);
                 player.maxHp = System.Convert.ToInt32(player.towerInfo.DicAttribute[param1] * 100);
                 break;

@@ -10,7 +10,7 @@ public class ChangeDamage : EffectInterface
     private int parma3;
     private int parma5;
     private string parma4;
-    private List<EffectInterface> effectInterfaces;
+    private List<EffectInterface> effectInterfaces = new List<EffectInterface>();
     private PlayerBase player;
     private Shooting shooting;
     public ChangeDamage(PlayerBase player, string parma1, string parma2,string parma3, string Id)
@@ -64,7 +64,7 @@ public class ChangeDamage : EffectInterface
             time = Mathf.Min(prama2, player.skillTargetCount);
         }
 
-        if ((parma3 > 0 && player.skillTargetCount >= parma3) || (parma3 < 0 && player.skillTargetCount <= parma3))
+        if ((parma3 > 0 && player.skillTargetCount >= parma3) || (parma3 < 0 && player.skillTargetCount <= -parma3))
         {
             for (int i = 0; i < time; i++)
             {

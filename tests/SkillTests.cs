@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Spine.Unity;
@@ -276,6 +277,8 @@ SkR(9033, 11, 1, 2)");
     [InlineData("26, 3, nil, 90, '9091'", "60 80 20 ")]
     [InlineData("28, -1, 7, nil, '9091'", "60 80 20 ")]
     [InlineData("29, 10, 40, nil, '9091'", "60 80 20 HingeEnergy")]
+    [InlineData("29, nil, -60, nil, '9091'", "60 80 20 HingeEnergy")]
+    [InlineData("27, 0, 0, -2, '9091'", "60 80 20 ")]
     [InlineData("2, 9001", "50 65 30 ")]
     [InlineData("23, 3, 2, 1.5, 'hi'", "50 80 20 ShowText skm 2 1.5 hi")]
     [InlineData("19, 100, 2", "50 80 20 CutDownSkill 2.0")]
@@ -286,6 +289,7 @@ SkR(9033, 11, 1, 2)");
         var u = Unit(9501, 0, 50);
         var target = Unit(9502, 1, 80);
         u.addmAttacker(new List<Transform> { target.transform });
+        u.skillTargetCount = 1;
         u.damages.Add(-20);
         const string names = "{'ShowText', 'CutDownSkill', 'EnergySkillCost', 'ReduceEnergy', 'HingeEnergy'}";
         World.Lua($@"SkR(9099, {row}) BattleView = BattleView or {{}} skOld, skCall = {{}}, ''
@@ -324,5 +328,125 @@ SkR(9054, 13, 1, nil, nil, 'skfx') SkR(9055, 22, 0.5, 1) SkR(9056, 12, 3, nil, 0
         Effect(u, 9057).Start();
         Assert.Equal(new Vector3(8.5f, 0.5f), mate.transform.position);
         Assert.Equal(0, mate.Hp);
+    }
+
+    [Fact]
+    public void NearestCountTakesTheFiveNearestInItsArea()
+    {
+        World.Lua("BattleControl.skills[9008] = {skillCondition = 2, skillEffectType = 1, EffAreas = '1,0|2,0|3,0|4,0|5,0|6,0'}");
+        var tower = Unit(9501, 0, skills: "9008");
+        var monsters = new[] { 6, 5, 4, 3, 2, 1 }.Select(x => Unit(9502, x).transform).ToList();
+        var skill = tower.towerInfo.skillInfo[0];
+        skill.player = tower;
+        skill.GetObjs(tower.transform.position, 1);
+        Assert.Equal(monsters.Skip(1).Reverse(), skill.currentObj);
+    }
+
+    [Fact]
+    public void EffectsWithAnEmptyIdListRunNoSubEffects()
+    {
+        World.Lua("SkR(9034, 25, 1, 5) SkR(9035, 26, 1, nil, 90) SkR(9036, 27, 0, 0, 1)");
+        var u = Unit(9501, 0, 50);
+        AddBuff(u, 9025, "{ActiveType = 2, team = 5}");
+        u.skillTargetCount = 1;
+        foreach (var id in new[] { 9034, 9035, 9036 }) Effect(u, id).Start();
+        Assert.Equal(50, u.Hp);
+    }
+
+    // A shot's effects have no unit: those that need one skip it, the rest act from the shot.
+    [Fact]
+    public void EffectsOfAShotWithNoUnitActFromTheShot()
+    {
+        World.Lua(@"BattleControl.skills[9007] = {skillObjTyep = 2, skillCondition = 3, skillEffectType = 1, EffAreas = '1,0',
+  AttributesType = 3, percent = 50, BaseValue = 5, BeAttackSoundPath = ''}
+SkR(9061, 15, 2, 100) SkR(9062, 12, 2) SkR(9063, 25, 2, 5) SkR(9064, 26, 2, nil, 90) SkR(9065, 12, 1) SkR(9066, 12, 3, 9701)
+SkR(9067, 2, 9007)");
+        var monster = Unit(9502, 4);
+        var tower = Unit(9501, 3);
+        var immune = Unit(9501, 2);
+        immune.towerInfo.controlswitch = 2;
+        var shot = Made(new GameObject("shot")).AddComponent<Shooting>();
+        (shot.transform.position, shot.camp, shot.Tinfo) = (monster.transform.position, 2, monster.towerInfo);
+        shot.mAttacker.AddRange(new[] { tower, immune });
+        foreach (var e in bc.GetSkillEffectInfo(new List<int> { 9061, 9062, 9063, 9064, 9065, 9066, 9067 }, null, shot)) e.Start();
+        Effect(null, 9092).Start();
+        for (int i = 0; i < 6; i++) Engine.Step(0.1f);
+        Assert.Equal(85, tower.Hp);
+        Assert.Equal(new Vector3(1.5f, 0.5f), tower.transform.position);
+        Assert.Equal(new Vector3(2.5f, 0.5f), immune.transform.position);
+    }
+
+    [Fact]
+    public void AddBufferTakesItsBuffBackFromEveryTarget()
+    {
+        World.Lua("BattleControl.buffs[9026] = {ActiveType = 2, effectIds = '9090'} SkR(9037, 1, 3, 9026)");
+        var u = Unit(9501, 0);
+        var targets = new[] { Unit(9502, 1), Unit(9502, 2) };
+        u.addmAttacker(targets.Select(t => t.transform).ToList());
+        var add = Effect(u, 9037);
+        add.Start();
+        add.Destory();
+        Assert.All(targets, t => Assert.Empty(t.buffers[ActiveEventType.BeAttack]));
+    }
+
+    // A radar buff (built from Lua with its effect ids) is a halo buff: it gives its start effects and takes them back.
+    [Fact]
+    public void RadarBuffGivesItsHaloAndTakesItBackOnce()
+    {
+        World.Lua("SkR(9038, 5, 0, 1, 1) SkR(9039, 3, 17, nil, 0.5)");
+        var tower = Unit(9501, 0);
+        var mate = Unit(9501, 1);
+        new SkillBuffer((Player)tower, null, "9092,9039,9038", "9090", null).AddHaloEffect(mate, 7);
+        Assert.Equal((30f, 1f, false), (mate.towerInfo.DicAttribute[3], mate.towerInfo.DicAttribute[17], mate.doNormalAttack));
+        mate.buffers[ActiveEventType.Halo].Single().RemoveHaloEffect(mate);
+        Assert.Equal((20f, 1f, true, 1f), (mate.towerInfo.DicAttribute[3], mate.towerInfo.DicAttribute[17], mate.doNormalAttack, Runs(tower)));
+        Assert.Empty(mate.buffers[ActiveEventType.Halo]);
+    }
+
+    [Fact]
+    public void RandomSkillTakesBackWhatItsEffectsLeftSet()
+    {
+        World.Lua("SkR(9068, 17, 100, nil, nil, '9069') SkR(9069, 24, 1)");
+        var u = Unit(9501, 0);
+        var roll = Effect(u, 9068);
+        roll.Start();
+        Assert.True(u.Rebullet);
+        roll.Destory();
+        Assert.False(u.Rebullet);
+    }
+
+    [Fact]
+    public void PooledHitEffectPlaysInFullWhenReused()
+    {
+        World.Lua(@"BattleControl.skills[9009] = {skillObjTyep = 2, skillCondition = 3, skillEffectType = 1, EffAreas = '1,0', AttributesType = 3,
+  BeAttackEffectName = 'skfx', BeAttackEffectPrefabPath = 'Res/Effect/skfx/skfx.prefab', BeAttackSoundPath = ''}");
+        bc.objFactory.PoolManager.CreatePool("skfx", 0, 5, null);
+        var tower = Unit(9501, 0, skills: "9009");
+        Unit(9502, 1);
+        Cast(tower);
+        // The effect loads on the asset loader's worker, plays its 0.3 s and goes back to its pool.
+        var pool = bc.objFactory.PoolManager.GetPool("skfx").objs;
+        for (int i = 0; i < 100 && pool.Count == 0; i++) { Engine.Step(0.1f); System.Threading.Thread.Sleep(10); }
+        var fx = pool.Single();
+        tower.towerInfo.skillInfo[0].DoSkill(tower.transform.position, 1);
+        Engine.Step(0.1f);
+        Engine.Step(0.1f);
+        Assert.True(fx.activeSelf);
+    }
+
+    [Fact]
+    public void EffectsReadTheirDecimalsInAnyLocale()
+    {
+        World.Lua("SkR(9059, 23, 1, 2, 1.5, 'hi')");
+        var u = Unit(9501, 0);
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Effect(u, 9092).Start();
+            Effect(u, 9059).Start();
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.Equal((30f, 1.5), (u.towerInfo.DicAttribute[3], World.Lua("return BattleView.calls.ShowText[3]")[0]));
     }
 }
