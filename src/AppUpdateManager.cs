@@ -401,6 +401,7 @@ public class AppUpdateManager
                             m_DownloadCount++;
                             if (m_DownloadCount == 120 * 10)
                             {
+                                m_DownloadCount = 0;
                                 fs.Close();
                                 fs = null;
                                 return DownloadResult.Error;

@@ -329,6 +329,7 @@ public class VersionManager {
                             // 但是！下载大文件读到的经常是0，返回error导致失败
                             m_DownloadCount++;
                             if (m_DownloadCount == 20 * 60) {
+                                m_DownloadCount = 0;
                                 fs.Close();
                                 fs = null;
                                 return DownloadResult.Error;

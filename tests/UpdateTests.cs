@@ -116,24 +116,27 @@ public class UpdateTests
         }
     }
 
+    // A package shorter than listed stalls each attempt with empty reads; the retry stalls and fails as well.
     [Theory]
-    [InlineData(false, VersionManager.Message.CheckVersionFailed)]
-    [InlineData(true, VersionManager.Message.DownloadFailed)]
-    public void HotUpdateReportsAMissingVersionListOrPackage(bool listServed, VersionManager.Message expected)
+    [InlineData(false, 0, VersionManager.Message.CheckVersionFailed)]
+    [InlineData(true, 0, VersionManager.Message.DownloadFailed)]
+    [InlineData(true, 100, VersionManager.Message.DownloadFailed)]
+    public void HotUpdateReportsAMissingVersionListOrAMissingOrShortPackage(bool listServed, int served, VersionManager.Message expected)
     {
         using (var s = new Server())
         {
             if (listServed) s.Files["versioninfo.txt"] = Encoding.UTF8.GetBytes("103|1.1.1.101to1.1.1.103.zip=500");
+            if (served > 0) s.Files["1.1.1.101to1.1.1.103.zip"] = new byte[served];
             VersionInfo.localPatch = 101;
-            int retries = VersionManager.maxDownloadRetryTime;
-            VersionManager.maxDownloadRetryTime = 0;
+            int retries = VersionManager.maxDownloadRetryTime, interval = VersionManager.downloadRetryInterval;
+            (VersionManager.maxDownloadRetryTime, VersionManager.downloadRetryInterval) = (served > 0 ? 1 : 0, 10);
             LoadManager.serverUrl = s.Url;
             var got = new List<VersionManager.Message>();
             VersionManager.onMessage = got.Add;
             AppFacade.gameManager.StartCoroutine(VersionManager.UpdateVersion());
             Drive(() => got.Contains(expected) && !VersionManager.running, VersionManager.Update);
             VersionManager.onMessage = null;
-            VersionManager.maxDownloadRetryTime = retries;
+            (VersionManager.maxDownloadRetryTime, VersionManager.downloadRetryInterval) = (retries, interval);
             Assert.Contains(expected, got);
             Assert.DoesNotContain(VersionManager.Message.Finish, got);
             Assert.Equal(101, VersionInfo.localPatch);
@@ -184,15 +187,18 @@ public class UpdateTests
         }
     }
 
+    // short.zip is shorter than the size set: each attempt stalls with empty reads, the retry as well.
     [Theory]
     [InlineData("{\"statusCode\":200,\"info\":\"|a|b|c|d|e\"}", AppUpdateManager.Message.NoPatch)]
     [InlineData(null, AppUpdateManager.Message.CheckVersionFailed)]
     [InlineData("{\"statusCode\":200,\"info\":\"1|a|b|c|{0}gone.zip|gone.zip\"}", AppUpdateManager.Message.DownloadFailed)]
-    public void AppUpdateReportsNoPatchAFailedCheckAndAFailedDownload(string json, AppUpdateManager.Message expected)
+    [InlineData("{\"statusCode\":200,\"info\":\"1|a|b|c|{0}short.zip|short.zip\"}", AppUpdateManager.Message.DownloadFailed)]
+    public void AppUpdateReportsNoPatchAFailedCheckAndAFailedOrStalledDownload(string json, AppUpdateManager.Message expected)
     {
         using (var s = new Server())
         {
             if (json != null) s.Files["check"] = Encoding.UTF8.GetBytes(json.Replace("{0}", s.Url));
+            s.Files["short.zip"] = new byte[100];
             AppUpdateManager.WEB_URL = s.Url + "check";
             var got = new List<AppUpdateManager.Message>();
             AppUpdateManager.onMessage = got.Add;
@@ -201,14 +207,15 @@ public class UpdateTests
             Drive(() => done || got.Count > 0, AppUpdateManager.Update);
             if (expected == AppUpdateManager.Message.DownloadFailed)
             {
-                int retries = AppUpdateManager.maxDownloadRetryTime;
-                AppUpdateManager.maxDownloadRetryTime = 0;
+                int retries = AppUpdateManager.maxDownloadRetryTime, interval = AppUpdateManager.downloadRetryInterval;
+                (AppUpdateManager.maxDownloadRetryTime, AppUpdateManager.downloadRetryInterval) = (1, 10);
                 AppUpdateManager.DownloadPatch();
                 AppUpdateManager.totalDownloadSize = 5000;
                 AppUpdateManager.DownloadFile();
                 Drive(() => got.Contains(expected) && !AppUpdateManager.running, AppUpdateManager.Update);
-                AppUpdateManager.maxDownloadRetryTime = retries;
+                (AppUpdateManager.maxDownloadRetryTime, AppUpdateManager.downloadRetryInterval) = (retries, interval);
                 File.Delete(Persistent("gone.zip"));
+                File.Delete(Persistent("short.zip"));
             }
             AppUpdateManager.onMessage = null;
             Assert.Contains(expected, got);
