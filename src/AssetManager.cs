@@ -283,6 +283,12 @@ public static class AssetManager
                 task.cache = cache;
             }
             m_Taskes.Remove(task);
+            task.bundleTask.Unload();
+            if (task.request != null)
+            {
+                task.request = null;
+                AssetTask.requestCount--;
+            }
         }
 
         //设置task

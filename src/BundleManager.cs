@@ -166,6 +166,8 @@ public static class BundleManager
         else //在加载列表中存在, 移除后放入cache中
         {
             m_Taskes.Remove(task);
+            taskR.Unload();
+            BundleTask.ReleaseDependencies(dependenceTasks);
         }
 
         task.Update();

@@ -93,6 +93,29 @@ public class ResourceTests
     }
 
     [Fact]
+    public void SyncLoadOfAPendingAssetServesItsCallbackAndFreesItsBundlesOnceEveryHolderUnloads()
+    {
+        World.Bundle(Pkg("j8d/m.unity3d"), ("AssetBundleManifest", "j8d/a.unity3d: j8d/dep.unity3d\nj8d/dep.unity3d:"));
+        World.Bundle(Pkg("j8d/a.unity3d"), ("a.txt", "A"));
+        World.Bundle(Pkg("j8d/dep.unity3d"), ("d.txt", "D"));
+        var old = BundleManager.manifest;
+        try
+        {
+            Rm.Initialize("j8d/m");
+            TextAsset got = null;
+            var pending = Rm.LoadAssetAsync<TextAsset>("j8d/a", null, a => got = a);
+            Assert.Same(Rm.LoadAsset<TextAsset>("j8d/a"), got);
+            pending.Unload();
+            Rm.UnloadAsset("j8d/a");
+            AssetManager.UpdateCache(true);
+            BundleManager.UpdateCache(true);
+            Assert.Null(BundleManager.FindCache("j8d/a.unity3d"));
+            Assert.Null(BundleManager.FindCache("j8d/dep.unity3d"));
+        }
+        finally { BundleManager.manifest = old; }
+    }
+
+    [Fact]
     public void ShortCacheKeepsAnAssetForAMinuteAfterItsLastUse()
     {
         World.Bundle(Pkg("j8s/a.unity3d"), ("a.txt", "A"));
