@@ -428,6 +428,10 @@ public static class AssetManager
                         task.lastUseTime = Time.time;
                         m_Cache.Add(task);
                     }
+                    else //加载失败则释放管理器的引用
+                    {
+                        task.Release();
+                    }
                 }
             }
         }

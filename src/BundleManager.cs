@@ -291,6 +291,10 @@ public static class BundleManager
                 if (task.isDone)
                 {
                     m_Removes.Add(task);
+                    if (!string.IsNullOrEmpty(task.error)) //加载失败则释放管理器的引用
+                    {
+                        task.Release();
+                    }
                 }
             }
         }
