@@ -129,10 +129,11 @@ public class FunctionWrapper
 
         if (m_LuaFunc != null) //调用lua函数
         {
-            m_LuaFunc.BeginPCall();
-            m_LuaFunc.Push(arg);
-            m_LuaFunc.PCall();
-            m_LuaFunc.EndPCall();
+            LuaFunction luaFunc = m_LuaFunc;
+            luaFunc.BeginPCall();
+            luaFunc.Push(arg);
+            luaFunc.PCall();
+            luaFunc.EndPCall();
         }
     }
 

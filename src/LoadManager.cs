@@ -696,8 +696,10 @@ public abstract class LoadTask
     {
         if (onFinishs != null)
         {
-            foreach (FunctionWrapper f in onFinishs)
+            while (onFinishs.Count > 0)
             {
+                FunctionWrapper f = onFinishs[0];
+                onFinishs.RemoveAt(0);
                 LoadTaskR.SetCurrent(this, f);
                 f.Call(resource);
             }

@@ -173,6 +173,20 @@ public class ResourceTests
     }
 
     [Fact]
+    public void FinishCallbacksMayUnloadTheirTaskOrLoadItsPathAgain()
+    {
+        Write(Pkg("j9c/a.txt"), "a");
+        var calls = new List<string>();
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => { calls.Add("unload"); LoadTaskR.current.Unload(); });
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => { calls.Add("again"); Rm.LoadDataAsync<string>("j9c/a.txt", t => calls.Add("reloaded " + t)); });
+        World.Lua("local rm = ... local t t = rm:LoadDataAsync('j9c/a.txt', rm:GetType(), function() j9c = true t:Unload() end)", Rm);
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => calls.Add("last " + s));
+        Until(() => calls.Count == 4);
+        Assert.Equal(new[] { "unload", "again", "last a", "reloaded a" }, calls);
+        Assert.Equal(true, World.Lua("return j9c")[0]);
+    }
+
+    [Fact]
     public void ServerLoadsRetryFailedRequestsUpToTheRetryCount()
     {
         var hits = new Dictionary<string, int>();
