@@ -165,6 +165,7 @@ public class ObjFactory : Creator
                     PoolManager.CreatePool(info.PrefabName, 1, 5, _obj);
                     action(_obj);
                 });
+                return _obj;
             }
         }
 

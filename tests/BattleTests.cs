@@ -342,4 +342,19 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         Assert.True(bc.doguide && bc.showHp);
         main.DoGuide = main.showHp = false;
     }
+
+    // ObjFactory effects.
+    [Fact]
+    public void AnEffectWithNoPoolYetIsMadeOnceAndLeavesAPooledCopy()
+    {
+        World.Bundle(Path.Combine(World.Root, "streaming", "data", "res", "effect", "j27fx", "j27fx.prefab.unity3d"), ("j27fx.prefab", ""));
+        var made = new System.Collections.Generic.List<GameObject>();
+        bc.objFactory.CreateEffectFactory(new SkillInfo { EffectPrefabPath = "Res/Effect/j27fx/j27fx.prefab", PrefabName = "j27fx" }, made.Add);
+        for (int i = 0; i < 10; i++) Engine.Step(1f / 30);
+        Assert.Single(made);
+        var pooled = bc.objFactory.PoolManager.Get("j27fx");
+        Assert.NotNull(pooled);
+        Object.Destroy(made[0]);
+        Object.Destroy(pooled);
+    }
 }
