@@ -14,36 +14,40 @@ namespace Framework.Helper
 		public static void Compress(string src, string des, ICodeProgress progress)
 		{
 			SevenZip.Compression.LZMA.Encoder encoder = new SevenZip.Compression.LZMA.Encoder();
-			FileStream inFile = new FileStream(src, FileMode.Open);
-			FileStream outFile = new FileStream(des, FileMode.Create);
-			// The header is 5 coder property bytes, then 8 bytes of uncompressed length. Both
-			// Decompress overloads read it back in exactly this order.
-			encoder.WriteCoderProperties(outFile);
-			// BitConverter uses machine byte order, so the reader must run on a machine with the
-			// same endianness.
-			outFile.Write(BitConverter.GetBytes(inFile.Length), 0, 8);
-			encoder.Code(inFile, outFile, inFile.Length, -1, progress);
-			outFile.Flush();
-			outFile.Close();
-			inFile.Close();
+			using (FileStream inFile = new FileStream(src, FileMode.Open))
+			using (FileStream outFile = new FileStream(des, FileMode.Create))
+			{
+				// The header is 5 coder property bytes, then 8 bytes of uncompressed length. Both
+				// Decompress overloads read it back in exactly this order.
+				encoder.WriteCoderProperties(outFile);
+				// BitConverter uses machine byte order, so the reader must run on a machine with the
+				// same endianness.
+				outFile.Write(BitConverter.GetBytes(inFile.Length), 0, 8);
+				encoder.Code(inFile, outFile, inFile.Length, -1, progress);
+				outFile.Flush();
+				outFile.Close();
+				inFile.Close();
+			}
 		}
         //解压文件
         public static void Decompress(string src, string des, ICodeProgress progress)
         {
             SevenZip.Compression.LZMA.Decoder decoder = new SevenZip.Compression.LZMA.Decoder();
-            FileStream inFile = new FileStream(src, FileMode.Open);
-            FileStream outFile = new FileStream(des, FileMode.Create);
-            byte[] properties = new byte[5];
-            inFile.Read(properties, 0, 5);
-            byte[] fileLengthBytes = new byte[8];
-            inFile.Read(fileLengthBytes, 0, 8);
-            // This is the uncompressed size, which tells the decoder where to stop.
-            long fileLength = BitConverter.ToInt64(fileLengthBytes, 0);
-            decoder.SetDecoderProperties(properties);
-            decoder.Code(inFile, outFile, inFile.Length, fileLength, progress);
-            outFile.Flush();
-            outFile.Close();
-            inFile.Close();
+            using (FileStream inFile = new FileStream(src, FileMode.Open))
+            using (FileStream outFile = new FileStream(des, FileMode.Create))
+            {
+                byte[] properties = new byte[5];
+                inFile.Read(properties, 0, 5);
+                byte[] fileLengthBytes = new byte[8];
+                inFile.Read(fileLengthBytes, 0, 8);
+                // This is the uncompressed size, which tells the decoder where to stop.
+                long fileLength = BitConverter.ToInt64(fileLengthBytes, 0);
+                decoder.SetDecoderProperties(properties);
+                decoder.Code(inFile, outFile, inFile.Length, fileLength, progress);
+                outFile.Flush();
+                outFile.Close();
+                inFile.Close();
+            }
 
         }
         /// <summary>
