@@ -159,7 +159,7 @@ public class UpdateTests
     static IEnumerator Then(IEnumerator first, Action next) { yield return first; next(); }
 
     [Fact]
-    public void AppUpdateReadsTheVersionJsonAndResumesThePatchDownload()
+    public void AppUpdateReadsTheVersionJsonAndResumesThePatchDownloadAfterAStall()
     {
         using (var s = new Server())
         {
@@ -174,15 +174,22 @@ public class UpdateTests
             Drive(() => checkedVersion, AppUpdateManager.Update);
             Assert.True(checkedVersion);
 
+            // 1000 bytes are here; the first answer stops at 3000 and stalls, the retry gets the rest.
             File.WriteAllBytes(Persistent("patch.zip"), data.Take(1000).ToArray());
+            s.Files["patch.zip"] = data.Take(3000).ToArray();
+            int interval = AppUpdateManager.downloadRetryInterval;
+            AppUpdateManager.downloadRetryInterval = 10;
             AppUpdateManager.DownloadPatch();
             AppUpdateManager.totalDownloadSize = data.Length;
             AppUpdateManager.DownloadFile();
+            Drive(() => AppUpdateManager.currentDownloadSize == 3000, AppUpdateManager.Update);
+            s.Files["patch.zip"] = data;
             Drive(() => got.Contains(AppUpdateManager.Message.DownloadFinish), AppUpdateManager.Update);
             AppUpdateManager.onMessage = null;
+            AppUpdateManager.downloadRetryInterval = interval;
             Assert.Contains(AppUpdateManager.Message.DownloadFinish, got);
             Assert.Equal(data, File.ReadAllBytes(Persistent("patch.zip")));
-            Assert.Equal("bytes=1000-", s.Ranges.Last());
+            Assert.Equal(new[] { "bytes=1000-", "bytes=3000-" }, s.Ranges.Skip(1));
             File.Delete(Persistent("patch.zip"));
         }
     }
