@@ -643,7 +643,7 @@ public static class LoadManager
 
         WWWTask t = FindLoadTask(path, LoadSource.Auto);
 
-        if (t != null)
+        if (t != null && t.resourceType == resourceType)
         {
             m_Taskes.Remove(t);
 
@@ -653,7 +653,7 @@ public static class LoadManager
         }
 
         t = FindLoadingTask(path, LoadSource.Auto);
-        if (t != null)
+        if (t != null && t.resourceType == resourceType)
         {
             m_LoadingTaskes.Remove(t);
 

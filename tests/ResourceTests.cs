@@ -173,6 +173,17 @@ public class ResourceTests
     }
 
     [Fact]
+    public void SyncReadOfAPathStillLoadingAsTextLeavesThatLoadItsText()
+    {
+        Write(Pkg("j9t/a.txt"), "text");
+        string got = null;
+        Rm.LoadDataAsync<string>("j9t/a.txt", s => got = s);
+        Assert.Equal("text", Rm.LoadText("j9t/a.txt"));
+        Until(() => got != null);
+        Assert.Equal("text", got);
+    }
+
+    [Fact]
     public void FinishCallbacksMayUnloadTheirTaskOrLoadItsPathAgain()
     {
         Write(Pkg("j9c/a.txt"), "a");
