@@ -58,19 +58,22 @@ namespace Framework.Helper
         public static void Decompress(System.IO.FileStream inStream, System.IO.MemoryStream outStream, CodeProgress progress)
         {
             SevenZip.Compression.LZMA.Decoder decoder = new SevenZip.Compression.LZMA.Decoder();
-            inStream.Seek(0, System.IO.SeekOrigin.Begin);
+            using (inStream)
+            {
+                inStream.Seek(0, System.IO.SeekOrigin.Begin);
 
-            int i_fileInfoIndex = 5;
-            byte[] properties = new byte[i_fileInfoIndex];
-            inStream.Read(properties, 0, properties.Length);
-            byte[] fileLengthBytes = new byte[8];
-            inStream.Read(fileLengthBytes, 0, 8);
-            long outSize = System.BitConverter.ToInt64(fileLengthBytes, 0);
-            Debug.LogError(outSize);
-            decoder.SetDecoderProperties(properties);
-            decoder.Code(inStream, outStream, inStream.Length, outSize, progress);
-            inStream.Flush();
-            inStream.Close();
+                int i_fileInfoIndex = 5;
+                byte[] properties = new byte[i_fileInfoIndex];
+                inStream.Read(properties, 0, properties.Length);
+                byte[] fileLengthBytes = new byte[8];
+                inStream.Read(fileLengthBytes, 0, 8);
+                long outSize = System.BitConverter.ToInt64(fileLengthBytes, 0);
+                Debug.LogError(outSize);
+                decoder.SetDecoderProperties(properties);
+                decoder.Code(inStream, outStream, inStream.Length, outSize, progress);
+                inStream.Flush();
+                inStream.Close();
+            }
         }
 
 		//压缩文件
