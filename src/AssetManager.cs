@@ -283,6 +283,12 @@ public static class AssetManager
                 task.cache = cache;
             }
             m_Taskes.Remove(task);
+            task.bundleTask.Unload();
+            if (task.request != null)
+            {
+                task.request = null;
+                AssetTask.requestCount--;
+            }
         }
 
         //设置task
@@ -421,6 +427,10 @@ public static class AssetManager
                     {
                         task.lastUseTime = Time.time;
                         m_Cache.Add(task);
+                    }
+                    else //加载失败则释放管理器的引用
+                    {
+                        task.Release();
                     }
                 }
             }

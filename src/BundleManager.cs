@@ -166,6 +166,8 @@ public static class BundleManager
         else //在加载列表中存在, 移除后放入cache中
         {
             m_Taskes.Remove(task);
+            taskR.Unload();
+            BundleTask.ReleaseDependencies(dependenceTasks);
         }
 
         task.Update();
@@ -289,6 +291,10 @@ public static class BundleManager
                 if (task.isDone)
                 {
                     m_Removes.Add(task);
+                    if (!string.IsNullOrEmpty(task.error)) //加载失败则释放管理器的引用
+                    {
+                        task.Release();
+                    }
                 }
             }
         }

@@ -643,7 +643,7 @@ public static class LoadManager
 
         WWWTask t = FindLoadTask(path, LoadSource.Auto);
 
-        if (t != null)
+        if (t != null && t.resourceType == resourceType)
         {
             m_Taskes.Remove(t);
 
@@ -653,7 +653,7 @@ public static class LoadManager
         }
 
         t = FindLoadingTask(path, LoadSource.Auto);
-        if (t != null)
+        if (t != null && t.resourceType == resourceType)
         {
             m_LoadingTaskes.Remove(t);
 
@@ -696,8 +696,10 @@ public abstract class LoadTask
     {
         if (onFinishs != null)
         {
-            foreach (FunctionWrapper f in onFinishs)
+            while (onFinishs.Count > 0)
             {
+                FunctionWrapper f = onFinishs[0];
+                onFinishs.RemoveAt(0);
                 LoadTaskR.SetCurrent(this, f);
                 f.Call(resource);
             }

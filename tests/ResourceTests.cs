@@ -93,6 +93,29 @@ public class ResourceTests
     }
 
     [Fact]
+    public void SyncLoadOfAPendingAssetServesItsCallbackAndFreesItsBundlesOnceEveryHolderUnloads()
+    {
+        World.Bundle(Pkg("j8d/m.unity3d"), ("AssetBundleManifest", "j8d/a.unity3d: j8d/dep.unity3d\nj8d/dep.unity3d:"));
+        World.Bundle(Pkg("j8d/a.unity3d"), ("a.txt", "A"));
+        World.Bundle(Pkg("j8d/dep.unity3d"), ("d.txt", "D"));
+        var old = BundleManager.manifest;
+        try
+        {
+            Rm.Initialize("j8d/m");
+            TextAsset got = null;
+            var pending = Rm.LoadAssetAsync<TextAsset>("j8d/a", null, a => got = a);
+            Assert.Same(Rm.LoadAsset<TextAsset>("j8d/a"), got);
+            pending.Unload();
+            Rm.UnloadAsset("j8d/a");
+            AssetManager.UpdateCache(true);
+            BundleManager.UpdateCache(true);
+            Assert.Null(BundleManager.FindCache("j8d/a.unity3d"));
+            Assert.Null(BundleManager.FindCache("j8d/dep.unity3d"));
+        }
+        finally { BundleManager.manifest = old; }
+    }
+
+    [Fact]
     public void ShortCacheKeepsAnAssetForAMinuteAfterItsLastUse()
     {
         World.Bundle(Pkg("j8s/a.unity3d"), ("a.txt", "A"));
@@ -147,6 +170,31 @@ public class ResourceTests
         }
         finally { LoadManager.maxLoadingTaskes = max; }
         Assert.Equal(new[] { "now", "normal", "low", "low2" }, order);
+    }
+
+    [Fact]
+    public void SyncReadOfAPathStillLoadingAsTextLeavesThatLoadItsText()
+    {
+        Write(Pkg("j9t/a.txt"), "text");
+        string got = null;
+        Rm.LoadDataAsync<string>("j9t/a.txt", s => got = s);
+        Assert.Equal("text", Rm.LoadText("j9t/a.txt"));
+        Until(() => got != null);
+        Assert.Equal("text", got);
+    }
+
+    [Fact]
+    public void FinishCallbacksMayUnloadTheirTaskOrLoadItsPathAgain()
+    {
+        Write(Pkg("j9c/a.txt"), "a");
+        var calls = new List<string>();
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => { calls.Add("unload"); LoadTaskR.current.Unload(); });
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => { calls.Add("again"); Rm.LoadDataAsync<string>("j9c/a.txt", t => calls.Add("reloaded " + t)); });
+        World.Lua("local rm = ... local t t = rm:LoadDataAsync('j9c/a.txt', rm:GetType(), function() j9c = true t:Unload() end)", Rm);
+        Rm.LoadDataAsync<string>("j9c/a.txt", s => calls.Add("last " + s));
+        Until(() => calls.Count == 4);
+        Assert.Equal(new[] { "unload", "again", "last a", "reloaded a" }, calls);
+        Assert.Equal(true, World.Lua("return j9c")[0]);
     }
 
     [Fact]

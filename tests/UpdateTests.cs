@@ -116,24 +116,27 @@ public class UpdateTests
         }
     }
 
+    // A package shorter than listed stalls each attempt with empty reads; the retry stalls and fails as well.
     [Theory]
-    [InlineData(false, VersionManager.Message.CheckVersionFailed)]
-    [InlineData(true, VersionManager.Message.DownloadFailed)]
-    public void HotUpdateReportsAMissingVersionListOrPackage(bool listServed, VersionManager.Message expected)
+    [InlineData(false, 0, VersionManager.Message.CheckVersionFailed)]
+    [InlineData(true, 0, VersionManager.Message.DownloadFailed)]
+    [InlineData(true, 100, VersionManager.Message.DownloadFailed)]
+    public void HotUpdateReportsAMissingVersionListOrAMissingOrShortPackage(bool listServed, int served, VersionManager.Message expected)
     {
         using (var s = new Server())
         {
             if (listServed) s.Files["versioninfo.txt"] = Encoding.UTF8.GetBytes("103|1.1.1.101to1.1.1.103.zip=500");
+            if (served > 0) s.Files["1.1.1.101to1.1.1.103.zip"] = new byte[served];
             VersionInfo.localPatch = 101;
-            int retries = VersionManager.maxDownloadRetryTime;
-            VersionManager.maxDownloadRetryTime = 0;
+            int retries = VersionManager.maxDownloadRetryTime, interval = VersionManager.downloadRetryInterval;
+            (VersionManager.maxDownloadRetryTime, VersionManager.downloadRetryInterval) = (served > 0 ? 1 : 0, 10);
             LoadManager.serverUrl = s.Url;
             var got = new List<VersionManager.Message>();
             VersionManager.onMessage = got.Add;
             AppFacade.gameManager.StartCoroutine(VersionManager.UpdateVersion());
             Drive(() => got.Contains(expected) && !VersionManager.running, VersionManager.Update);
             VersionManager.onMessage = null;
-            VersionManager.maxDownloadRetryTime = retries;
+            (VersionManager.maxDownloadRetryTime, VersionManager.downloadRetryInterval) = (retries, interval);
             Assert.Contains(expected, got);
             Assert.DoesNotContain(VersionManager.Message.Finish, got);
             Assert.Equal(101, VersionInfo.localPatch);
@@ -156,7 +159,7 @@ public class UpdateTests
     static IEnumerator Then(IEnumerator first, Action next) { yield return first; next(); }
 
     [Fact]
-    public void AppUpdateReadsTheVersionJsonAndResumesThePatchDownload()
+    public void AppUpdateReadsTheVersionJsonAndResumesThePatchDownloadAfterAStall()
     {
         using (var s = new Server())
         {
@@ -171,28 +174,38 @@ public class UpdateTests
             Drive(() => checkedVersion, AppUpdateManager.Update);
             Assert.True(checkedVersion);
 
+            // 1000 bytes are here; the first answer stops at 3000 and stalls, the retry gets the rest.
             File.WriteAllBytes(Persistent("patch.zip"), data.Take(1000).ToArray());
+            s.Files["patch.zip"] = data.Take(3000).ToArray();
+            int interval = AppUpdateManager.downloadRetryInterval;
+            AppUpdateManager.downloadRetryInterval = 10;
             AppUpdateManager.DownloadPatch();
             AppUpdateManager.totalDownloadSize = data.Length;
             AppUpdateManager.DownloadFile();
+            Drive(() => AppUpdateManager.currentDownloadSize == 3000, AppUpdateManager.Update);
+            s.Files["patch.zip"] = data;
             Drive(() => got.Contains(AppUpdateManager.Message.DownloadFinish), AppUpdateManager.Update);
             AppUpdateManager.onMessage = null;
+            AppUpdateManager.downloadRetryInterval = interval;
             Assert.Contains(AppUpdateManager.Message.DownloadFinish, got);
             Assert.Equal(data, File.ReadAllBytes(Persistent("patch.zip")));
-            Assert.Equal("bytes=1000-", s.Ranges.Last());
+            Assert.Equal(new[] { "bytes=1000-", "bytes=3000-" }, s.Ranges.Skip(1));
             File.Delete(Persistent("patch.zip"));
         }
     }
 
+    // short.zip is shorter than the size set: each attempt stalls with empty reads, the retry as well.
     [Theory]
     [InlineData("{\"statusCode\":200,\"info\":\"|a|b|c|d|e\"}", AppUpdateManager.Message.NoPatch)]
     [InlineData(null, AppUpdateManager.Message.CheckVersionFailed)]
     [InlineData("{\"statusCode\":200,\"info\":\"1|a|b|c|{0}gone.zip|gone.zip\"}", AppUpdateManager.Message.DownloadFailed)]
-    public void AppUpdateReportsNoPatchAFailedCheckAndAFailedDownload(string json, AppUpdateManager.Message expected)
+    [InlineData("{\"statusCode\":200,\"info\":\"1|a|b|c|{0}short.zip|short.zip\"}", AppUpdateManager.Message.DownloadFailed)]
+    public void AppUpdateReportsNoPatchAFailedCheckAndAFailedOrStalledDownload(string json, AppUpdateManager.Message expected)
     {
         using (var s = new Server())
         {
             if (json != null) s.Files["check"] = Encoding.UTF8.GetBytes(json.Replace("{0}", s.Url));
+            s.Files["short.zip"] = new byte[100];
             AppUpdateManager.WEB_URL = s.Url + "check";
             var got = new List<AppUpdateManager.Message>();
             AppUpdateManager.onMessage = got.Add;
@@ -201,14 +214,15 @@ public class UpdateTests
             Drive(() => done || got.Count > 0, AppUpdateManager.Update);
             if (expected == AppUpdateManager.Message.DownloadFailed)
             {
-                int retries = AppUpdateManager.maxDownloadRetryTime;
-                AppUpdateManager.maxDownloadRetryTime = 0;
+                int retries = AppUpdateManager.maxDownloadRetryTime, interval = AppUpdateManager.downloadRetryInterval;
+                (AppUpdateManager.maxDownloadRetryTime, AppUpdateManager.downloadRetryInterval) = (1, 10);
                 AppUpdateManager.DownloadPatch();
                 AppUpdateManager.totalDownloadSize = 5000;
                 AppUpdateManager.DownloadFile();
                 Drive(() => got.Contains(expected) && !AppUpdateManager.running, AppUpdateManager.Update);
-                AppUpdateManager.maxDownloadRetryTime = retries;
+                (AppUpdateManager.maxDownloadRetryTime, AppUpdateManager.downloadRetryInterval) = (retries, interval);
                 File.Delete(Persistent("gone.zip"));
+                File.Delete(Persistent("short.zip"));
             }
             AppUpdateManager.onMessage = null;
             Assert.Contains(expected, got);
