@@ -116,7 +116,7 @@ public class MapManager : MonoBehaviour
             {
                 int _indexX = indexX + (int)currentPlayer.towerInfo.PosAreas[i].x;
                 int _indexY = indexY + (int)currentPlayer.towerInfo.PosAreas[i].y;
-                if (_indexX < PerHorizontal && _indexX >= 0 && _indexY < PerVertical && _indexY >= 0)
+                if (_indexX < GridHorizontalLine && _indexX >= 0 && _indexY < GridVerticalLine && _indexY >= 0)
                 {
                     if (grids[_indexX, _indexY].type != GridType.Obstacle && grids[_indexX, _indexY].type != GridType.Building)
                     {
@@ -154,7 +154,7 @@ public class MapManager : MonoBehaviour
             {
                 int _indexX = indexX + (int)playerBase.towerInfo.PosAreas[i].x;
                 int _indexY = indexY + (int)playerBase.towerInfo.PosAreas[i].y;
-                if (_indexX < PerHorizontal && _indexX >= 0 && _indexY < PerVertical && _indexY >= 0)
+                if (_indexX < GridHorizontalLine && _indexX >= 0 && _indexY < GridVerticalLine && _indexY >= 0)
                 {
                     if (grids[_indexX, _indexY].type != GridType.Obstacle && grids[_indexX, _indexY].type != GridType.Building)
                     {
@@ -191,7 +191,7 @@ public class MapManager : MonoBehaviour
             {
                 int _indexX = indexX + (int)playerBase.towerInfo.PosAreas[i].x;
                 int _indexY = indexY + (int)playerBase.towerInfo.PosAreas[i].y;
-                if (_indexX < PerHorizontal && _indexX >= 0 && _indexY < PerVertical && _indexY >= 0)
+                if (_indexX < GridHorizontalLine && _indexX >= 0 && _indexY < GridVerticalLine && _indexY >= 0)
                 {
                     if (grids[_indexX, _indexY].type != GridType.Obstacle && grids[_indexX, _indexY].type != GridType.Building)
                     {
@@ -266,7 +266,7 @@ public class MapManager : MonoBehaviour
         int indexX = (int)(posInMap.x / TileW);
         int indexY = (int)(posInMap.y / TileH);
         //检测下鼠标是否在area范围内,如果不是直接return做后面的动作
-        if (posInMap.x < 0 || posInMap.y < 0 || indexX >= PerHorizontal || indexX < 0  || indexY >= PerVertical  || indexY < 0 )
+        if (posInMap.x < 0 || posInMap.y < 0 || indexX >= GridHorizontalLine || indexX < 0  || indexY >= GridVerticalLine  || indexY < 0 )
         {
              Debug.Log("1111111111111111111111:" + posInMap.x +"__" + posInMap.y + "___" + indexX +"___" + PerHorizontal + "_" + indexY + "_" + PerHorizontal);
             return;
@@ -278,7 +278,7 @@ public class MapManager : MonoBehaviour
             {
                 int _indexX = indexX + (int)currentPlayer.towerInfo.PosAreas[i].x;
                 int _indexY = indexY + (int)currentPlayer.towerInfo.PosAreas[i].y;
-                if (_indexX < PerHorizontal && _indexX >= 0 && _indexY < PerVertical && _indexY >= 0)
+                if (_indexX < GridHorizontalLine && _indexX >= 0 && _indexY < GridVerticalLine && _indexY >= 0)
                 {
                     if (grids[_indexX, _indexY].type != GridType.Obstacle && grids[_indexX, _indexY].type != GridType.Building)
                     {

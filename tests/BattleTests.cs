@@ -261,6 +261,23 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
     }
 
     [Fact]
+    public void OnAMapOfLargerTilesDragAndBuildKeepToTheGrid()
+    {
+        (Map.PerHorizontal, Map.PerVertical) = (18, 10); // the same 9x5 grid in tiles of 2
+        var t = Spawn(8741, 17f, 9f, false);
+        t.towerInfo.PosAreas.Add(new Vector2(0, 1)); // a footprint reaching above the top row
+        t.InitPosArea();
+        Map.currentPlayer = Map.playerBase = t;
+        Map.OnItemDragEvnt(new Vector2(17f, 11f));
+        Map.OnItemDragEvnt(new Vector2(17f, 9f));
+        Assert.True(Map.enablePos);
+        Map.GetSelectBuildingInMap(new Vector2(17f, 9f));
+        Map.CreateBuildInMap(t);
+        Map.CreateBuildInMap(new Vector2(17f, 9f));
+        Assert.Equal(GridType.Building, Map.grids[8, 4].type);
+    }
+
+    [Fact]
     public void DeleteModeClickRemovesABuiltTowerAndGivesItsEnergyBack()
     {
         var t = Spawn(8741, 2.5f, 2.5f);
