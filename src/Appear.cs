@@ -40,7 +40,8 @@ public class Appear : IBase
             }
             finish = true;
         }
-        player.skeletonAnimation.state.Complete -= State_Complete;
+        if (player.skeletonAnimation != null)
+            player.skeletonAnimation.state.Complete -= State_Complete;
         player.birth = true;
     }
     private void State_Complete(TrackEntry trackEntry)
@@ -67,9 +68,9 @@ public class Appear : IBase
     public void OnUpdate()
     {
 
-        int loop = (int)(t.TrackTime / t.TrackEnd);
+        int loop = t == null ? 0 : (int)(t.TrackTime / t.TrackEnd);
 
-        float trackTime = t.TrackTime - t.TrackEnd * loop;
+        float trackTime = t == null ? actionTime : t.TrackTime - t.TrackEnd * loop;
         if (trackTime >= actionTime)
         {
             if (!finish)

@@ -50,7 +50,8 @@ public class HingeSkill : IBase
 
     public void OnExit(IBase nextState, object param1, object param2)
     {
-        playerBase.skeletonAnimation.state.Complete -= State_Complete;
+        if (playerBase.skeletonAnimation != null)
+            playerBase.skeletonAnimation.state.Complete -= State_Complete;
     }
 
     public void OnUpdate()

@@ -247,8 +247,11 @@ public class ObjFactory : Creator
         //重置骨骼动画
         if (obj.GetComponent<PlayerBase>() != null)
         {
-            obj.GetComponent<PlayerBase>().skeletonAnimation.Skeleton.SetToSetupPose();
-            obj.GetComponent<PlayerBase>().skeletonAnimation.AnimationState.ClearTracks();
+            if (obj.GetComponent<PlayerBase>().skeletonAnimation != null)
+            {
+                obj.GetComponent<PlayerBase>().skeletonAnimation.Skeleton.SetToSetupPose();
+                obj.GetComponent<PlayerBase>().skeletonAnimation.AnimationState.ClearTracks();
+            }
             obj.GetComponent<PlayerBase>().RemoveBuffEff();
         }
         

@@ -29,6 +29,7 @@ public class BattleTests : IDisposable
             string Res(string path) => Path.Combine(World.Root, "streaming", "data", "res", path + ".unity3d");
             void Bundle(string path, string text) => World.Bundle(Res(path), (Path.GetFileName(path), text), ("spine", spine));
             foreach (var n in new[] { "m1", "t1" }) Bundle(n + ".prefab", ".: BoxCollider2D isTrigger=true\nAttackArea\nUI\nBody: SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
+            Bundle("m2.prefab", ".: BoxCollider2D isTrigger=true\nAttackArea\nUI");
             Bundle("b1.prefab", ".: BoxCollider2D isTrigger=true SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
             Bundle("other/buildbg.prefab", ".: SpriteRenderer\ngreen\nred");
             Bundle("other/attackarea.prefab", ".");
@@ -56,7 +57,8 @@ B.npcs[8742] = with(t, {skills = '8702'})
 B.npcs[8743] = with(t, {skills = '8703'})
 B.npcs[8751] = with(m, {skills = '8701'})
 B.npcs[8753] = with(m, {DicAttribute = with(attr, {[6] = 0}), skills = '8701'})
-B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
+B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})
+B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.prefab'})");
         }
         plane = new GameObject("Plane");
         plane.transform.position = new Vector3(4.5f, 2.5f);
@@ -68,7 +70,7 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         map.SetActive(true);
         bc.ReSetMonsterCount();
         // Loaded up front, so that a spawn takes its prefab from the cache within a frame.
-        foreach (var path in new[] { "Res/m1.prefab", "Res/t1.prefab", "Res/b1.prefab" }) AppFacade.resourceManager.LoadAsset<GameObject>(path);
+        foreach (var path in new[] { "Res/m1.prefab", "Res/m2.prefab", "Res/t1.prefab", "Res/b1.prefab" }) AppFacade.resourceManager.LoadAsset<GameObject>(path);
     }
 
     public void Dispose()
@@ -134,6 +136,17 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         Assert.False(m.gameObject.activeSelf);
         Assert.Equal(0, bc.MonsterCount);
         Assert.Equal(true, Lua("LevelControl.win"));
+    }
+
+    [Fact]
+    public void MonsterWithNoSkeletonDiesInItsBirthState()
+    {
+        var m = Spawn(8754, 6.5f, 2.5f);
+        Engine.Run(0.3f);
+        m.Hp = 0;
+        Engine.Step(0.01f);
+        Assert.False(m.gameObject.activeSelf);
+        Assert.Equal(0, bc.MonsterCount);
     }
 
     [Fact]
