@@ -85,7 +85,9 @@ public class Attack : IBase
             int nTime = System.Convert.ToInt32(trackTime * 30);
             if (_frame != nTime)
             {
-                AttackFrame(nTime);
+                // Every frame passed since the last update, so a slow frame skips no effect frame.
+                for (int f = _frame + 1; f <= nTime; f++)
+                    AttackFrame(f);
                 _frame = nTime;
             }
         }
@@ -141,6 +143,7 @@ public class Attack : IBase
             player.ClearSpineAnimationCah();
             t = player.skeletonAnimation.state.SetAnimation(0, this.actionName, false);
             playAnimation = true;
+            _frame = -1;
         }
         player.PreAttactTime = 0;
     }

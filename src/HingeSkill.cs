@@ -45,6 +45,7 @@ public class HingeSkill : IBase
             t = playerBase.skeletonAnimation.state.SetAnimation(0, skillInfo.actionName, false);
             playerBase.skeletonAnimation.state.Complete += State_Complete;
             playAnimation = true;
+            _frame = 0;
         }
     }
 
@@ -65,7 +66,9 @@ public class HingeSkill : IBase
             int f = Convert.ToInt32(a * 30);
             if (_frame != f)
             {
-                AttackFrame(f);
+                // Every frame passed since the last update, so a slow frame skips no effect frame.
+                for (int i = _frame + 1; i <= f; i++)
+                    AttackFrame(i);
                 _frame = f;
             }
         }

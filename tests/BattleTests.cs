@@ -139,6 +139,20 @@ B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.p
     }
 
     [Fact]
+    public void SlowFramesSkipNoSkillEffectFrame()
+    {
+        var hub = Hub();
+        var m = Spawn(8753, 3.5f, 2.5f);
+        Spawn(8741, 2.5f, 2.5f);
+        // At 8 updates a second an animation moves on 3.75 of its 30 frames a second at a time, past the effect frames 3 and 2.
+        Engine.Run(0.9f, 1f / 8);
+        Assert.Equal(20, m.Hp);
+        hub.GetSkillTargetCount(0);
+        Engine.Run(0.5f, 1f / 8);
+        Assert.Equal(10, m.Hp);
+    }
+
+    [Fact]
     public void MonsterWithNoSkeletonDiesInItsBirthState()
     {
         var m = Spawn(8754, 6.5f, 2.5f);
