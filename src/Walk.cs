@@ -50,7 +50,8 @@ public class Walk : IBase {
             if (!"MoveAction".Equals(monster.skeletonAnimation.AnimationName))
             {
                 t = monster.skeletonAnimation.state.SetAnimation(0, "MoveAction", true);
-
+                Duration = t.Animation.Duration;
+                loopCount = 0;
             }
             if (t.TrackTime > (loopCount + 1) * Duration)
             {

@@ -58,7 +58,8 @@ B.npcs[8743] = with(t, {skills = '8703'})
 B.npcs[8751] = with(m, {skills = '8701'})
 B.npcs[8753] = with(m, {DicAttribute = with(attr, {[6] = 0}), skills = '8701'})
 B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})
-B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.prefab'})");
+B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.prefab'})
+B.npcs[8755] = with(B.npcs[8751], {walkFrame = '0,30'})");
         }
         plane = new GameObject("Plane");
         plane.transform.position = new Vector3(4.5f, 2.5f);
@@ -259,6 +260,19 @@ B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.p
             Assert.True(p.x < 4 || p.x > 5 || p.y > 4, p.ToString());
         }
         Assert.Equal(new Vector2(0, 2), Map.GetMatrixIndex(m.transform.position));
+    }
+
+    [Fact]
+    public void StoppedMonsterWalksOnAtOnceWhenFreed()
+    {
+        var m = Spawn(8755, 8.5f, 2.5f);
+        Engine.Run(1.5f); // over a loop of its move animation, whose frames 0 to 30 are its steps
+        m.doMove = false;
+        Engine.Run(0.5f);
+        float x = m.transform.position.x;
+        m.doMove = true;
+        Engine.Run(0.5f);
+        Assert.InRange(m.transform.position.x, 0, x - 0.5f);
     }
 
     [Fact]
