@@ -183,10 +183,10 @@ public class Shooting : MonoBehaviour
                     Binfo.Range = tinfo.AttackAreas;
                 }
 
-                if (info.Range.Count == 1)
+                if (Binfo.Range.Count == 1)
                 {
-                    Debug.Log(info.Range[0]+"___"+ MapManager.Instance.TileW +"___"+ MapManager.Instance.TileH);
-                    endPoint = pos + new Vector2(info.Range[0].x * MapManager.Instance.TileW, info.Range[0].y * MapManager.Instance.TileH);
+                    Debug.Log(Binfo.Range[0]+"___"+ MapManager.Instance.TileW +"___"+ MapManager.Instance.TileH);
+                    endPoint = pos + new Vector2(Binfo.Range[0].x * MapManager.Instance.TileW, Binfo.Range[0].y * MapManager.Instance.TileH);
                 }
                 else
                 {
@@ -221,7 +221,9 @@ public class Shooting : MonoBehaviour
 
                 _x=(float)Mathf.Sqrt(Binfo.VSL * Binfo.VSL / (1+ x * x));
                
-                nultargetTime = (13f - LatticeX) / _x;
+                // A shot straight up or down has no horizontal speed to time its way off the map by: it keeps its 10 s.
+                if (Binfo.Range[0].x != 0)
+                    nultargetTime = (13f - LatticeX) / _x;
             }
 
 
@@ -233,10 +235,10 @@ public class Shooting : MonoBehaviour
 
         base.transform.position = new Vector3(StartPos.x, StartPos.y, -1);
 
+        events.Clear();
         if (Binfo.Condition > 0)
         {
             Debug.Log("Binfo.Condition:" + Binfo.Condition);
-            events.Clear();
             ShootEventType shootEventType = (ShootEventType)Binfo.Condition;
 
             List<EffectInterface> resultlist = Singleton<BattleControl>.Instance.GetSkillEffectInfo(Binfo.TriggerResult,null,this);
@@ -261,6 +263,7 @@ public class Shooting : MonoBehaviour
         playerBase = Origin;
         camp = Origin.towerInfo.Camp;
         this.target = transform;
+        this.DoResult = action;
         begain = true;
     }
 
@@ -280,7 +283,7 @@ public class Shooting : MonoBehaviour
         }
         if (sequence!=null)
         {
-            sequence.Kill(true);
+            sequence.Kill();
             sequence = null;
         }
         tc = null;

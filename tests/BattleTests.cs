@@ -45,7 +45,7 @@ for id, t in pairs {[8701] = {}, [8702] = {skillEffectType = 0, skillObjTyep = 1
   [8705] = {skillType = 0, skillCondition = 3, EffAreas = '10000,0', EffFrame = 2}} do B.skills[id] = with(s, t) end
 local b = {Name = 'b1', Figure = 'Res/b1.prefab', VSL = 10, Precent = 100}
 for id, t in pairs {[8711] = {Trace = 1}, [8712] = {Range = '1,0', Penetrate = 2, Condition = 4, TriggerResult = '8732'},
-  [8713] = {Range = '2,0', Height = 2}} do B.bullets[id] = with(b, t) end
+  [8713] = {Range = '2,0', Height = 2, Condition = 3, TriggerResult = '8732'}, [8714] = {Height = 2}, [8715] = {Range = '0,1'}} do B.bullets[id] = with(b, t) end
 B.buffs[8721] = {ActiveType = 2, effectIds = '8731'}
 B.results[8731] = {bufferId = 24, param1 = '1'}
 B.results[8732] = {bufferId = 20, param1 = '100', param2 = '1', param3 = '2', param4 = 'bullet'}
@@ -218,11 +218,36 @@ B.npcs[8755] = with(B.npcs[8751], {walkFrame = '0,30'})");
     [InlineData("8713")]
     public void LineAndParabolaBulletsHitByTrigger(string bullet)
     {
-        World.Lua("BattleControl.skills[8703].bullets = ...", bullet);
+        World.Lua("BattleControl.skills[8703].bullets = ... BattleView.calls.EnergySkillCost = nil", bullet);
         var m = Spawn(8753, 4.5f, 2.5f);
         Spawn(8743, 2.5f, 2.5f);
         Engine.Run(1.25f);
         Assert.Equal(20, m.Hp);
+        Assert.Null(Lua("BattleView.calls.EnergySkillCost")); // a hit runs no disappearance event (8713's)
+    }
+
+    [Fact]
+    public void ShotsWithNoTargetLandOnTheAttackAreaOrRunOut()
+    {
+        var m = Spawn(8753, 4.5f, 2.5f);
+        var t = Spawn(8742, 2.5f, 2.5f, false);
+        t.towerInfo.AttackAreas.Add(new Vector2(2, 0));
+        Engine.Run(0.5f);
+        // Fired as a bullet event fires one: from the unit, at the target of a shot that has none.
+        Shooting Fire(int id)
+        {
+            var info = (BulletInfo)Lua("BattleControl.GetBulletInfo(...)", id);
+            Shooting shot = null;
+            bc.objFactory.CreateShootFactory(info, obj => (shot = obj.AddComponent<Shooting>()).Initialize(t.towerInfo, info, t.transform.position, t, null, 3, -1, _ => { }));
+            for (int i = 0; i < 10 && shot == null; i++) Engine.Step(1f / 30);
+            return shot;
+        }
+        Fire(8714); // a parabola with no range of its own, which takes the tower's attack area
+        Engine.Run(1f);
+        Assert.Equal(20, m.Hp);
+        var up = Fire(8715);
+        Engine.Run(10.2f);
+        Assert.False(up && up.gameObject.activeSelf);
     }
 
     [Fact]
@@ -246,6 +271,7 @@ B.npcs[8755] = with(B.npcs[8751], {walkFrame = '0,30'})");
         Engine.Run(0.8f);
         Assert.Equal(30, m.Hp);
         Assert.Equal(20, t.Hp);
+        Assert.Same(m, t.attacker[0]); // the bounced hit is reported as the monster's
     }
 
     [Fact]
