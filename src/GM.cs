@@ -59,7 +59,7 @@ public class GM : MonoBehaviour
     private string speed = "";
 
     private string Id5 = "";
-    private float CurrenttimeScale;
+    private float CurrenttimeScale = 1;
 
 
     private bool showGm;
@@ -288,8 +288,10 @@ public class GM : MonoBehaviour
         startx += 100;
         if (GUI.Button(new Rect(startx, starty += prey, 50, 30), "暂停"))
         {
-            // The current speed is saved so that "开始" can restore it rather than resetting to 1.
-            CurrenttimeScale = Time.timeScale;
+            // The current speed is saved so that "开始" can restore it rather than resetting to 1; a press while
+            // paused keeps the speed saved before.
+            if (Time.timeScale != 0)
+                CurrenttimeScale = Time.timeScale;
             Time.timeScale = 0;
         }
         startx += 100;

@@ -354,12 +354,15 @@ end", names);
             + "LevelControl.StartCreateMonster|BattleView.ReStartForEditor 12|BattleView.GameFail|BattleView.GameWin", Log());
         try
         {
+            Press("开始");
+            float unpaused = Time.timeScale;
             Press("确定", 5, "13", "2");
             float set = Time.timeScale;
             Press("暂停");
+            Press("暂停");
             float paused = Time.timeScale;
             Press("开始");
-            Assert.Equal((2f, 0f, 2f), (set, paused, Time.timeScale));
+            Assert.Equal((1f, 2f, 0f, 2f), (unpaused, set, paused, Time.timeScale));
         }
         finally { Time.timeScale = 1; }
         Press("GM控制台");
