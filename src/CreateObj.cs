@@ -111,8 +111,7 @@ public class CreateObj : EffectInterface
 
                         MapManager.Instance.playerBase = playerBase;
 
-                        Vector3 teypos = player.transform.position + new Vector3(player.Direction * tempX, tempY, 0);
-                        MapManager.Instance.CreateBuildInMap(teypos);
+                        MapManager.Instance.CreateBuildInMap(_pos);
                     }
                     else
                     {
