@@ -26,7 +26,7 @@ public class MapManager : MonoBehaviour
         {
             if (instance == null)
             {
-                instance = new MapManager();
+                instance = FindObjectOfType<MapManager>();
             }
             return instance;
         }
