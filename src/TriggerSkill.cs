@@ -32,7 +32,7 @@ public class TriggerSkill : IBase
 
     public void OnExit(IBase nextState, System.Object param1, System.Object param2)
     {
-
+        player.skeletonAnimation.state.Complete -= State_Complete;
     }
 
     public void OnUpdate()
