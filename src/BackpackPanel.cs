@@ -93,6 +93,8 @@ public class BackpackPanel : MonoBehaviour
 			Button btn=itemTemp.GetComponent<Button>();
 			// Copied per iteration so each click handler keeps its own item.
 			var itemData=ListItemDatas[i];
+			// A reused cell drops the handler of its last showing, so a click shows its tips once.
+			btn.onClick.RemoveAllListeners();
 			btn.onClick.AddListener(delegate{
 				ItemTips.HideObj.SetActive(true);
 				ItemTips.SetTipsInfo(itemData);
