@@ -260,6 +260,7 @@ public class MapManager : MonoBehaviour
         if (currentPlayer == null)
         {
             Debug.LogError(" non currentPlayer");
+            return;
         }
         Vector2 posInMap = mousePosInWorld - (Vector2)Origin.position;
         //得到索引位置 
