@@ -45,12 +45,14 @@ public class HingeSkill : IBase
             t = playerBase.skeletonAnimation.state.SetAnimation(0, skillInfo.actionName, false);
             playerBase.skeletonAnimation.state.Complete += State_Complete;
             playAnimation = true;
+            _frame = 0;
         }
     }
 
     public void OnExit(IBase nextState, object param1, object param2)
     {
-        playerBase.skeletonAnimation.state.Complete -= State_Complete;
+        if (playerBase.skeletonAnimation != null)
+            playerBase.skeletonAnimation.state.Complete -= State_Complete;
     }
 
     public void OnUpdate()
@@ -64,7 +66,9 @@ public class HingeSkill : IBase
             int f = Convert.ToInt32(a * 30);
             if (_frame != f)
             {
-                AttackFrame(f);
+                // Every frame passed since the last update, so a slow frame skips no effect frame.
+                for (int i = _frame + 1; i <= f; i++)
+                    AttackFrame(i);
                 _frame = f;
             }
         }

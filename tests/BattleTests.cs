@@ -29,6 +29,7 @@ public class BattleTests : IDisposable
             string Res(string path) => Path.Combine(World.Root, "streaming", "data", "res", path + ".unity3d");
             void Bundle(string path, string text) => World.Bundle(Res(path), (Path.GetFileName(path), text), ("spine", spine));
             foreach (var n in new[] { "m1", "t1" }) Bundle(n + ".prefab", ".: BoxCollider2D isTrigger=true\nAttackArea\nUI\nBody: SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
+            Bundle("m2.prefab", ".: BoxCollider2D isTrigger=true\nAttackArea\nUI");
             Bundle("b1.prefab", ".: BoxCollider2D isTrigger=true SkeletonAnimation skeletonDataAsset=spine MeshRenderer");
             Bundle("other/buildbg.prefab", ".: SpriteRenderer\ngreen\nred");
             Bundle("other/attackarea.prefab", ".");
@@ -44,7 +45,7 @@ for id, t in pairs {[8701] = {}, [8702] = {skillEffectType = 0, skillObjTyep = 1
   [8705] = {skillType = 0, skillCondition = 3, EffAreas = '10000,0', EffFrame = 2}} do B.skills[id] = with(s, t) end
 local b = {Name = 'b1', Figure = 'Res/b1.prefab', VSL = 10, Precent = 100}
 for id, t in pairs {[8711] = {Trace = 1}, [8712] = {Range = '1,0', Penetrate = 2, Condition = 4, TriggerResult = '8732'},
-  [8713] = {Range = '2,0', Height = 2}} do B.bullets[id] = with(b, t) end
+  [8713] = {Range = '2,0', Height = 2, Condition = 3, TriggerResult = '8732'}, [8714] = {Height = 2}, [8715] = {Range = '0,1'}} do B.bullets[id] = with(b, t) end
 B.buffs[8721] = {ActiveType = 2, effectIds = '8731'}
 B.results[8731] = {bufferId = 24, param1 = '1'}
 B.results[8732] = {bufferId = 20, param1 = '100', param2 = '1', param3 = '2', param4 = 'bullet'}
@@ -56,7 +57,9 @@ B.npcs[8742] = with(t, {skills = '8702'})
 B.npcs[8743] = with(t, {skills = '8703'})
 B.npcs[8751] = with(m, {skills = '8701'})
 B.npcs[8753] = with(m, {DicAttribute = with(attr, {[6] = 0}), skills = '8701'})
-B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
+B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})
+B.npcs[8754] = with(B.npcs[8753], {towerNmae = 'm2', TowerPrefabPath = 'Res/m2.prefab'})
+B.npcs[8755] = with(B.npcs[8751], {walkFrame = '0,30'})");
         }
         plane = new GameObject("Plane");
         plane.transform.position = new Vector3(4.5f, 2.5f);
@@ -68,7 +71,7 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         map.SetActive(true);
         bc.ReSetMonsterCount();
         // Loaded up front, so that a spawn takes its prefab from the cache within a frame.
-        foreach (var path in new[] { "Res/m1.prefab", "Res/t1.prefab", "Res/b1.prefab" }) AppFacade.resourceManager.LoadAsset<GameObject>(path);
+        foreach (var path in new[] { "Res/m1.prefab", "Res/m2.prefab", "Res/t1.prefab", "Res/b1.prefab" }) AppFacade.resourceManager.LoadAsset<GameObject>(path);
     }
 
     public void Dispose()
@@ -137,6 +140,31 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
     }
 
     [Fact]
+    public void SlowFramesSkipNoSkillEffectFrame()
+    {
+        var hub = Hub();
+        var m = Spawn(8753, 3.5f, 2.5f);
+        Spawn(8741, 2.5f, 2.5f);
+        // At 8 updates a second an animation moves on 3.75 of its 30 frames a second at a time, past the effect frames 3 and 2.
+        Engine.Run(0.9f, 1f / 8);
+        Assert.Equal(20, m.Hp);
+        hub.GetSkillTargetCount(0);
+        Engine.Run(0.5f, 1f / 8);
+        Assert.Equal(10, m.Hp);
+    }
+
+    [Fact]
+    public void MonsterWithNoSkeletonDiesInItsBirthState()
+    {
+        var m = Spawn(8754, 6.5f, 2.5f);
+        Engine.Run(0.3f);
+        m.Hp = 0;
+        Engine.Step(0.01f);
+        Assert.False(m.gameObject.activeSelf);
+        Assert.Equal(0, bc.MonsterCount);
+    }
+
+    [Fact]
     public void FactoryPoolsReleasedUnitsAndHandsThemToLua()
     {
         bc.objFactory.CreatePool("Res/m1.prefab", "m1", 1, 1);
@@ -190,11 +218,36 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
     [InlineData("8713")]
     public void LineAndParabolaBulletsHitByTrigger(string bullet)
     {
-        World.Lua("BattleControl.skills[8703].bullets = ...", bullet);
+        World.Lua("BattleControl.skills[8703].bullets = ... BattleView.calls.EnergySkillCost = nil", bullet);
         var m = Spawn(8753, 4.5f, 2.5f);
         Spawn(8743, 2.5f, 2.5f);
         Engine.Run(1.25f);
         Assert.Equal(20, m.Hp);
+        Assert.Null(Lua("BattleView.calls.EnergySkillCost")); // a hit runs no disappearance event (8713's)
+    }
+
+    [Fact]
+    public void ShotsWithNoTargetLandOnTheAttackAreaOrRunOut()
+    {
+        var m = Spawn(8753, 4.5f, 2.5f);
+        var t = Spawn(8742, 2.5f, 2.5f, false);
+        t.towerInfo.AttackAreas.Add(new Vector2(2, 0));
+        Engine.Run(0.5f);
+        // Fired as a bullet event fires one: from the unit, at the target of a shot that has none.
+        Shooting Fire(int id)
+        {
+            var info = (BulletInfo)Lua("BattleControl.GetBulletInfo(...)", id);
+            Shooting shot = null;
+            bc.objFactory.CreateShootFactory(info, obj => (shot = obj.AddComponent<Shooting>()).Initialize(t.towerInfo, info, t.transform.position, t, null, 3, -1, _ => { }));
+            for (int i = 0; i < 10 && shot == null; i++) Engine.Step(1f / 30);
+            return shot;
+        }
+        Fire(8714); // a parabola with no range of its own, which takes the tower's attack area
+        Engine.Run(1f);
+        Assert.Equal(20, m.Hp);
+        var up = Fire(8715);
+        Engine.Run(10.2f);
+        Assert.False(up && up.gameObject.activeSelf);
     }
 
     [Fact]
@@ -218,6 +271,7 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         Engine.Run(0.8f);
         Assert.Equal(30, m.Hp);
         Assert.Equal(20, t.Hp);
+        Assert.Same(m, t.attacker[0]); // the bounced hit is reported as the monster's
     }
 
     [Fact]
@@ -232,6 +286,19 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
             Assert.True(p.x < 4 || p.x > 5 || p.y > 4, p.ToString());
         }
         Assert.Equal(new Vector2(0, 2), Map.GetMatrixIndex(m.transform.position));
+    }
+
+    [Fact]
+    public void StoppedMonsterWalksOnAtOnceWhenFreed()
+    {
+        var m = Spawn(8755, 8.5f, 2.5f);
+        Engine.Run(1.5f); // over a loop of its move animation, whose frames 0 to 30 are its steps
+        m.doMove = false;
+        Engine.Run(0.5f);
+        float x = m.transform.position.x;
+        m.doMove = true;
+        Engine.Run(0.5f);
+        Assert.InRange(m.transform.position.x, 0, x - 0.5f);
     }
 
     [Fact]
@@ -258,6 +325,23 @@ B.npcs[8752] = with(B.npcs[8753], {skills = '8704'})");
         var next = Spawn(8741, 5.5f, 2.5f, false);
         next.InitPosArea();
         Assert.Equal(1, next.transform.Find("UI").childCount);
+    }
+
+    [Fact]
+    public void OnAMapOfLargerTilesDragAndBuildKeepToTheGrid()
+    {
+        (Map.PerHorizontal, Map.PerVertical) = (18, 10); // the same 9x5 grid in tiles of 2
+        var t = Spawn(8741, 17f, 9f, false);
+        t.towerInfo.PosAreas.Add(new Vector2(0, 1)); // a footprint reaching above the top row
+        t.InitPosArea();
+        Map.currentPlayer = Map.playerBase = t;
+        Map.OnItemDragEvnt(new Vector2(17f, 11f));
+        Map.OnItemDragEvnt(new Vector2(17f, 9f));
+        Assert.True(Map.enablePos);
+        Map.GetSelectBuildingInMap(new Vector2(17f, 9f));
+        Map.CreateBuildInMap(t);
+        Map.CreateBuildInMap(new Vector2(17f, 9f));
+        Assert.Equal(GridType.Building, Map.grids[8, 4].type);
     }
 
     [Fact]
