@@ -262,7 +262,7 @@ public class EByte
         return ints;
     }
 
-    public byte[] Bytes() { return ms.GetBuffer(); }
+    public byte[] Bytes() { return ms.ToArray(); }
 
     /// <summary>
     /// 包装发送数据包

@@ -153,6 +153,11 @@ public class NetTests : IDisposable
         Assert.Equal(9, f.ReadByte());
         Assert.Equal(5, f.ReadInt());
         Assert.Equal("ok", f.ReadString());
+
+        // Bytes gives what was written, whether the stream has spare capacity or wraps an array.
+        Assert.Equal(new byte[] { 0, 0, 0, 9, 5, 0, 0, 0 }, new EByte(9).WriteInt(5).Bytes());
+        Assert.Equal(new byte[] { 1, 2 }, new EByte(new byte[] { 1, 2 }).Bytes());
+        Assert.Equal(new byte[] { 9, 5, 0, 0, 0 }, new Framework.Helper.EByte(9).WriteInt(5).Bytes());
     }
 
     [Fact]
@@ -304,6 +309,7 @@ public class NetTests : IDisposable
         bin.ResetPosition();
         Assert.Equal("1 -2 é 0.5", bin.ReadInt() + " " + bin.ReadShort() + " " + bin.ReadString() + " " + bin.ReadDouble());
         Assert.False(bin.Readable);
+        Assert.Equal(new byte[] { 1, 2 }, new Binary(new byte[] { 1, 2 }).Bytes());
     }
 
     [Fact]

@@ -205,10 +205,7 @@ namespace Framework.Helper
 
 		public byte[] Bytes()
 		{
-			byte[] buff = new byte[stream.Length];
-			// GetBuffer can be longer than the data written, so only Length bytes are copied.
-			Buffer.BlockCopy (stream.GetBuffer (), 0, buff, 0, (int)stream.Length);
-			return buff;
+			return stream.ToArray ();
 		}
 
 	}

@@ -211,7 +211,7 @@ namespace Framework.Helper
         //--------------------------- End Read ----------------------------
         public byte[] Bytes()
         {
-            return ms.GetBuffer();
+            return ms.ToArray();
         }
 
         public byte[] Package()
