@@ -244,6 +244,18 @@ public class ServiceTests : IDisposable
         Assert.False(Directory.Exists(des));
         byte[] copied = InternalHelper.LoadFile(Path.Combine(des + "2", "sub", "a.txt"));
         Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", InternalHelper.GenerateHash(copied));
+        // Relative folders, the source with a trailing separator.
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(World.Root);
+        try
+        {
+            InternalHelper.CopyFolder("svc-rel", "svc-des2" + Path.DirectorySeparatorChar);
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
+        Assert.Equal("abc", File.ReadAllText(Path.Combine(World.Root, "svc-rel", "sub", "a.txt")));
     }
 
     [Theory]

@@ -70,9 +70,7 @@ namespace Framework.Helper
             string[] dirs = des.Replace('\\', '/').Split('/');
             for (int i = 0; i < dirs.Length; i++)
             {
-                if (i == 0)
-                    continue;
-                path = path + "/" + dirs[i];
+                path = path + dirs[i] + "/";
                 if (!Directory.Exists(path))
                     Directory.CreateDirectory(path);
             }
@@ -82,7 +80,7 @@ namespace Framework.Helper
         {
             DeleteFolder(des);
             CreatFolder(des);
-            int cut = src.Length + 1;
+            int cut = new DirectoryInfo(src).FullName.TrimEnd('\\', '/').Length + 1;
             VoidDelegate<string> call = (str) => {
                 string fileName = str.Substring(cut);
                 fileName = Path.Combine(des, fileName);
@@ -95,7 +93,7 @@ namespace Framework.Helper
         {
             DeleteFolder(des);
             CreatFolder(des);
-            int cut = src.Length + 1;
+            int cut = new DirectoryInfo(src).FullName.TrimEnd('\\', '/').Length + 1;
             VoidDelegate<string> call = (str) => {
                 if (del.Invoke(str))
                     return;
