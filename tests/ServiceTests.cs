@@ -18,6 +18,7 @@ public class ServiceTests : IDisposable
 {
     readonly ConcurrentDictionary<string, int> hits = new ConcurrentDictionary<string, int>();
     readonly ConcurrentBag<Action> stops = new ConcurrentBag<Action>();
+    readonly SemaphoreSlim drip = new SemaphoreSlim(0);
     string site;
 
     public ServiceTests()
@@ -37,7 +38,8 @@ public class ServiceTests : IDisposable
 
     static void Loop(Action accept) => new Thread(() => { try { while (true) accept(); } catch (Exception) { } }) { IsBackground = true }.Start();
 
-    // A web server on a free local port, warmed up: "missing..." answers 404, "echo..." sends the body back, "slow..." is late.
+    // A web server on a free local port, warmed up: "missing..." answers 404, "echo..." sends the body back, "slow..." is late,
+    // "drip..." sends 40 bytes in four parts, each part after the first when the test releases drip.
     string Site(string path)
     {
         if (site == null)
@@ -89,6 +91,16 @@ public class ServiceTests : IDisposable
         if (path.StartsWith("missing")) c.Response.StatusCode = 404;
         if (path.StartsWith("echo")) body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
         if (path.StartsWith("slow")) Thread.Sleep(300);
+        if (path.StartsWith("drip"))
+        {
+            c.Response.ContentLength64 = 40;
+            for (int i = 0; i < 4; i++)
+            {
+                if (i > 0) drip.Wait();
+                c.Response.OutputStream.Write(new byte[10], 0, 10);
+            }
+            body = new byte[0];
+        }
         c.Response.OutputStream.Write(body, 0, body.Length);
         c.Response.Close();
     }
@@ -133,6 +145,30 @@ public class ServiceTests : IDisposable
         Until(() => failed || done);
         Assert.True(failed && !done);
         Assert.Equal(tries, hits[path]);
+    }
+
+    // Three pauses of three seconds with progress in between: none reaches the five-second stall limit.
+    [Theory]
+    [InlineData("drip?get")]
+    [InlineData("drip?post")]
+    [InlineData("drip?www")]
+    public void StallTimeStartsOverWhenProgressMoves(string path)
+    {
+        string url = Site(path);
+        bool done = false;
+        if (path.EndsWith("post")) RequestManager.instance.AddHttpPostRequest(url, path, r => done = true, null, new byte[1]);
+        else if (path.EndsWith("www")) RequestManager.instance.AddWWWRequest(url, path, r => done = true, null);
+        else RequestManager.instance.AddHttpGetRequest(url, path, r => done = true, null);
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Run(3);
+            drip.Release();
+            Thread.Sleep(300);
+            Engine.Step(1f / 30);
+        }
+        Until(() => done);
+        Assert.True(done);
+        Assert.Equal(1, hits[path]);
     }
 
     [Fact]

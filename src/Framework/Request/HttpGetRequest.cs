@@ -80,6 +80,10 @@ namespace Framework.Request
                         return;
                     }
                 }
+                else
+                {
+                    currTime = 0f;
+                }
 
                 preProgress = progress;
             }

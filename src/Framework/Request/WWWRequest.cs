@@ -54,7 +54,7 @@ namespace Framework.Request
             if (!www.isDone)
             {
                 // Stall detection: currTime grows only while progress is unchanged, and it resets
-                // on each retry.
+                // when progress moves and on each retry.
                 progressPause = progress == preProgress ? true : false;
 
                 if (progressPause)
@@ -65,6 +65,10 @@ namespace Framework.Request
                         Retry();
                         return;
                     }
+                }
+                else
+                {
+                    currTime = 0f;
                 }
 
                 preProgress = progress;
