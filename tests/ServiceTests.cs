@@ -119,13 +119,15 @@ public class ServiceTests : IDisposable
     public void HttpRequestsAnswerDuplicatesFromOneDownload()
     {
         string get = Site("hello?a");
-        string a = null, b = null, c = null, w = null;
+        string a = null, b = null, c = null, d = null, w = null;
         RequestManager.instance.AddHttpGetRequest(get, "svc", r => a = r.text, null);
+        RequestManager.instance.AddHttpGetRequest(get, "svc", null, null);
         RequestManager.instance.AddHttpGetRequest(get, "svc", r => b = r.text, () => b = "failed");
         RequestManager.instance.AddHttpPostRequest(Site("echo"), "svc", r => c = r.text, null, Encoding.UTF8.GetBytes("k=v"));
+        RequestManager.instance.AddHttpPostRequest(Site("echo"), "svc", r => d = r.text, null, Encoding.UTF8.GetBytes("k=w"));
         RequestManager.instance.AddWWWRequest(Site("hello?w"), "svc", r => w = Encoding.UTF8.GetString(r.bytes), null);
-        Until(() => a != null && b != null && c != null && w != null);
-        Assert.Equal(("hello", "hello", "k=v", "hello"), (a, b, c, w));
+        Until(() => a != null && b != null && c != null && d != null && w != null);
+        Assert.Equal(("hello", "hello", "k=v", "k=w", "hello"), (a, b, c, d, w));
         Assert.Equal(1, hits["hello?a"]);
         RequestManager.instance.Dispose("svc");
     }
@@ -145,6 +147,18 @@ public class ServiceTests : IDisposable
         Until(() => failed || done);
         Assert.True(failed && !done);
         Assert.Equal(tries, hits[path]);
+    }
+
+    [Fact]
+    public void FailedRequestAnswersEveryParkedDuplicate()
+    {
+        string url = Site("missing?dup");
+        int failed = 0;
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, () => failed++);
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, null);
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, () => failed++);
+        Until(() => failed == 2);
+        Assert.Equal(2, failed);
     }
 
     // Three pauses of three seconds with progress in between: none reaches the five-second stall limit.

@@ -63,9 +63,13 @@ namespace Framework.Request
         {
         }
 
+        /// <summary>
+        /// Same url; a POST carries its own body, so it equals only itself.
+        /// </summary>
         public bool Equals(RequestBase other)
         {
-            return setting.url == other.setting.url;
+            return ReferenceEquals(this, other) || setting.url == other.setting.url
+                && setting.type != RequestType.HttpPOST && other.setting.type != RequestType.HttpPOST;
         }
     }
 }

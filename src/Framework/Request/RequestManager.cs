@@ -184,11 +184,11 @@ namespace Framework.Request
             {
                 // A null buffer means failure, so duplicates get onFailed. Their callbacks are
                 // invoked directly, not through OnComplete or OnFailed.
-                if (buffer != null)
+                if (buffer != null && list[i].onComplete != null)
                 {
                     list[i].onComplete(buffer);
                 }
-                else
+                else if (buffer == null && list[i].onFailed != null)
                 {
                     list[i].onFailed();
                 }
