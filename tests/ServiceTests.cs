@@ -228,12 +228,16 @@ public class ServiceTests : IDisposable
         Assert.Equal(new byte[] { 1, 2, 3 }, got);
     }
 
-    [Fact]
-    public void SyncLoadOfAMissingFileFails()
+    [Theory]
+    [InlineData(RequestType.SyncLoad)]
+    [InlineData(RequestType.ThreadLoad)]
+    public void FileLoadOfAMissingFileFails(RequestType type)
     {
         bool failed = false;
-        RequestManager.instance.AddSyncLoadRequest(Path.Combine(World.Root, "none"), "file", r => { }, () => failed = true);
-        Engine.Step(1f / 30);
+        string file = Path.Combine(World.Root, "none-" + type);
+        if (type == RequestType.SyncLoad) RequestManager.instance.AddSyncLoadRequest(file, "file", r => { }, () => failed = true);
+        else RequestManager.instance.AddThreadLoadRequest(file, "file", r => { }, () => failed = true);
+        Until(() => failed, type == RequestType.SyncLoad ? 1f / 30 : 15);
         Assert.True(failed);
     }
 

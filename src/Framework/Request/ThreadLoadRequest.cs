@@ -44,22 +44,28 @@ namespace Framework.Request
             }
 
             // The catch covers creating and starting the thread. The file read itself runs later
-            // on the worker.
+            // on the worker, whose own catch hands a failed read to OnFailed on the main thread.
             try
             {
                 thread = new Thread(delegate () {
-                
-                    using (System.IO.Stream s = System.IO.File.OpenRead(setting.url))
+                    try
                     {
-                        byte[] bytes = new byte[s.Length];
-                        s.Read(bytes, 0, (int)s.Length);
-                        s.Close();
-                        // OnComplete is not called from the worker thread. It is wrapped in a
-                        // ThreadCallback keyed by url and handed to ThreadManager.
-                        ThreadManager.Instance.Add(new ThreadCallback(setting.url,()=> {
-                            OnComplete(new Buffer(bytes));
+                        using (System.IO.Stream s = System.IO.File.OpenRead(setting.url))
+                        {
+                            byte[] bytes = new byte[s.Length];
+                            s.Read(bytes, 0, (int)s.Length);
+                            s.Close();
+                            // OnComplete is not called from the worker thread. It is wrapped in a
+                            // ThreadCallback keyed by url and handed to ThreadManager.
+                            ThreadManager.Instance.Add(new ThreadCallback(setting.url,()=> {
+                                OnComplete(new Buffer(bytes));
+                            }
+                            ));
                         }
-                        ));
+                    }
+                    catch (System.Exception)
+                    {
+                        ThreadManager.Instance.Add(new ThreadCallback(setting.url, OnFailed));
                     }
                 });
                 // A background thread does not keep the process alive at exit.
@@ -96,6 +102,11 @@ namespace Framework.Request
 
         public override void OnFailed()
         {
+            // Likewise a failure that arrives after Dispose.
+            if (disposed)
+            {
+                return;
+            }
             base.OnFailed();
         }
 
