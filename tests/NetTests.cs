@@ -186,10 +186,41 @@ public class NetTests : IDisposable
             World.Lua("LuaFramework.LuaHelper.GetTcpNetWorkManager():Close()");
             Assert.Null(Read(s, 1));
             Engine.Run(11);
+            Assert.False(LuaHelper.GetTcpNetWorkManager().socket.isConnect);
         }
         finally
         {
             Unhook();
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TcpNetWorkReportsEveryFailedReconnectRoundAndStaysClosedAfterClose()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = new TcpListener(IPAddress.Loopback, port);
+        var tcp = LuaHelper.GetTcpNetWorkManager();
+        int failed = 0;
+        tcp.Initialize("127.0.0.1", port);
+        Engine.Run(11);
+        tcp.ReInitialize();
+        tcp.socket.OnReconnectField += () => failed++;
+        Engine.Run(11);
+        Assert.Equal(1, failed);
+        tcp.ReInitialize();
+        tcp.Close();
+        server.Start();
+        try
+        {
+            Engine.Run(11);
+            Assert.False(server.Pending());
+        }
+        finally
+        {
             server.Stop();
         }
     }

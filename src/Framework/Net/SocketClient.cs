@@ -55,6 +55,7 @@ namespace Framework.Net
         public void ReInitialize()
         {
             reconnecting = false;
+            retry = 0;
             TryConnect();
         }
 
@@ -245,13 +246,23 @@ namespace Framework.Net
             int send = socket.EndSend(result);
         }
 
-        public void Close()
+        /// <summary>
+        /// stop: closed by its owner, so no reconnect follows until ReInitialize.
+        /// </summary>
+        public void Close(bool stop = false)
         {
-            if (socket != null)
+            if (stop)
+            {
+                reconnecting = true;
+                Framework.Helper.Timer.RemoveTimerEvent(guid);
+            }
+            // Dropped as well as closed: a closed socket can still report Connected once a Receive it cut short returns.
+            Socket closing = Interlocked.Exchange(ref socket, null);
+            if (closing != null)
             {
                 UnityEngine.Debug.Log("close ");
                 SetStatus(NetStatus.Default);
-                socket.Close();
+                closing.Close();
             }
         }
     }

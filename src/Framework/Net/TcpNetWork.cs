@@ -123,7 +123,7 @@ namespace Framework.Net
                 socket.OnConnectFiled = null;
                 socket.OnDisconnect = null;
                 socket.OnReceive = null;
-                socket.Close();
+                socket.Close(true);
             }
         }
 
