@@ -127,6 +127,49 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void SocketManagerGivesALaterConnectItsFullFifteenSeconds()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = new TcpListener(IPAddress.Loopback, port);
+        var sm = AppFacade.Instance.GetManager<SocketManager>(ManagerName.Socket);
+        Hook();
+        try
+        {
+            // Refused for ten seconds, then the server comes up and the connect succeeds.
+            sm.TryConnectServer();
+            sm.TcpConnect("127.0.0.1", port);
+            for (int i = 0; i < 20; i++)
+            {
+                Engine.Step(0.5f);
+                Thread.Sleep(10);
+            }
+            server.Start();
+            Accept(server);
+            Assert.True(Until(() => Log() == "101"));
+            sm.Disconnect();
+            server.Stop();
+            sm.TryConnectServer();
+            sm.TcpConnect("127.0.0.1", port);
+            for (int i = 0; i < 28; i++)
+            {
+                Engine.Step(0.5f);
+                Thread.Sleep(10);
+            }
+            Assert.Equal("101", Log());
+            Assert.True(Until(() => Log().StartsWith("101,102"), 3));
+        }
+        finally
+        {
+            sm.Disconnect();
+            Unhook();
+            server.Stop();
+        }
+    }
+
+    [Fact]
     public void EBytePackageCarriesLengthAndSaltAndReadsBack()
     {
         var p = new EByte(9).WriteInt(-5).WriteShort(300).WriteFloat(1.5f).WriteString("héllo")

@@ -115,6 +115,7 @@ namespace LuaFramework
             else if (tryConnect)
             {
                 tryConnect = false;
+                connectTime = 0f;
                 Debug.LogError("socket connect success time = " + (int)(DateTime.Now.Ticks % 10000L));
                 LuaManager.CallFunction("CSCall_SocketConnectSuccess");
                 SendUpdate();
@@ -164,6 +165,10 @@ namespace LuaFramework
             AddressFamily family = AddressFamily.InterNetwork;
             server_address = address;
             server_port = port;
+            if (game_socket != null)
+            {
+                game_socket.Close();
+            }
             game_socket = new Socket(family, SocketType.Stream, ProtocolType.Tcp);
             game_socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
             if (receive_thread != null)
