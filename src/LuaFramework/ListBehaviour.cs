@@ -12,9 +12,12 @@ namespace LuaFramework {
         }
 
         /// <summary>
-        /// Replaces any earlier function; only one callback is held.
+        /// Replaces and disposes any earlier function; only one callback is held.
         /// </summary>
         public void AddCallBackFunc(LuaFunction func) {
+            if (luafunc != null) {
+                luafunc.Dispose();
+            }
             luafunc = func;
         }
 
