@@ -127,6 +127,49 @@ public class NetTests : IDisposable
     }
 
     [Fact]
+    public void SocketManagerGivesALaterConnectItsFullFifteenSeconds()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = new TcpListener(IPAddress.Loopback, port);
+        var sm = AppFacade.Instance.GetManager<SocketManager>(ManagerName.Socket);
+        Hook();
+        try
+        {
+            // Refused for ten seconds, then the server comes up and the connect succeeds.
+            sm.TryConnectServer();
+            sm.TcpConnect("127.0.0.1", port);
+            for (int i = 0; i < 20; i++)
+            {
+                Engine.Step(0.5f);
+                Thread.Sleep(10);
+            }
+            server.Start();
+            Accept(server);
+            Assert.True(Until(() => Log() == "101"));
+            sm.Disconnect();
+            server.Stop();
+            sm.TryConnectServer();
+            sm.TcpConnect("127.0.0.1", port);
+            for (int i = 0; i < 28; i++)
+            {
+                Engine.Step(0.5f);
+                Thread.Sleep(10);
+            }
+            Assert.Equal("101", Log());
+            Assert.True(Until(() => Log().StartsWith("101,102"), 3));
+        }
+        finally
+        {
+            sm.Disconnect();
+            Unhook();
+            server.Stop();
+        }
+    }
+
+    [Fact]
     public void EBytePackageCarriesLengthAndSaltAndReadsBack()
     {
         var p = new EByte(9).WriteInt(-5).WriteShort(300).WriteFloat(1.5f).WriteString("héllo")
@@ -153,6 +196,11 @@ public class NetTests : IDisposable
         Assert.Equal(9, f.ReadByte());
         Assert.Equal(5, f.ReadInt());
         Assert.Equal("ok", f.ReadString());
+
+        // Bytes gives what was written, whether the stream has spare capacity or wraps an array.
+        Assert.Equal(new byte[] { 0, 0, 0, 9, 5, 0, 0, 0 }, new EByte(9).WriteInt(5).Bytes());
+        Assert.Equal(new byte[] { 1, 2 }, new EByte(new byte[] { 1, 2 }).Bytes());
+        Assert.Equal(new byte[] { 9, 5, 0, 0, 0 }, new Framework.Helper.EByte(9).WriteInt(5).Bytes());
     }
 
     [Fact]
@@ -181,10 +229,41 @@ public class NetTests : IDisposable
             World.Lua("LuaFramework.LuaHelper.GetTcpNetWorkManager():Close()");
             Assert.Null(Read(s, 1));
             Engine.Run(11);
+            Assert.False(LuaHelper.GetTcpNetWorkManager().socket.isConnect);
         }
         finally
         {
             Unhook();
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TcpNetWorkReportsEveryFailedReconnectRoundAndStaysClosedAfterClose()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = new TcpListener(IPAddress.Loopback, port);
+        var tcp = LuaHelper.GetTcpNetWorkManager();
+        int failed = 0;
+        tcp.Initialize("127.0.0.1", port);
+        Engine.Run(11);
+        tcp.ReInitialize();
+        tcp.socket.OnReconnectField += () => failed++;
+        Engine.Run(11);
+        Assert.Equal(1, failed);
+        tcp.ReInitialize();
+        tcp.Close();
+        server.Start();
+        try
+        {
+            Engine.Run(11);
+            Assert.False(server.Pending());
+        }
+        finally
+        {
             server.Stop();
         }
     }
@@ -304,6 +383,7 @@ public class NetTests : IDisposable
         bin.ResetPosition();
         Assert.Equal("1 -2 é 0.5", bin.ReadInt() + " " + bin.ReadShort() + " " + bin.ReadString() + " " + bin.ReadDouble());
         Assert.False(bin.Readable);
+        Assert.Equal(new byte[] { 1, 2 }, new Binary(new byte[] { 1, 2 }).Bytes());
     }
 
     [Fact]

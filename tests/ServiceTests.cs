@@ -18,6 +18,7 @@ public class ServiceTests : IDisposable
 {
     readonly ConcurrentDictionary<string, int> hits = new ConcurrentDictionary<string, int>();
     readonly ConcurrentBag<Action> stops = new ConcurrentBag<Action>();
+    readonly SemaphoreSlim drip = new SemaphoreSlim(0);
     string site;
 
     public ServiceTests()
@@ -37,7 +38,8 @@ public class ServiceTests : IDisposable
 
     static void Loop(Action accept) => new Thread(() => { try { while (true) accept(); } catch (Exception) { } }) { IsBackground = true }.Start();
 
-    // A web server on a free local port, warmed up: "missing..." answers 404, "echo..." sends the body back, "slow..." is late.
+    // A web server on a free local port, warmed up: "missing..." answers 404, "echo..." sends the body back, "slow..." is late,
+    // "drip..." sends 40 bytes in four parts, each part after the first when the test releases drip.
     string Site(string path)
     {
         if (site == null)
@@ -89,6 +91,16 @@ public class ServiceTests : IDisposable
         if (path.StartsWith("missing")) c.Response.StatusCode = 404;
         if (path.StartsWith("echo")) body = new BinaryReader(c.Request.InputStream).ReadBytes((int)c.Request.ContentLength64);
         if (path.StartsWith("slow")) Thread.Sleep(300);
+        if (path.StartsWith("drip"))
+        {
+            c.Response.ContentLength64 = 40;
+            for (int i = 0; i < 4; i++)
+            {
+                if (i > 0) drip.Wait();
+                c.Response.OutputStream.Write(new byte[10], 0, 10);
+            }
+            body = new byte[0];
+        }
         c.Response.OutputStream.Write(body, 0, body.Length);
         c.Response.Close();
     }
@@ -107,13 +119,15 @@ public class ServiceTests : IDisposable
     public void HttpRequestsAnswerDuplicatesFromOneDownload()
     {
         string get = Site("hello?a");
-        string a = null, b = null, c = null, w = null;
+        string a = null, b = null, c = null, d = null, w = null;
         RequestManager.instance.AddHttpGetRequest(get, "svc", r => a = r.text, null);
+        RequestManager.instance.AddHttpGetRequest(get, "svc", null, null);
         RequestManager.instance.AddHttpGetRequest(get, "svc", r => b = r.text, () => b = "failed");
         RequestManager.instance.AddHttpPostRequest(Site("echo"), "svc", r => c = r.text, null, Encoding.UTF8.GetBytes("k=v"));
+        RequestManager.instance.AddHttpPostRequest(Site("echo"), "svc", r => d = r.text, null, Encoding.UTF8.GetBytes("k=w"));
         RequestManager.instance.AddWWWRequest(Site("hello?w"), "svc", r => w = Encoding.UTF8.GetString(r.bytes), null);
-        Until(() => a != null && b != null && c != null && w != null);
-        Assert.Equal(("hello", "hello", "k=v", "hello"), (a, b, c, w));
+        Until(() => a != null && b != null && c != null && d != null && w != null);
+        Assert.Equal(("hello", "hello", "k=v", "k=w", "hello"), (a, b, c, d, w));
         Assert.Equal(1, hits["hello?a"]);
         RequestManager.instance.Dispose("svc");
     }
@@ -133,6 +147,42 @@ public class ServiceTests : IDisposable
         Until(() => failed || done);
         Assert.True(failed && !done);
         Assert.Equal(tries, hits[path]);
+    }
+
+    [Fact]
+    public void FailedRequestAnswersEveryParkedDuplicate()
+    {
+        string url = Site("missing?dup");
+        int failed = 0;
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, () => failed++);
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, null);
+        RequestManager.instance.AddHttpGetRequest(url, "dup", r => { }, () => failed++);
+        Until(() => failed == 2);
+        Assert.Equal(2, failed);
+    }
+
+    // Three pauses of three seconds with progress in between: none reaches the five-second stall limit.
+    [Theory]
+    [InlineData("drip?get")]
+    [InlineData("drip?post")]
+    [InlineData("drip?www")]
+    public void StallTimeStartsOverWhenProgressMoves(string path)
+    {
+        string url = Site(path);
+        bool done = false;
+        if (path.EndsWith("post")) RequestManager.instance.AddHttpPostRequest(url, path, r => done = true, null, new byte[1]);
+        else if (path.EndsWith("www")) RequestManager.instance.AddWWWRequest(url, path, r => done = true, null);
+        else RequestManager.instance.AddHttpGetRequest(url, path, r => done = true, null);
+        for (int i = 0; i < 3; i++)
+        {
+            Engine.Run(3);
+            drip.Release();
+            Thread.Sleep(300);
+            Engine.Step(1f / 30);
+        }
+        Until(() => done);
+        Assert.True(done);
+        Assert.Equal(1, hits[path]);
     }
 
     [Fact]
@@ -178,12 +228,16 @@ public class ServiceTests : IDisposable
         Assert.Equal(new byte[] { 1, 2, 3 }, got);
     }
 
-    [Fact]
-    public void SyncLoadOfAMissingFileFails()
+    [Theory]
+    [InlineData(RequestType.SyncLoad)]
+    [InlineData(RequestType.ThreadLoad)]
+    public void FileLoadOfAMissingFileFails(RequestType type)
     {
         bool failed = false;
-        RequestManager.instance.AddSyncLoadRequest(Path.Combine(World.Root, "none"), "file", r => { }, () => failed = true);
-        Engine.Step(1f / 30);
+        string file = Path.Combine(World.Root, "none-" + type);
+        if (type == RequestType.SyncLoad) RequestManager.instance.AddSyncLoadRequest(file, "file", r => { }, () => failed = true);
+        else RequestManager.instance.AddThreadLoadRequest(file, "file", r => { }, () => failed = true);
+        Until(() => failed, type == RequestType.SyncLoad ? 1f / 30 : 15);
         Assert.True(failed);
     }
 
@@ -244,6 +298,18 @@ public class ServiceTests : IDisposable
         Assert.False(Directory.Exists(des));
         byte[] copied = InternalHelper.LoadFile(Path.Combine(des + "2", "sub", "a.txt"));
         Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", InternalHelper.GenerateHash(copied));
+        // Relative folders, the source with a trailing separator.
+        string cwd = Directory.GetCurrentDirectory();
+        Directory.SetCurrentDirectory(World.Root);
+        try
+        {
+            InternalHelper.CopyFolder("svc-rel", "svc-des2" + Path.DirectorySeparatorChar);
+        }
+        finally
+        {
+            Directory.SetCurrentDirectory(cwd);
+        }
+        Assert.Equal("abc", File.ReadAllText(Path.Combine(World.Root, "svc-rel", "sub", "a.txt")));
     }
 
     [Theory]
