@@ -434,6 +434,8 @@ B.npcs[8755] = with(B.npcs[8751], {walkFrame = '0,30'})");
         World.Bundle(Path.Combine(World.Root, "streaming", "data", "res", "effect", "j27fx", "j27fx.prefab.unity3d"), ("j27fx.prefab", ""));
         var made = new System.Collections.Generic.List<GameObject>();
         bc.objFactory.CreateEffectFactory(new SkillInfo { EffectPrefabPath = "Res/Effect/j27fx/j27fx.prefab", PrefabName = "j27fx" }, made.Add);
+        // The prefab loads on the asset loader's worker: step until it is in, then a few frames more.
+        for (int i = 0; i < 100 && made.Count == 0; i++) { Engine.Step(1f / 30); System.Threading.Thread.Sleep(10); }
         for (int i = 0; i < 10; i++) Engine.Step(1f / 30);
         Assert.Single(made);
         var pooled = bc.objFactory.PoolManager.Get("j27fx");

@@ -165,16 +165,18 @@ namespace LuaFramework
             AddressFamily family = AddressFamily.InterNetwork;
             server_address = address;
             server_port = port;
-            if (game_socket != null)
-            {
-                game_socket.Close();
-            }
+            Socket old_socket = game_socket;
             game_socket = new Socket(family, SocketType.Stream, ProtocolType.Tcp);
             game_socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.NoDelay, true);
             if (receive_thread != null)
             {
                 receive_thread.Abort();
                 receive_thread = null;
+            }
+            // Closed once its receive thread is stopped, so that thread does not close the new socket in its place.
+            if (old_socket != null)
+            {
+                old_socket.Close();
             }
             Debug.LogError("socket connect start time = " + (int)(DateTime.Now.Ticks % 10000L));
             receive_thread = new Thread(() => {
