@@ -24,27 +24,27 @@ public class AppFacade : Facade
     { 
         base.InitFramework();
         // Registered after base setup so StartUp has a command to dispatch to.
-        RegisterCommand("StartUp", typeof(StartUpCommand));
+        RegisterCommand(NotiConst.START_UP, typeof(StartUpCommand));
     }
 
     public void StartUp()
     {
         UnityEngine.Debug.LogError("启动框架");
-        SendMessageCommand("StartUp",null);
+        SendMessageCommand(NotiConst.START_UP,null);
         // Removed right after its one dispatch so the startup command does not stay registered.
-        RemoveMultiCommand(new string[]{"StartUp"});
+        RemoveMultiCommand(new string[]{NotiConst.START_UP});
     }
 
     public static GameManager gameManager
     {
         // The string is the lookup key and must match the name the manager was added under.
-        get { return Instance.GetManager<GameManager>("GameManager"); }
+        get { return Instance.GetManager<GameManager>(ManagerName.Game); }
     }
 
     public static LuaManager luaManager
     {
         get { 
-            return Instance.GetManager<LuaManager>("LuaManager"); 
+            return Instance.GetManager<LuaManager>(ManagerName.Lua); 
         }
     }
 
@@ -52,7 +52,7 @@ public class AppFacade : Facade
     {
         get
         {
-            return Instance.GetManager<ResourceManager>("ResourceManager");           
+            return Instance.GetManager<ResourceManager>(ManagerName.Resource);           
         }
     }
 
@@ -60,7 +60,7 @@ public class AppFacade : Facade
     {
         get
         {
-            return Instance.GetManager<SoundManager>("SoundManager");
+            return Instance.GetManager<SoundManager>(ManagerName.Sound);
         }
     }
 }
