@@ -57,7 +57,7 @@ public class LuaFramework_ResourceManagerWrap
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				Action action = (Action)((object)ToLua.CheckDelegate<Action>(L, 3));
+				Action action = (Action)ToLua.CheckDelegate<Action>(L, 3);
 				resourceManager.Initialize(text, action);
 				result = 0;
 			}
@@ -528,9 +528,9 @@ public class LuaFramework_ResourceManagerWrap
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				Action<Object[]> action = (Action<Object[]>)ToLua.ToObject(L, 4);
-				resourceManager.LoadPrefab(text, bossPtleNames, action, 0f);
+				resourceManager.LoadPrefab(text, names, action, 0f);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<string, Action<Object[]>>(L, 3))
@@ -546,9 +546,9 @@ public class LuaFramework_ResourceManagerWrap
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames2 = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				LuaFunction func2 = ToLua.ToLuaFunction(L, 4);
-				resourceManager.LoadPrefab(text, bossPtleNames2, func2, 0f);
+				resourceManager.LoadPrefab(text, names, func2, 0f);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<string, LuaFunction>(L, 3))
@@ -565,20 +565,20 @@ public class LuaFramework_ResourceManagerWrap
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames3 = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				Action<Object[]> action3 = (Action<Object[]>)ToLua.ToObject(L, 4);
 				float timeout = (float)LuaDLL.lua_tonumber(L, 5);
-				resourceManager.LoadPrefab(text, bossPtleNames3, action3, timeout);
+				resourceManager.LoadPrefab(text, names, action3, timeout);
 				result = 0;
 			}
 			else if (num == 5 && TypeChecker.CheckTypes<string[], LuaFunction, float>(L, 3))
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames4 = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				LuaFunction func4 = ToLua.ToLuaFunction(L, 4);
 				float timeout2 = (float)LuaDLL.lua_tonumber(L, 5);
-				resourceManager.LoadPrefab(text, bossPtleNames4, func4, timeout2);
+				resourceManager.LoadPrefab(text, names, func4, timeout2);
 				result = 0;
 			}
 			else if (num == 5 && TypeChecker.CheckTypes<string, LuaFunction, AssetCache>(L, 3))
@@ -1213,18 +1213,18 @@ public class LuaFramework_ResourceManagerWrap
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				LuaFunction func = ToLua.ToLuaFunction(L, 4);
-				resourceManager.TBLoadPrefab(text, bossPtleNames, func);
+				resourceManager.TBLoadPrefab(text, names, func);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<string[], Action<Object[]>>(L, 3))
 			{
 				LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
 				string text = ToLua.CheckString(L, 2);
-				string[] bossPtleNames2 = ToLua.ToStringArray(L, 3);
+				string[] names = ToLua.ToStringArray(L, 3);
 				Action<Object[]> action = (Action<Object[]>)ToLua.ToObject(L, 4);
-				resourceManager.TBLoadPrefab(text, bossPtleNames2, action);
+				resourceManager.TBLoadPrefab(text, names, action);
 				result = 0;
 			}
 			else if (num == 4 && TypeChecker.CheckTypes<string, Action<Object[]>>(L, 3))
@@ -1276,10 +1276,10 @@ public class LuaFramework_ResourceManagerWrap
 		{
 			ToLua.CheckArgsCount(L, 4);
 			LuaFramework.ResourceManager resourceManager = (LuaFramework.ResourceManager)ToLua.CheckObject<LuaFramework.ResourceManager>(L, 1);
-			string userId = ToLua.CheckString(L, 2);
+			string path = ToLua.CheckString(L, 2);
 			Image image = (Image)ToLua.CheckObject<Image>(L, 3);
-			bool bManager = LuaDLL.luaL_checkboolean(L, 4);
-			resourceManager.LoadPhotoTexture(userId, image, bManager);
+			bool isLocal = LuaDLL.luaL_checkboolean(L, 4);
+			resourceManager.LoadPhotoTexture(path, image, isLocal);
 			result = 0;
 		}
 		catch (Exception ex)

@@ -320,7 +320,7 @@ public class LuaFramework_SoundManagerWrap
 				// CheckTypes has already confirmed both types for this branch.
 				string soundName = LuaInterface.ToLua.ToString(L, 2);
 				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.ToObject(L, 3);
-				// The three-argument name form uses fixed defaults: no loop, volume 1 and priority
+				// The three-argument name form uses fixed defaults: no loop, speed 1 and group
 				// 0.
 				soundManager.Play(soundName, lockObj, false, 1f, 0);
 				result = 0;
@@ -353,8 +353,8 @@ public class LuaFramework_SoundManagerWrap
 				string soundName3 = LuaInterface.ToLua.CheckString(L, 2);
 				UnityEngine.AudioSource lockObj3 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop2 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				float vol = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				soundManager4.Play(soundName3, lockObj3, isLoop2, vol, 0);
+				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
+				soundManager4.Play(soundName3, lockObj3, isLoop2, speed, 0);
 				result = 0;
 			}
 			else if (count == 6)
@@ -363,11 +363,11 @@ public class LuaFramework_SoundManagerWrap
 				string soundName4 = LuaInterface.ToLua.CheckString(L, 2);
 				UnityEngine.AudioSource lockObj4 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop3 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				float vol2 = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				// The Lua number is truncated toward zero, so 2.7 becomes priority 2 and -1.5
+				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
+				// The Lua number is truncated toward zero, so 2.7 becomes group 2 and -1.5
 				// becomes -1.
-				int priority = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
-				soundManager5.Play(soundName4, lockObj4, isLoop3, vol2, priority);
+				int group = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
+				soundManager5.Play(soundName4, lockObj4, isLoop3, speed, group);
 				result = 0;
 			}
 			else
@@ -455,7 +455,7 @@ public class LuaFramework_SoundManagerWrap
 				LuaFramework.SoundManager soundManager = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName = LuaInterface.ToLua.CheckString(L, 2);
 				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
-				// Same defaults as Play's short form: no loop, volume 1, priority 0.
+				// Same defaults as Play's short form: no loop, speed 1, group 0.
 				soundManager.PlayAudioSound(soundName, lockObj, false, 1f, 0);
 				result = 0;
 			}
@@ -474,8 +474,8 @@ public class LuaFramework_SoundManagerWrap
 				string soundName3 = LuaInterface.ToLua.CheckString(L, 2);
 				UnityEngine.AudioSource lockObj3 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop2 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				float vol = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				soundManager3.PlayAudioSound(soundName3, lockObj3, isLoop2, vol, 0);
+				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
+				soundManager3.PlayAudioSound(soundName3, lockObj3, isLoop2, speed, 0);
 				result = 0;
 			}
 			else if (count == 6)
@@ -484,9 +484,9 @@ public class LuaFramework_SoundManagerWrap
 				string soundName4 = LuaInterface.ToLua.CheckString(L, 2);
 				UnityEngine.AudioSource lockObj4 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop3 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				float vol2 = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				int priority = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
-				soundManager4.PlayAudioSound(soundName4, lockObj4, isLoop3, vol2, priority);
+				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
+				int group = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
+				soundManager4.PlayAudioSound(soundName4, lockObj4, isLoop3, speed, group);
 				result = 0;
 			}
 			else
@@ -767,17 +767,17 @@ public class LuaFramework_SoundManagerWrap
 			if (count == 1)
 			{
 				LuaFramework.SoundManager soundManager = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
-				// With no priority given, 1 is passed, not the 0 that Play and PlayAudioSound
-				// default to.
+				// With no UseAndroidSDK given, 1 is passed, the default of
+				// SoundManager.StopUISound.
 				soundManager.StopUISound(1);
 				result = 0;
 			}
 			else if (count == 2)
 			{
 				LuaFramework.SoundManager soundManager2 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
-				// Fractional priorities truncate toward zero, as in Play.
-				int priority = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-				soundManager2.StopUISound(priority);
+				// Fractional values truncate toward zero, as in Play.
+				int useAndroidSDK = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+				soundManager2.StopUISound(useAndroidSDK);
 				result = 0;
 			}
 			else
