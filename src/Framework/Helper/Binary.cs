@@ -18,7 +18,7 @@ namespace Framework.Helper
 		/// When true, only int and short values are converted to and from network byte order. Every
 		/// other type keeps BinaryWriter's little-endian layout.
 		/// </summary>
-		public bool isChange = true;
+		public bool networkOrder = true;
 
 		public Binary()
 		{
@@ -68,7 +68,7 @@ namespace Framework.Helper
 
 		public void WriteInt(int value)
 		{
-			if (isChange)
+			if (networkOrder)
 			{
 				// The value is swapped first and then written as raw bytes, so 1 is stored as 00
 				// 00 00 01.
@@ -82,7 +82,7 @@ namespace Framework.Helper
 
 		public void WriteShort(short value)
 		{
-			if (isChange)
+			if (networkOrder)
 			{
 				writer.Write (BitConverter.GetBytes (IPAddress.HostToNetworkOrder (value)));
 			}
@@ -139,7 +139,7 @@ namespace Framework.Helper
 		public int ReadInt()
 		{
 			int value = reader.ReadInt32();
-			if (isChange)
+			if (networkOrder)
 			{
 				value = IPAddress.NetworkToHostOrder (value);
 			}
@@ -150,7 +150,7 @@ namespace Framework.Helper
 		public short ReadShort()
 		{
 			short value = reader.ReadInt16 ();
-			if (isChange)
+			if (networkOrder)
 			{
 				value = IPAddress.NetworkToHostOrder (value);
 			}

@@ -93,7 +93,7 @@ namespace Framework.Net
         {
             Debugger.Log("SendHandShake ");
             Binary bin = new Binary();
-            bin.isChange = false;
+            bin.networkOrder = false;
             bin.WriteInt(537006886);
             socket.Send(bin.Bytes());
         }
