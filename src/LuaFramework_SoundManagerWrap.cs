@@ -319,10 +319,10 @@ public class LuaFramework_SoundManagerWrap
 				// ToString and ToObject do no checking of their own. That is only correct because
 				// CheckTypes has already confirmed both types for this branch.
 				string soundName = LuaInterface.ToLua.ToString(L, 2);
-				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.ToObject(L, 3);
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.ToObject(L, 3);
 				// The three-argument name form uses fixed defaults: no loop, speed 1 and group
 				// 0.
-				soundManager.Play(soundName, lockObj, false, 1f, 0);
+				soundManager.Play(soundName, targetAudio, false, 1f, 0);
 				result = 0;
 			}
 			else if (count == 3 && LuaInterface.TypeChecker.CheckTypes<UnityEngine.AudioClip, UnityEngine.Vector3>(L, 2))
@@ -342,32 +342,32 @@ public class LuaFramework_SoundManagerWrap
 				// to another overload.
 				LuaFramework.SoundManager soundManager3 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName2 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj2 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				soundManager3.Play(soundName2, lockObj2, isLoop, 1f, 0);
+				soundManager3.Play(soundName2, targetAudio, isLoop, 1f, 0);
 				result = 0;
 			}
 			else if (count == 5)
 			{
 				LuaFramework.SoundManager soundManager4 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName3 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj3 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop2 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
 				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				soundManager4.Play(soundName3, lockObj3, isLoop2, speed, 0);
+				soundManager4.Play(soundName3, targetAudio, isLoop2, speed, 0);
 				result = 0;
 			}
 			else if (count == 6)
 			{
 				LuaFramework.SoundManager soundManager5 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName4 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj4 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop3 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
 				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
 				// The Lua number is truncated toward zero, so 2.7 becomes group 2 and -1.5
 				// becomes -1.
 				int group = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
-				soundManager5.Play(soundName4, lockObj4, isLoop3, speed, group);
+				soundManager5.Play(soundName4, targetAudio, isLoop3, speed, group);
 				result = 0;
 			}
 			else
@@ -454,39 +454,39 @@ public class LuaFramework_SoundManagerWrap
 			{
 				LuaFramework.SoundManager soundManager = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				// Same defaults as Play's short form: no loop, speed 1, group 0.
-				soundManager.PlayAudioSound(soundName, lockObj, false, 1f, 0);
+				soundManager.PlayAudioSound(soundName, targetAudio, false, 1f, 0);
 				result = 0;
 			}
 			else if (count == 4)
 			{
 				LuaFramework.SoundManager soundManager2 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName2 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj2 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
-				soundManager2.PlayAudioSound(soundName2, lockObj2, isLoop, 1f, 0);
+				soundManager2.PlayAudioSound(soundName2, targetAudio, isLoop, 1f, 0);
 				result = 0;
 			}
 			else if (count == 5)
 			{
 				LuaFramework.SoundManager soundManager3 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName3 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj3 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop2 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
 				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
-				soundManager3.PlayAudioSound(soundName3, lockObj3, isLoop2, speed, 0);
+				soundManager3.PlayAudioSound(soundName3, targetAudio, isLoop2, speed, 0);
 				result = 0;
 			}
 			else if (count == 6)
 			{
 				LuaFramework.SoundManager soundManager4 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				string soundName4 = LuaInterface.ToLua.CheckString(L, 2);
-				UnityEngine.AudioSource lockObj4 = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 3, typeof(UnityEngine.AudioSource));
 				bool isLoop3 = LuaInterface.LuaDLL.luaL_checkboolean(L, 4);
 				float speed = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 5);
 				int group = (int)LuaInterface.LuaDLL.luaL_checknumber(L, 6);
-				soundManager4.PlayAudioSound(soundName4, lockObj4, isLoop3, speed, group);
+				soundManager4.PlayAudioSound(soundName4, targetAudio, isLoop3, speed, group);
 				result = 0;
 			}
 			else
@@ -537,8 +537,8 @@ public class LuaFramework_SoundManagerWrap
 			else if (count == 2)
 			{
 				LuaFramework.SoundManager soundManager2 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
-				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
-				soundManager2.Stop(lockObj);
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
+				soundManager2.Stop(targetAudio);
 				result = 0;
 			}
 			else
@@ -610,8 +610,8 @@ public class LuaFramework_SoundManagerWrap
 			else if (count == 2)
 			{
 				LuaFramework.SoundManager soundManager2 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
-				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
-				soundManager2.Pause(lockObj);
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
+				soundManager2.Pause(targetAudio);
 				result = 0;
 			}
 			else
@@ -635,8 +635,8 @@ public class LuaFramework_SoundManagerWrap
 			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			if (count == 1)
 			{
-				// The resume overloads mirror Pause exactly, so a source paused by Pause(lockObj)
-				// can be resumed by UnPause(lockObj).
+				// The resume overloads mirror Pause exactly, so a source paused by Pause(targetAudio)
+				// can be resumed by UnPause(targetAudio).
 				LuaFramework.SoundManager soundManager = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
 				soundManager.UnPause();
 				result = 0;
@@ -644,8 +644,8 @@ public class LuaFramework_SoundManagerWrap
 			else if (count == 2)
 			{
 				LuaFramework.SoundManager soundManager2 = (LuaFramework.SoundManager)LuaInterface.ToLua.CheckObject<LuaFramework.SoundManager>(L, 1);
-				UnityEngine.AudioSource lockObj = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
-				soundManager2.UnPause(lockObj);
+				UnityEngine.AudioSource targetAudio = (UnityEngine.AudioSource)LuaInterface.ToLua.CheckObject(L, 2, typeof(UnityEngine.AudioSource));
+				soundManager2.UnPause(targetAudio);
 				result = 0;
 			}
 			else
