@@ -195,21 +195,21 @@ public class AddBuffer : EffectInterface
         foreach (int item in ids)
         {
             Util.CallFunction("BattleControl.GetSkillResultInfo", item, result);
-            if (result.bufferId == 15)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.Destroy)
             {
                 if (type == 1 || type == 4)
                 {
                     return false;
                 }
             }
-            if (result.bufferId == 12)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.MovePos)
             {
                 if (type == 2 || type == 4)
                 {
                     return false;
                 }
             }
-            if (result.bufferId == 5)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.Controlled)
             {
                 if (type == 3 || type == 4)
                 {
@@ -336,7 +336,7 @@ public class SkillBuffer
         if (AddEffectIds.Count > 0)
         {
             var _player = playerBase;
-            if (ActiveType == 13)
+            if (ActiveType == (int)ActiveEventType.Halo)
             {
 
                 if (!_player.buffers.ContainsKey((ActiveEventType)ActiveType))
@@ -458,7 +458,7 @@ public class SkillBuffer
                 }
                 else
                 {
-                    if (ActiveType == 13)
+                    if (ActiveType == (int)ActiveEventType.Halo)
                     {
                         if (!_player.buffers[(ActiveEventType)ActiveType].Contains(this))
                         {
@@ -554,7 +554,7 @@ public class SkillBuffer
         if (effectInterfaces == null)
             return;
 
-        if (ActiveType == 4)
+        if (ActiveType == (int)ActiveEventType.Death)
         {
             Debug.Log(player.lastCauseHarmCamp);
             if (player.lastCauseHarmCamp == player.towerInfo.Camp && CurrentActiveTime == 1 || player.lastCauseHarmCamp != player.towerInfo.Camp && CurrentActiveTime == 2 || CurrentActiveTime == 0)
@@ -562,7 +562,7 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 11)
+        else if (ActiveType == (int)ActiveEventType.Build)
         {
             Debug.Log(CurrentActiveTime);
             if (CurrentActiveTime == 0 || MapManager.Instance.currentPlayer != null && MapManager.Instance.currentPlayer.towerInfo.prefabID == CurrentActiveTime)
@@ -570,7 +570,7 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 12)
+        else if (ActiveType == (int)ActiveEventType.PreTime)
         {
             CurrentActiveTime += Time.deltaTime;
             if (CurrentActiveTime >= effectActiveTime)
@@ -579,14 +579,14 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 9 && player.bHp >= (effectActiveTime / 100f) && (float)player.Hp / (float)player.maxHp < (effectActiveTime / 100f))
+        else if (ActiveType == (int)ActiveEventType.HpPre && player.bHp >= (effectActiveTime / 100f) && (float)player.Hp / (float)player.maxHp < (effectActiveTime / 100f))
         {
             CurrentActiveTime++;
             _ActiveEffect();
         }
         else
         {
-            if (ActiveType == 8)
+            if (ActiveType == (int)ActiveEventType.BulletCollision)
             {
                 _ActiveEffect();
                 return;

@@ -395,9 +395,9 @@ public class SkillInfo
         {
             BattleControl.Instance.objFactory.CreateShootFactory(bulletInfos[i], delegate (GameObject bulletObj, int j)
             {
-                if (bulletObj.layer != 9)
+                if (bulletObj.layer != (int)LayerType.Bullet)
                 {
-                    bulletObj.layer = 9;
+                    bulletObj.layer = (int)LayerType.Bullet;
                 }
                 BattleControl.Instance.shoots.Add(bulletObj.transform);
                 Shooting sHooting = bulletObj.GetComponent<Shooting>();
