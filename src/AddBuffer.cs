@@ -294,19 +294,16 @@ public class SkillBuffer
         if (!string.IsNullOrEmpty(effectIds))
         {
             this.effectIds = Assets.Script.Net.pb.Common.StringSplit(effectIds);
-            effectInterfaces = new List<EffectInterface>();
             effectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.effectIds, player, shooting);
         }
         if (!string.IsNullOrEmpty(AddEffectIds))
         {
             this.AddEffectIds = Assets.Script.Net.pb.Common.StringSplit(AddEffectIds);
-            StartEffectInterfaces = new List<EffectInterface>();
             StartEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.AddEffectIds, player, shooting);
         }
         if (!string.IsNullOrEmpty(RemoveEffectIds))
         {
             this.RemoveEffectIds = Assets.Script.Net.pb.Common.StringSplit(RemoveEffectIds);
-            DestoryEffectInterfaces = new List<EffectInterface>();
             DestoryEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.RemoveEffectIds, player, shooting);
         }
         this.player = player;
@@ -387,8 +384,7 @@ public class SkillBuffer
             if (StartEffectInterfaces[i].GetType() == typeof(ChangeAttributes))
             {
                 Debug.Log(playerBase.transform.GetInstanceID());
-                ChangeAttributes ss = (ChangeAttributes)StartEffectInterfaces[i];
-                ss.Destory();
+                StartEffectInterfaces[i].Destory();
             }
             else
             {
@@ -447,8 +443,7 @@ public class SkillBuffer
             effectInterfaces = new List<EffectInterface>();
             foreach (var item in objs)
             {
-                PlayerBase _player = null;
-                _player = item.GetComponent<PlayerBase>();
+                PlayerBase _player = item.GetComponent<PlayerBase>();
 
                 if (!_player.buffers.ContainsKey((ActiveEventType)ActiveType))
                 {
@@ -479,8 +474,7 @@ public class SkillBuffer
 
             foreach (var item in objs)
             {
-                PlayerBase _player = null;
-                _player = item.GetComponent<PlayerBase>();
+                PlayerBase _player = item.GetComponent<PlayerBase>();
                 var sbuffeList = BattleControl.Instance.GetSkillEffectInfo(AddEffectIds, _player, shooting);
 
                 foreach (var item2 in sbuffeList)

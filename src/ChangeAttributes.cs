@@ -40,8 +40,7 @@ public class ChangeAttributes : EffectInterface
         }
         if (player != null && player.towerInfo.CopyDicAttribute.ContainsKey(param1))
         {
-            float temp1 = AttributesChange(player.towerInfo.CopyDicAttribute[param1]);
-            value = temp1;
+            value = AttributesChange(player.towerInfo.CopyDicAttribute[param1]);
             //建造出力 改变出力设置
             if (param1 == 101)
             {
@@ -49,8 +48,7 @@ public class ChangeAttributes : EffectInterface
             }
             if (param1 == 17)
             {
-                float current;
-                current = value + player.towerInfo.DicAttribute[param1];
+                float current = value + player.towerInfo.DicAttribute[param1];
                 if (current < 0)
                 {
                     current = 0;

@@ -61,17 +61,16 @@ public class ChangeImage : EffectInterface
 
     void ChangeSkeleton(SkeletonAnimation skeletonAnimation)
     {
-        var skeleton = skeletonAnimation;
-        skeleton.skeletonDataAsset = skeletonData;
+        skeletonAnimation.skeletonDataAsset = skeletonData;
 
-        if (skeleton.skeletonDataAsset != null)
+        if (skeletonAnimation.skeletonDataAsset != null)
         {
-            foreach (AtlasAsset aa in skeleton.skeletonDataAsset.atlasAssets)
+            foreach (AtlasAsset aa in skeletonAnimation.skeletonDataAsset.atlasAssets)
             {
                 if (aa != null) aa.Clear();
             }
 
-            skeleton.skeletonDataAsset.Clear();
+            skeletonAnimation.skeletonDataAsset.Clear();
         }
        
         skeletonAnimation.Initialize(true);

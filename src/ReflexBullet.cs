@@ -73,10 +73,8 @@ public class ReflexBullet : EffectInterface
                 {
                     camp = 8448;
                 }
-                List<Vector2> EffAreas;
-                List<Vector2> EffArea = new List<Vector2>();
-                EffArea.Add(new Vector2(10000, 0));
-                EffAreas = EffArea;
+                List<Vector2> EffAreas = new List<Vector2>();
+                EffAreas.Add(new Vector2(10000, 0));
                 List<Transform> targetTemp = MonoSingleton<DamageArea>.Instance.getTarget(EffAreas, playerBase.transform.position, camp, playerBase.towerInfo.Camp, false, 1);
                 if (targetTemp.Count > 0)
                 {

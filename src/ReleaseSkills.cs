@@ -15,7 +15,6 @@ public class ReleaseSkills : EffectInterface
         this.player = player;
         this.shooting = shooting;
         this.Id = Id;
-        skillInfo = new SkillInfo();
         skillInfo =(SkillInfo) Util.CallFunctionObj("BattleControl.GetSkillInfoBykey", int.Parse(Id), null, null, null, null, null, null, null, null)[0];
         if (player != null)
         {

@@ -474,12 +474,9 @@ public class SkillInfo
                 Transform leasthp = null;
                 foreach (var item in FindTargets)
                 {
-                    int hp = -1;
-                    float _maxHp = -1;
-                    float sum = 0.1f;
-                    hp = item.GetComponent<PlayerBase>().Hp;
-                    _maxHp = item.GetComponent<PlayerBase>().maxHp;
-                    sum = (float)hp / (float)_maxHp;
+                    int hp = item.GetComponent<PlayerBase>().Hp;
+                    float _maxHp = item.GetComponent<PlayerBase>().maxHp;
+                    float sum = (float)hp / _maxHp;
                     if (sum < maxhpRate)
                     {
                         maxhpRate = sum;

@@ -38,14 +38,12 @@ public class playEffect : EffectInterface
                 if (player != null)
                 {
                     obj.transform.parent = player.transform;
-                    Vector2 v2 = new Vector2(0, 0);
-                    obj.transform.localPosition = v2;
+                    obj.transform.localPosition = new Vector2(0, 0);
                 }
                 else
                 {
                     obj.transform.parent = shooting.transform;
-                    Vector2 v2 = new Vector2(0, 0);
-                    obj.transform.localPosition = v2;
+                    obj.transform.localPosition = new Vector2(0, 0);
                 }
             }
             else if (param1 == "3")
