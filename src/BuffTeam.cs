@@ -27,8 +27,8 @@ public class BuffTeam : EffectInterface
         if (!string.IsNullOrEmpty(Id))
         {
             List<int> ids = new List<int>();
-            string[] sss = Id.Split(',');
-            foreach (var item in sss)
+            string[] strs = Id.Split(',');
+            foreach (var item in strs)
             {
                 ids.Add(int.Parse(item));
             }

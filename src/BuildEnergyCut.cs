@@ -21,9 +21,9 @@ public class BuildEnergyCut : EffectInterface
     }
     public void Start()
     {
-        int ssss = Random.Range(0, 100);
-        Debug.Log(ssss + "_________________" + prama1 + "___BattleView.EnergySkillCost");
-        if (ssss < prama1)
+        int roll = Random.Range(0, 100);
+        Debug.Log(roll + "_________________" + prama1 + "___BattleView.EnergySkillCost");
+        if (roll < prama1)
         {
             Util.CallFunction("BattleView.EnergySkillCost", prama2,parma3, parma4);
         }

@@ -36,21 +36,21 @@ public class RandomSkill : EffectInterface
         }
         if (!string.IsNullOrEmpty(Id))
         {
-            List<int> TowerInfos = new List<int>();
+            List<int> effectIds = new List<int>();
             string[] strs = Id.Split(',');
             if (this.param2)
             {
                 int randomindex = UnityEngine.Random.Range(0, strs.Length);
-                TowerInfos.Add(int.Parse(strs[randomindex]));
+                effectIds.Add(int.Parse(strs[randomindex]));
             }
             else
             {
                 foreach (string t in strs)
                 {
-                    TowerInfos.Add(int.Parse(t));
+                    effectIds.Add(int.Parse(t));
                 }
             }
-            effectInterfaces = Singleton<BattleControl>.Instance.GetSkillEffectInfo(TowerInfos, player, shooting,damage);
+            effectInterfaces = Singleton<BattleControl>.Instance.GetSkillEffectInfo(effectIds, player, shooting,damage);
         }
     }
 

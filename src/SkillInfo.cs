@@ -65,9 +65,9 @@ public class SkillInfo
     {
 
         effects.Clear();
-        string[] pere = Ids.Split(',');
+        string[] strs = Ids.Split(',');
 
-        foreach (var item in pere)
+        foreach (var item in strs)
         {
             effects.Add(int.Parse(item));
         }
@@ -390,8 +390,8 @@ public class SkillInfo
     void Shooting(Vector2 startPos, Transform target, int type, Action<PlayerBase> _event)
     {
         this.PlayAttackSound();
-        int frame = bulletInfos.Count;
-        for (int i = 0; i < frame; i++)
+        int count = bulletInfos.Count;
+        for (int i = 0; i < count; i++)
         {
             BattleControl.Instance.objFactory.CreateShootFactory(bulletInfos[i], delegate (GameObject bulletObj, int j)
             {
@@ -400,12 +400,12 @@ public class SkillInfo
                     bulletObj.layer = (int)LayerType.Bullet;
                 }
                 BattleControl.Instance.shoots.Add(bulletObj.transform);
-                Shooting sHooting = bulletObj.GetComponent<Shooting>();
-                if (sHooting == null)
+                Shooting bullet = bulletObj.GetComponent<Shooting>();
+                if (bullet == null)
                 {
-                    sHooting = bulletObj.AddComponent<Shooting>();
+                    bullet = bulletObj.AddComponent<Shooting>();
                 }
-                sHooting.Initialize(towerInfo, bulletInfos[j], startPos, player, target, AttributesType, type, _event);
+                bullet.Initialize(towerInfo, bulletInfos[j], startPos, player, target, AttributesType, type, _event);
             }, i);
         }
     }
