@@ -98,7 +98,7 @@ public class AddBuffer : EffectInterface
         {
             SkillBuffer sBuffer = new SkillBuffer();
             Util.CallFunction("BattleControl.GetSkillBuffInfo", item, sBuffer);
-            if (MisBuff(sBuffer.effectIds, attacker.towerInfo.controlswitch) && MisBuff(sBuffer.AddEffectIds, attacker.towerInfo.controlswitch))
+            if (CanTakeBuff(sBuffer.effectIds, attacker.towerInfo.controlswitch) && CanTakeBuff(sBuffer.AddEffectIds, attacker.towerInfo.controlswitch))
             {
                 buffers.Add(sBuffer);
             }
@@ -189,7 +189,7 @@ public class AddBuffer : EffectInterface
         }
     }
 
-    bool MisBuff(List<int> ids, int type)
+    bool CanTakeBuff(List<int> ids, int controlswitch)
     {
         EffectInfo result = new EffectInfo();
         foreach (int item in ids)
@@ -197,21 +197,21 @@ public class AddBuffer : EffectInterface
             Util.CallFunction("BattleControl.GetSkillResultInfo", item, result);
             if ((BuffResultClass)result.bufferId == BuffResultClass.Destroy)
             {
-                if (type == 1 || type == 4)
+                if (controlswitch == 1 || controlswitch == 4)
                 {
                     return false;
                 }
             }
             if ((BuffResultClass)result.bufferId == BuffResultClass.MovePos)
             {
-                if (type == 2 || type == 4)
+                if (controlswitch == 2 || controlswitch == 4)
                 {
                     return false;
                 }
             }
             if ((BuffResultClass)result.bufferId == BuffResultClass.Controlled)
             {
-                if (type == 3 || type == 4)
+                if (controlswitch == 3 || controlswitch == 4)
                 {
                     return false;
                 }
