@@ -98,7 +98,7 @@ public class AddBuffer : EffectInterface
         {
             SkillBuffer sBuffer = new SkillBuffer();
             Util.CallFunction("BattleControl.GetSkillBuffInfo", item, sBuffer);
-            if (MisBuff(sBuffer.effectIds, attacker.towerInfo.controlswitch) && MisBuff(sBuffer.AddEffectIds, attacker.towerInfo.controlswitch))
+            if (CanTakeBuff(sBuffer.effectIds, attacker.towerInfo.controlswitch) && CanTakeBuff(sBuffer.AddEffectIds, attacker.towerInfo.controlswitch))
             {
                 buffers.Add(sBuffer);
             }
@@ -189,29 +189,29 @@ public class AddBuffer : EffectInterface
         }
     }
 
-    bool MisBuff(List<int> ids, int type)
+    bool CanTakeBuff(List<int> ids, int controlswitch)
     {
         EffectInfo result = new EffectInfo();
         foreach (int item in ids)
         {
             Util.CallFunction("BattleControl.GetSkillResultInfo", item, result);
-            if (result.bufferId == 15)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.Destroy)
             {
-                if (type == 1 || type == 4)
+                if (controlswitch == 1 || controlswitch == 4)
                 {
                     return false;
                 }
             }
-            if (result.bufferId == 12)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.MovePos)
             {
-                if (type == 2 || type == 4)
+                if (controlswitch == 2 || controlswitch == 4)
                 {
                     return false;
                 }
             }
-            if (result.bufferId == 5)
+            if ((BuffResultClass)result.bufferId == BuffResultClass.Controlled)
             {
-                if (type == 3 || type == 4)
+                if (controlswitch == 3 || controlswitch == 4)
                 {
                     return false;
                 }
@@ -294,19 +294,16 @@ public class SkillBuffer
         if (!string.IsNullOrEmpty(effectIds))
         {
             this.effectIds = Assets.Script.Net.pb.Common.StringSplit(effectIds);
-            effectInterfaces = new List<EffectInterface>();
             effectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.effectIds, player, shooting);
         }
         if (!string.IsNullOrEmpty(AddEffectIds))
         {
             this.AddEffectIds = Assets.Script.Net.pb.Common.StringSplit(AddEffectIds);
-            StartEffectInterfaces = new List<EffectInterface>();
             StartEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.AddEffectIds, player, shooting);
         }
         if (!string.IsNullOrEmpty(RemoveEffectIds))
         {
             this.RemoveEffectIds = Assets.Script.Net.pb.Common.StringSplit(RemoveEffectIds);
-            DestoryEffectInterfaces = new List<EffectInterface>();
             DestoryEffectInterfaces = BattleControl.Instance.GetSkillEffectInfo(this.RemoveEffectIds, player, shooting);
         }
         this.player = player;
@@ -336,7 +333,7 @@ public class SkillBuffer
         if (AddEffectIds.Count > 0)
         {
             var _player = playerBase;
-            if (ActiveType == 13)
+            if (ActiveType == (int)ActiveEventType.Halo)
             {
 
                 if (!_player.buffers.ContainsKey((ActiveEventType)ActiveType))
@@ -387,8 +384,7 @@ public class SkillBuffer
             if (StartEffectInterfaces[i].GetType() == typeof(ChangeAttributes))
             {
                 Debug.Log(playerBase.transform.GetInstanceID());
-                ChangeAttributes ss = (ChangeAttributes)StartEffectInterfaces[i];
-                ss.Destory();
+                StartEffectInterfaces[i].Destory();
             }
             else
             {
@@ -447,8 +443,7 @@ public class SkillBuffer
             effectInterfaces = new List<EffectInterface>();
             foreach (var item in objs)
             {
-                PlayerBase _player = null;
-                _player = item.GetComponent<PlayerBase>();
+                PlayerBase _player = item.GetComponent<PlayerBase>();
 
                 if (!_player.buffers.ContainsKey((ActiveEventType)ActiveType))
                 {
@@ -458,7 +453,7 @@ public class SkillBuffer
                 }
                 else
                 {
-                    if (ActiveType == 13)
+                    if (ActiveType == (int)ActiveEventType.Halo)
                     {
                         if (!_player.buffers[(ActiveEventType)ActiveType].Contains(this))
                         {
@@ -479,8 +474,7 @@ public class SkillBuffer
 
             foreach (var item in objs)
             {
-                PlayerBase _player = null;
-                _player = item.GetComponent<PlayerBase>();
+                PlayerBase _player = item.GetComponent<PlayerBase>();
                 var sbuffeList = BattleControl.Instance.GetSkillEffectInfo(AddEffectIds, _player, shooting);
 
                 foreach (var item2 in sbuffeList)
@@ -554,7 +548,7 @@ public class SkillBuffer
         if (effectInterfaces == null)
             return;
 
-        if (ActiveType == 4)
+        if (ActiveType == (int)ActiveEventType.Death)
         {
             Debug.Log(player.lastCauseHarmCamp);
             if (player.lastCauseHarmCamp == player.towerInfo.Camp && CurrentActiveTime == 1 || player.lastCauseHarmCamp != player.towerInfo.Camp && CurrentActiveTime == 2 || CurrentActiveTime == 0)
@@ -562,7 +556,7 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 11)
+        else if (ActiveType == (int)ActiveEventType.Build)
         {
             Debug.Log(CurrentActiveTime);
             if (CurrentActiveTime == 0 || MapManager.Instance.currentPlayer != null && MapManager.Instance.currentPlayer.towerInfo.prefabID == CurrentActiveTime)
@@ -570,7 +564,7 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 12)
+        else if (ActiveType == (int)ActiveEventType.PreTime)
         {
             CurrentActiveTime += Time.deltaTime;
             if (CurrentActiveTime >= effectActiveTime)
@@ -579,14 +573,14 @@ public class SkillBuffer
                 _ActiveEffect();
             }
         }
-        else if (ActiveType == 9 && player.bHp >= (effectActiveTime / 100f) && (float)player.Hp / (float)player.maxHp < (effectActiveTime / 100f))
+        else if (ActiveType == (int)ActiveEventType.HpPre && player.bHp >= (effectActiveTime / 100f) && (float)player.Hp / (float)player.maxHp < (effectActiveTime / 100f))
         {
             CurrentActiveTime++;
             _ActiveEffect();
         }
         else
         {
-            if (ActiveType == 8)
+            if (ActiveType == (int)ActiveEventType.BulletCollision)
             {
                 _ActiveEffect();
                 return;
