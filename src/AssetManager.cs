@@ -322,7 +322,7 @@ public static class AssetManager
                 task.cache = cache;
             }
             LoadTaskR t = new LoadTaskR(task, onFinish, true);
-            task.CallFunish();
+            task.CallFinish();
             return t;
         }
 

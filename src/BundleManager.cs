@@ -193,7 +193,7 @@ public static class BundleManager
         if (task != null)
         {
             LoadTaskR t = new LoadTaskR(task, onFinish, true);
-            task.CallFunish();
+            task.CallFinish();
             return t;
         }
 

@@ -689,10 +689,10 @@ public abstract class LoadTask
 
     protected virtual void OnFinish()
     {
-        CallFunish();
+        CallFinish();
     }
 
-    public void CallFunish()
+    public void CallFinish()
     {
         if (onFinishs != null)
         {
