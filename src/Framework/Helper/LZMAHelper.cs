@@ -62,8 +62,8 @@ namespace Framework.Helper
             {
                 inStream.Seek(0, System.IO.SeekOrigin.Begin);
 
-                int i_fileInfoIndex = 5;
-                byte[] properties = new byte[i_fileInfoIndex];
+                int propertiesSize = 5;
+                byte[] properties = new byte[propertiesSize];
                 inStream.Read(properties, 0, properties.Length);
                 byte[] fileLengthBytes = new byte[8];
                 inStream.Read(fileLengthBytes, 0, 8);
@@ -200,15 +200,14 @@ namespace Framework.Helper
 			int totalprocesssize = 0;
 			// Unlike the MemoryStream overload, this one gives the version file no special place
 			// in the order.
-			foreach (var Assc in m_allFileInfoDic) {
-				OneFileInfor curinfo = Assc.Value ;
+			foreach (var entry in m_allFileInfoDic) {
+				OneFileInfor curinfo = entry.Value ;
 				//起始位置
 				int startPos = curinfo.m_StartPos;
 				//文件大小
 				int fileSize = curinfo.m_Size;
 				//成路径
-				string filepath = curinfo.m_Path ;
-				string path = filepath;
+				string path = curinfo.m_Path ;
 				// Any entry whose path has a ".." segment is skipped without an error.
 				if (!IsEntryPathInsideOutput (path)) {
 					continue;
@@ -324,24 +323,24 @@ namespace Framework.Helper
             // file only appears once the rest are written. If several paths contain "verision.",
             // only the last one found is kept and the others are never extracted.
             OneFileInfor verisionOfi = null;
-            foreach (var Assc in m_allFileInfoDic)
+            foreach (var entry in m_allFileInfoDic)
             {
-                OneFileInfor curinfo = Assc.Value;
+                OneFileInfor curinfo = entry.Value;
                 if (curinfo.m_Path.Contains("verision."))
                 {
                     verisionOfi = curinfo;
                     continue;
                 }else
-	                ExtraFile(curinfo,des,upkStream,ref  totalprocesssize,totalsize,progress);
+	                ExtractFile(curinfo,des,upkStream,ref  totalprocesssize,totalsize,progress);
 
             }
-            // This is null when the archive has no version entry, and ExtraFile then does nothing.
-            ExtraFile(verisionOfi, des, upkStream, ref  totalprocesssize, totalsize, progress);
+            // This is null when the archive has no version entry, and ExtractFile then does nothing.
+            ExtractFile(verisionOfi, des, upkStream, ref  totalprocesssize, totalsize, progress);
             // Closes the caller's stream, so it cannot be reused after decoding.
             upkStream.Close();
         }
 
-       public static void ExtraFile(OneFileInfor info, string outputpath,MemoryStream upkFilestream, ref int totalprocesssize,
+       public static void ExtractFile(OneFileInfor info, string outputpath,MemoryStream upkFilestream, ref int totalprocesssize,
            long totalsize, ICodeProgress progress)
        {
            // A null entry is allowed so the caller can pass a version entry that was not found.
@@ -354,8 +353,7 @@ namespace Framework.Helper
            //文件大小
             int fileSize = info.m_Size;
             //成路径
-            string filepath = info.m_Path;
-            string path = filepath;
+            string path = info.m_Path;
             if (!IsEntryPathInsideOutput(path))
             {
                 return;
