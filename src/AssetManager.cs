@@ -337,7 +337,7 @@ public static class AssetManager
             return new LoadTaskR(task, onFinish, true);
         }
 
-        LoadTaskR bundleTask = BundleManager.LoadAsync(path, (FunctionWrapper)null, source, priority);
+        LoadTaskR bundleTask = BundleManager.LoadAsync(path, null, source, priority);
         if (bundleTask == null)
         {
             if(onFinish != null)

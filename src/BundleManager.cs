@@ -211,7 +211,7 @@ public static class BundleManager
             dependenceTasks = new LoadTaskR[dependencePaths.Length];
             for (int i = 0; i < dependenceTasks.Length; i++)
             {
-                dependenceTasks[i] = LoadAsync(dependencePaths[i], (FunctionWrapper)null, source, priority);
+                dependenceTasks[i] = LoadAsync(dependencePaths[i], null, source, priority);
                 if (dependenceTasks[i] == null)
                 {
                     BundleTask.ReleaseDependencies(dependenceTasks);
@@ -225,7 +225,7 @@ public static class BundleManager
             }
         }
 
-        LoadTaskR taskR = LoadManager.LoadAsync(path, typeof(AssetBundle), (FunctionWrapper)null, source, priority);
+        LoadTaskR taskR = LoadManager.LoadAsync(path, typeof(AssetBundle), null, source, priority);
         if (taskR == null)
         {
             BundleTask.ReleaseDependencies(dependenceTasks);
