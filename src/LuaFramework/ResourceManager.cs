@@ -313,7 +313,6 @@ namespace LuaFramework {
 
         public void LoadPrefab(string path, string[] names, Action<UnityEngine.Object[]> func, float delay = 0)
         {
-            float time = Time.time;
             List<UnityEngine.Object> prefabs = new List<UnityEngine.Object>(names.Length);
             foreach (var name in names)
             {
@@ -335,7 +334,6 @@ namespace LuaFramework {
 
         public void LoadPrefab(string path, string[] names, LuaFunction func, float delay = 0)
         {
-            float time = Time.time;
             List<UnityEngine.Object> prefabs = new List<UnityEngine.Object>(names.Length);
             foreach (var name in names)
             {
