@@ -10,7 +10,7 @@ public class BezierUtils
     /// <param name="p1"></param>控制点
     /// <param name="p2"></param> 终点
     /// <returns>返回点坐标</returns>
-    static Vector3 CalculateCubicBezierPoint(float t, Vector2 p0, Vector2 p1, Vector2 p2)
+    static Vector3 CalculateQuadraticBezierPoint(float t, Vector2 p0, Vector2 p1, Vector2 p2)
     {
         // Three-point form: (1-t)²·p0 + 2(1-t)t·p1 + t²·p2. For example, t = 0.5 gives 0.25·p0 +
         // 0.5·p1 + 0.25·p2.
@@ -41,7 +41,7 @@ public class BezierUtils
         for (int i = 1; i <= segmentNum; i++)
         {
             float t = i / (float)segmentNum;
-            Vector2 pixel = CalculateCubicBezierPoint(t, startPoint, controlPoint, endPoint);
+            Vector2 pixel = CalculateQuadraticBezierPoint(t, startPoint, controlPoint, endPoint);
             path[i - 1] = pixel;
         }
         return path;

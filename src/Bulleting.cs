@@ -17,7 +17,6 @@ public class Bulleting : EffectInterface
         this.player = player;
         this.shooting = shooting;
         Debug.Log("______:" + (shooting == null));
-        bulletInfo = new BulletInfo();
         bulletInfo = (BulletInfo)Util.CallFunctionObj("BattleControl.GetBulletInfo", int.Parse(param1))[0];
         this.damage = damage;
     }
@@ -39,11 +38,10 @@ public class Bulleting : EffectInterface
             Shooting shooting = bulletObj.GetComponent<Shooting>();
             if (shooting == null)
                 shooting = bulletObj.AddComponent<Shooting>();
-            int tempId = bulletInfo.PreProperty;
-            int forwardDriection = 0;
+            int direction = 0;
             if (damage > 0)
             {
-                forwardDriection = 1;
+                direction = 1;
                 action = (_obj) =>
                  {
                      _obj.activeEvent(ActiveEventType.BeAttack);
@@ -51,13 +49,13 @@ public class Bulleting : EffectInterface
             }
             else
             {
-                forwardDriection = -1;
+                direction = -1;
                 action = (_obj) =>
                  {
                      _obj.activeEvent(ActiveEventType.BeTreated);
                  };
             }
-            shooting.Initialize(player == null ? this.shooting.Tinfo : this.player.towerInfo, bulletInfo, startPos, player == null ? this.shooting.playerBase : this.player, player == null ? this.shooting.target : player.mAttacker[0].transform, tempId, forwardDriection, action);
+            shooting.Initialize(player == null ? this.shooting.Tinfo : this.player.towerInfo, bulletInfo, startPos, player == null ? this.shooting.playerBase : this.player, player == null ? this.shooting.target : player.mAttacker[0].transform, bulletInfo.PreProperty, direction, action);
           
         });
     }

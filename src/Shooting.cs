@@ -64,8 +64,8 @@ public class Shooting : MonoBehaviour
     }
 
     private float LatticeX;
-    private float _x;
-    private float x;
+    private float speedX;
+    private float slope;
 
     private void Update()
     {
@@ -108,9 +108,9 @@ public class Shooting : MonoBehaviour
                 {
 
                     if (Binfo.Range[0].x > 0)
-                        transform.position += new Vector3(1 * Time.deltaTime * _x, 1 * Time.deltaTime * _x * x);
+                        transform.position += new Vector3(1 * Time.deltaTime * speedX, 1 * Time.deltaTime * speedX * slope);
                     else
-                        transform.position -= new Vector3(1 * Time.deltaTime * _x, 1 * Time.deltaTime * _x * x);
+                        transform.position -= new Vector3(1 * Time.deltaTime * speedX, 1 * Time.deltaTime * speedX * slope);
                 }
                 else
                 {
@@ -156,18 +156,18 @@ public class Shooting : MonoBehaviour
 
     }
 
-    public void Initialize(TowerInfo tinfo, BulletInfo info, Vector2 pos, PlayerBase Origin ,Transform transform, int AttributesType, int type, Action<PlayerBase> action)
+    public void Initialize(TowerInfo tinfo, BulletInfo info, Vector2 pos, PlayerBase origin ,Transform target, int AttributesType, int type, Action<PlayerBase> action)
     {
         this.type = type;
         this.Tinfo = tinfo;
         this.AttributesType = AttributesType;
         this.DoResult = action;
-        playerBase = Origin;
-        camp = Origin.towerInfo.Camp;
+        playerBase = origin;
+        camp = origin.towerInfo.Camp;
         Binfo = new BulletInfo(info);
         StartPos = pos + info.LaunchCoord;
         LatticeX = StartPos.x;
-        this.target = transform;
+        this.target = target;
         if (target != null)
             layer = target.gameObject.layer;
         PenetrationCount = info.Penetrate;
@@ -210,20 +210,20 @@ public class Shooting : MonoBehaviour
 
                 if (Binfo.Range.Count != 0)
                 {
-                    x = Binfo.Range[0].y * MapManager.Instance.TileH / (Binfo.Range[0].x * MapManager.Instance.TileW);
+                    slope = Binfo.Range[0].y * MapManager.Instance.TileH / (Binfo.Range[0].x * MapManager.Instance.TileW);
                 }
                 else
                 {
                     Vector2 v=new Vector2(1,0);
                     Binfo.Range.Add(v);
-                   x= Binfo.Range[0].y * MapManager.Instance.TileH / (Binfo.Range[0].x * MapManager.Instance.TileW);
+                   slope= Binfo.Range[0].y * MapManager.Instance.TileH / (Binfo.Range[0].x * MapManager.Instance.TileW);
                 }
 
-                _x=(float)Mathf.Sqrt(Binfo.VSL * Binfo.VSL / (1+ x * x));
+                speedX=Mathf.Sqrt(Binfo.VSL * Binfo.VSL / (1+ slope * slope));
                
                 // A shot straight up or down has no horizontal speed to time its way off the map by: it keeps its 10 s.
                 if (Binfo.Range[0].x != 0)
-                    nultargetTime = (13f - LatticeX) / _x;
+                    nultargetTime = (13f - LatticeX) / speedX;
             }
 
 
@@ -257,12 +257,12 @@ public class Shooting : MonoBehaviour
         begain = true;
     }
 
-    public void ReInitialize(TowerInfo tinfo, PlayerBase Origin, Transform transform, Action<PlayerBase> action)
+    public void ReInitialize(TowerInfo tinfo, PlayerBase origin, Transform target, Action<PlayerBase> action)
     {
         this.Tinfo = tinfo;
-        playerBase = Origin;
-        camp = Origin.towerInfo.Camp;
-        this.target = transform;
+        playerBase = origin;
+        camp = origin.towerInfo.Camp;
+        this.target = target;
         this.DoResult = action;
         begain = true;
     }
@@ -503,20 +503,20 @@ public class Shooting : MonoBehaviour
         }
     }
 
-    private int DoDamage(TowerInfo BeAttack)
+    private int DoDamage(TowerInfo defender)
     {
-        int num = UnityEngine.Random.Range(0, 100);
-        int num1 = 0;
-        if (num <= Tinfo.DicAttribute[10])
+        int roll = UnityEngine.Random.Range(0, 100);
+        int critical = 0;
+        if (roll <= Tinfo.DicAttribute[10])
         {
-            num1 = 1;
+            critical = 1;
         }
 
-        int num2 = (int)((Tinfo.DicAttribute[AttributesType] * (Binfo.Precent / 100f) + Binfo.Value) * (1 + Tinfo.DicAttribute[11]) + Tinfo.DicAttribute[12]);
+        int baseDamage = (int)((Tinfo.DicAttribute[AttributesType] * (Binfo.Precent / 100f) + Binfo.Value) * (1 + Tinfo.DicAttribute[11]) + Tinfo.DicAttribute[12]);
 
-        float a = Mathf.Max(num2 * (1 + Tinfo.DicAttribute[13] - BeAttack.DicAttribute[14]) * (1 + num1) + Tinfo.DicAttribute[15] - BeAttack.DicAttribute[16], 1.0f);
+        float hitDamage = Mathf.Max(baseDamage * (1 + Tinfo.DicAttribute[13] - defender.DicAttribute[14]) * (1 + critical) + Tinfo.DicAttribute[15] - defender.DicAttribute[16], 1.0f);
         
-        return (int)Mathf.Min(a, BeAttack.DicAttribute[17] * BeAttack.MaxHp) * type;
+        return (int)Mathf.Min(hitDamage, defender.DicAttribute[17] * defender.MaxHp) * type;
     }
 
 
