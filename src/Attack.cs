@@ -82,13 +82,13 @@ public class Attack : IBase
             }
             int loop = (int)(t.TrackTime / t.TrackEnd);
             float trackTime = t.TrackTime - t.TrackEnd * loop;
-            int nTime = System.Convert.ToInt32(trackTime * 30);
-            if (_frame != nTime)
+            int frame = System.Convert.ToInt32(trackTime * 30);
+            if (_frame != frame)
             {
                 // Every frame passed since the last update, so a slow frame skips no effect frame.
-                for (int f = _frame + 1; f <= nTime; f++)
+                for (int f = _frame + 1; f <= frame; f++)
                     AttackFrame(f);
-                _frame = nTime;
+                _frame = frame;
             }
         }
     }

@@ -61,15 +61,15 @@ public class HingeSkill : IBase
             return;
         if (playAnimation)
         {
-            int ani = (int)(t.TrackTime / t.TrackEnd);
-            float a = t.TrackTime - t.TrackEnd * ani;
-            int f = Convert.ToInt32(a * 30);
-            if (_frame != f)
+            int loop = (int)(t.TrackTime / t.TrackEnd);
+            float trackTime = t.TrackTime - t.TrackEnd * loop;
+            int frame = Convert.ToInt32(trackTime * 30);
+            if (_frame != frame)
             {
                 // Every frame passed since the last update, so a slow frame skips no effect frame.
-                for (int i = _frame + 1; i <= f; i++)
+                for (int i = _frame + 1; i <= frame; i++)
                     AttackFrame(i);
-                _frame = f;
+                _frame = frame;
             }
         }
     }

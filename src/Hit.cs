@@ -39,9 +39,9 @@ public class Hit : IBase
     {
         if (player.skeletonAnimation != null)
         {
-            int ani = (int)(t.TrackTime / t.TrackEnd);
-            float a = t.TrackTime - t.TrackEnd * ani;
-            if (a>=Duration && player.targets.Count>0)
+            int loop = (int)(t.TrackTime / t.TrackEnd);
+            float trackTime = t.TrackTime - t.TrackEnd * loop;
+            if (trackTime>=Duration && player.targets.Count>0)
             {
                 player.mstateControl.SwitchState(0);
             }

@@ -30,7 +30,7 @@ public class Idle : IBase
     public void OnUpdate()
     {
        
-        if (player.PreAttactTime < (float)player.towerInfo.DicAttribute[1])
+        if (player.PreAttactTime < player.towerInfo.DicAttribute[1])
             player.PreAttactTime += UnityEngine.Time.deltaTime;
     }
 }

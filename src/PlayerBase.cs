@@ -261,11 +261,11 @@ public class PlayerBase : MonoBehaviour {
         {
             return;
         }
-        GameObject gren = PosAreas[i].transform.Find("green").gameObject;
+        GameObject green = PosAreas[i].transform.Find("green").gameObject;
         GameObject red = PosAreas[i].transform.Find("red").gameObject;
         if (color == Color.green)
         {
-            if (!gren.activeSelf)
+            if (!green.activeSelf)
             {
                 PosAreas[i].transform.Find("green").gameObject.SetActive(true);
             }
@@ -282,7 +282,7 @@ public class PlayerBase : MonoBehaviour {
                 PosAreas[i].transform.Find("red").gameObject.SetActive(true);
             }
 
-            if (gren.activeSelf)
+            if (green.activeSelf)
             {
                 PosAreas[i].transform.Find("green").gameObject.SetActive(false);
             }
@@ -380,8 +380,7 @@ public class PlayerBase : MonoBehaviour {
             mrenderer = skeletonAnimation.transform.GetComponent<MeshRenderer>();
         }
 
-        Transform tmp = transform.Find("ShootPoint");
-        ShootPoint = tmp == null ? null : tmp;
+        ShootPoint = transform.Find("ShootPoint");
         transform.localEulerAngles = new Vector3(0, 0, 0);
 
         Singleton<BattleControl>.Instance.AddAllData(transform.GetInstanceID(), this);
@@ -765,7 +764,7 @@ public class PlayerBase : MonoBehaviour {
 
         if(eventType == ActiveEventType.Build && !birth)
         {
-            _eventType = 11;
+            _eventType = (int)ActiveEventType.Build;
             return;
         }
 
