@@ -44,14 +44,14 @@ public class CreateObj : EffectInterface
         }
         else if (param3 > 0)
         {
-            float x = 4 - Mathf.Floor(param3 / 9);
-            int y = param3 % 9 - 1;
-            if (y < 0)
+            float row = 4 - Mathf.Floor(param3 / 9);
+            int column = param3 % 9 - 1;
+            if (column < 0)
             {
-                x++;
-                y = 8;
+                row++;
+                column = 8;
             }
-            pos.Add(MapManager.Instance.GetMonsterStartPos(y, (int)x));
+            pos.Add(MapManager.Instance.GetMonsterStartPos(column, (int)row));
         }
         else if (param3 <= -1 && param3 >= -9)
         {
@@ -93,8 +93,8 @@ public class CreateObj : EffectInterface
                     Debug.Log("create out of edge");
                     continue;
                 }
-                Vector2 _status = MapManager.Instance.GetMatrixIndex(_pos);
-                if (MapManager.Instance.EnableToBuild((int)_status.x, (int)_status.y) == Vector3.zero)
+                Vector2 cell = MapManager.Instance.GetMatrixIndex(_pos);
+                if (MapManager.Instance.EnableToBuild((int)cell.x, (int)cell.y) == Vector3.zero)
                 {
                     Debug.Log("none place to create");
                     continue;
@@ -153,8 +153,8 @@ public class CreateObj : EffectInterface
                 {
                     continue;
                 }
-                Vector2 _status = MapManager.Instance.GetMatrixIndex(_pos);
-                if (MapManager.Instance.EnableToBuildMonster((int)_status.x, (int)_status.y) == Vector3.zero)
+                Vector2 cell = MapManager.Instance.GetMatrixIndex(_pos);
+                if (MapManager.Instance.EnableToBuildMonster((int)cell.x, (int)cell.y) == Vector3.zero)
                 {
                     continue;
                 }

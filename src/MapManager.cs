@@ -55,7 +55,7 @@ public class MapManager : MonoBehaviour
     public GameObject selectObj;
     public Vector3 pos;
     public bool enablePos = false;
-    private Vector2 _i;
+    private Vector2 lastBuildingCell;
     private void Awake()
     {
         instance = this;
@@ -362,8 +362,8 @@ public class MapManager : MonoBehaviour
         currentPlayer.HideBiuldBg();
         //隐藏攻击空间
         currentPlayer.HideAttackArea();
-        Vector2 _i = GetRowClowInMap( currentPlayer.transform.position);
-        currentPlayer.mrenderer.sortingOrder = 5-(int)_i.y;
+        Vector2 cell = GetRowClowInMap( currentPlayer.transform.position);
+        currentPlayer.mrenderer.sortingOrder = 5-(int)cell.y;
     }
 
     //得到矩阵下标
@@ -392,9 +392,9 @@ public class MapManager : MonoBehaviour
     }
     
     //怪物出生点
-    public Vector3 GetMonsterStartPos(int row,int colomn)
+    public Vector3 GetMonsterStartPos(int column,int row)
     {
-        Vector3 startPos = new Vector3(row * TileW + TileW / 2 + Origin.position.x, colomn * TileH + TileH / 2 + Origin.position.y);
+        Vector3 startPos = new Vector3(column * TileW + TileW / 2 + Origin.position.x, row * TileH + TileH / 2 + Origin.position.y);
         return startPos;
     }
     //得到原点位置
@@ -491,7 +491,7 @@ public class MapManager : MonoBehaviour
             {
                 if (grids[j, i].type == GridType.Building)
                 {
-                    _i = new Vector2(j, i);
+                    lastBuildingCell = new Vector2(j, i);
                 }
                 grids[j,i].type = GridType.Building;
                 
@@ -510,7 +510,7 @@ public class MapManager : MonoBehaviour
             }
         }
         grids[_clow, _row].type = GridType.Building;
-        grids[(int)_i.x, (int)_i.y].type = GridType.Building;
+        grids[(int)lastBuildingCell.x, (int)lastBuildingCell.y].type = GridType.Building;
     }
 
    

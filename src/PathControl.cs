@@ -261,8 +261,8 @@ public class PathControl
     {
         if (pos.Count > 0 && needUpdate)
         {
-            int lastpos = pos.Count;
-            Vector2 v2_ = pos[lastpos - 1];
+            int count = pos.Count;
+            Vector2 v2_ = pos[count - 1];
             if (transform != null)
             {
                 transform.DOMove(v2_, 2.0f).SetEase(Ease.Linear)
@@ -273,7 +273,7 @@ public class PathControl
                 .OnComplete(() =>
                 {
                     needUpdate = true;
-                    pos.RemoveAt(lastpos - 1);
+                    pos.RemoveAt(count - 1);
 
                 });
 
@@ -290,11 +290,11 @@ public class PathControl
 
         if (pos.Count > 0)
         {
-            int lastpos = pos.Count;
+            int count = pos.Count;
             if (!remove)
             {
                 remove = true;
-                v2 = pos[lastpos - 1];
+                v2 = pos[count - 1];
             }
 
             transform.position = Vector2.MoveTowards(transform.position, v2, Time.deltaTime * monster.towerInfo.GetDicAttribute(6));
@@ -311,7 +311,7 @@ public class PathControl
                 if(remove)
                 {
                     remove = false;
-                    pos.RemoveAt(lastpos - 1);
+                    pos.RemoveAt(count - 1);
                 }
 
             }
