@@ -13,8 +13,8 @@ public class PointOnclick : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
    private Vector2 pos;
    private Rect rec1;
    private Rect rec2;
-   private float num;
-   private float num2;
+   private float halfHeights;
+   private float halfWidths;
    /// <summary>
    /// Centre that picks the tip's quadrant, set by TipTip from the parent name. Points on x count
    /// as right; points on y count as up on the left and down on the right.
@@ -28,26 +28,25 @@ public class PointOnclick : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         if (pos.x >= x && pos.y > y)
         {
             Debug.Log("1");
-            // The offsets keep the tip clear of the button: num and num2 are sums of half-heights
-            // and half-widths, so heights 100 and 200 give num 150.
-            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x - num2 / 1.5f, pos.y - num);
+            // The offsets keep the tip clear of the button: heights 100 and 200 give halfHeights 150.
+            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x - halfWidths / 1.5f, pos.y - halfHeights);
         }
         //在中心左上
         else if (pos.x < x && pos.y >= y)
         {
-            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x + num2, pos.y - num);
+            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x + halfWidths, pos.y - halfHeights);
             Debug.Log("2");
         }
         //在中心左下
         else if (pos.x < x && pos.y < y)
         {
-            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x + num2, pos.y + num / 2);
+            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x + halfWidths, pos.y + halfHeights / 2);
             Debug.Log("3");
         }
         //在中心右下
         else if (pos.x >= x && pos.y <= y)
         {
-            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x - num2 / 1.5f , pos.y + num/2);
+            TipTip().GetComponent<Image>().rectTransform.localPosition = new Vector2(pos.x - halfWidths / 1.5f , pos.y + halfHeights/2);
             Debug.Log("4");
         }
         TipTip().SetActive(true);
@@ -183,8 +182,8 @@ public class PointOnclick : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
         //获取到要显示出来的图片rect属性
         rec2 = TipTip().GetComponent<Image>().rectTransform.rect;
         //按键图片的长，宽和显示图片的长，宽各于2的和
-        num = rec1.height / 2 + rec2.height / 2;
-        num2 =  rec1.width / 2  + rec2.width / 2;       
+        halfHeights = rec1.height / 2 + rec2.height / 2;
+        halfWidths =  rec1.width / 2  + rec2.width / 2;       
         // A Button component is required here; when it is not interactable the tip stays hidden,
         // but Btn and DisableSkillBtn(1) still fire.
         if (gameObject.GetComponent<Button>().interactable == true)
